@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using BrineBex.RenveTia.Objects;
+
+namespace BrineBex.RenveTia.Objects
+{
+    /// <summary>
+    /// Explicit values keep the numbers fixed if members are reordered.
+    /// </summary>
+    public enum ColumnType
+    {
+        GUID = 0,
+        Varchar = 1,
+        Int = 2,
+        Float = 3,
+        Bit = 4,
+        Datetime = 5
+    }
+
+    public enum ES_R_ParameterTypes
+    {
+        DataSetReference = 0,
+        ParameterValues = 1
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using BrineBex.ModelEngine;
+using BrineBex;
+using BrineBex.GeneratedForms;
+using BrineBex.RenveTia;
+
+namespace BrineBex.GeneratedForms
+{
+    public partial class GradeTable : UserControl
+
+    {
+
+        public GradeTable() : base()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Each element must be an Object[] of at least seven non-null values in column order. A
+        /// shorter row or a null value throws.
+        /// </summary>
+        public GradeTable(Object[] array)
+            : this()
+        {
+            for (int i = 0; i < array.Length; i++)
+            {
+                Object[] temp = (Object[])array[i];
+                // Row i is the row just added, because the grid starts empty and user row adding
+                // is off.
+                _dataGridView.Rows.Add();
+
+                this._dataGridView.Rows[i].Cells[0].Value = temp[0].ToString();
+                this._dataGridView.Rows[i].Cells[1].Value = temp[1].ToString();
+                this._dataGridView.Rows[i].Cells[2].Value = temp[2].ToString();
+                this._dataGridView.Rows[i].Cells[3].Value = temp[3].ToString();
+                this._dataGridView.Rows[i].Cells[4].Value = temp[4].ToString();
+                this._dataGridView.Rows[i].Cells[5].Value = temp[5].ToString();
+                this._dataGridView.Rows[i].Cells[6].Value = temp[6].ToString();
+            }
+        }
+
+        public virtual Object[] Save()
+        {
+            return null;
+        }
+    }
+}
