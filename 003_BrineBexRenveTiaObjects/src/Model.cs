@@ -13,12 +13,14 @@ namespace BrineBex.RenveTia.Objects
         Int = 2,
         Float = 3,
         Bit = 4,
-        Datetime = 5
+        Datetime = 5,
+        VARCHAR = Varchar, INT = Int, FLOAT = Float, BIT = Bit, DATETIME = Datetime
     }
 
     public enum ES_R_ParameterTypes
     {
         DataSetReference = 0,
+        ParameterList = DataSetReference,
         ParameterValues = 1
     }
 }

@@ -197,13 +197,13 @@ namespace BrineBex.ModelEngine.DatabaseTools
                     sql += "[" + column.Name + "]";
                     switch (column.Type)
                     {
-                        case ColumnType.Guid:
+                        case ColumnType.GUID:
                             sql += " [uniqueidentifier]"; break;
-                        case ColumnType.Text:
+                        case ColumnType.Varchar:
                             sql += " [varchar](" + column.Length + ") COLLATE Latin1_General_CI_AS"; break;
-                        case ColumnType.Bool:
+                        case ColumnType.Bit:
                             sql += " [bit]"; break;
-                        case ColumnType.Date:
+                        case ColumnType.Datetime:
                             sql += " [datetime]"; break;
                         case ColumnType.Float:
                             sql += " [float]"; break;
@@ -539,10 +539,10 @@ namespace BrineBex.ModelEngine.DatabaseTools
                             // whole column definition.
                             if (!DBTypeList[index].Equals(column.GetTypeInDBType()) ||
                                 !DBColNullable[index].Equals(column.Nullable) ||
-                                (column.Type == ColumnType.Text && DBColLength[index] != column.Length))
+                                (column.Type == ColumnType.Varchar && DBColLength[index] != column.Length))
                             {
                                 SqlArray.Add("Alter table [dbo].[" + tableName + "] Alter Column " + column.Name + " " +
-                                    column.GetTypeInDBType() + (column.Type == ColumnType.Text ? "(" + column.Length + ")" : "") +
+                                    column.GetTypeInDBType() + (column.Type == ColumnType.Varchar ? "(" + column.Length + ")" : "") +
                                     " " + ((column.Nullable) ? "NULL" : "NOT NULL"));
                                 if (column.DefaultValue != null)
                                 {
@@ -555,18 +555,18 @@ namespace BrineBex.ModelEngine.DatabaseTools
                                     }
 
                                     // Guid defaults are left unquoted; all other types are quoted.
-                                    SqlArray.Add("Alter table [" + tableName + "] ADD  CONSTRAINT [DF_" + tableName + "_" + column.Name + "] DEFAULT (" + (column.Type != ColumnType.Guid ? "'" : "") + column.DefaultValue + (column.Type != ColumnType.Guid ? "'" : "") + ") for [" + column.Name + "]");
+                                    SqlArray.Add("Alter table [" + tableName + "] ADD  CONSTRAINT [DF_" + tableName + "_" + column.Name + "] DEFAULT (" + (column.Type != ColumnType.GUID ? "'" : "") + column.DefaultValue + (column.Type != ColumnType.GUID ? "'" : "") + ") for [" + column.Name + "]");
                                 }
                             }
                         }
                         else
                         {
                             SqlArray.Add("Alter table [dbo].[" + tableName + "] Add " + column.Name + " " +
-                                    column.GetTypeInDBType() + (column.Type == ColumnType.Text ? "(" + column.Length + ")" : "") +
+                                    column.GetTypeInDBType() + (column.Type == ColumnType.Varchar ? "(" + column.Length + ")" : "") +
                                     " " + ((column.Nullable) ? "NULL" : "NOT NULL"));
                             if (column.DefaultValue != null)
                             {
-                                SqlArray.Add("Alter table [" + tableName + "] ADD  CONSTRAINT [DF_" + tableName + "_" + column.Name + "] DEFAULT (" + (column.Type != ColumnType.Guid ? "'" : "") + column.DefaultValue + (column.Type != ColumnType.Guid ? "'" : "") + ") for [" + column.Name + "]");
+                                SqlArray.Add("Alter table [" + tableName + "] ADD  CONSTRAINT [DF_" + tableName + "_" + column.Name + "] DEFAULT (" + (column.Type != ColumnType.GUID ? "'" : "") + column.DefaultValue + (column.Type != ColumnType.GUID ? "'" : "") + ") for [" + column.Name + "]");
                             }
                             if (column.ForeignKey != null)
                             {

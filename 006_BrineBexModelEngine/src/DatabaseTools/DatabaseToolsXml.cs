@@ -247,6 +247,14 @@ namespace BrineBex.ModelEngine.DatabaseTools
         }
 
         /// <summary>
+        /// A relative path in the model file is taken from the model file's folder.
+        /// </summary>
+        private string FromModelFolder(string path)
+        {
+            return System.IO.Path.GetFullPath(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(xmlFilePath)), path));
+        }
+
+        /// <summary>
         /// Initializes model variables which are read from the xml.
         /// </summary>
         private void Init()
@@ -267,7 +275,7 @@ namespace BrineBex.ModelEngine.DatabaseTools
                 throw new Exception("Model file format incorrect.");
 
             modelName = modelNode.Attributes["Name"] == null ? null : modelNode.Attributes["Name"].Value;
-            modelPath = modelNode.Attributes["Path"] == null ? null : modelNode.Attributes["Path"].Value;
+            modelPath = modelNode.Attributes["Path"] == null ? null : FromModelFolder(modelNode.Attributes["Path"].Value);
             // A trailing backslash is added so callers can append a file name directly. For
             // example, "C:\Models" becomes "C:\Models\".
             if (modelPath != null && !modelPath.EndsWith("\\"))
@@ -287,7 +295,7 @@ namespace BrineBex.ModelEngine.DatabaseTools
                     // one's name and path win, but the tables and providers of all of them are
                     // collected.
                     databaseName = databaseNode.Attributes["Name"].Value;
-                    databasePath = databaseNode.Attributes["Path"].Value;
+                    databasePath = FromModelFolder(databaseNode.Attributes["Path"].Value);
 
                     foreach (XmlNode node in databaseNode.ChildNodes)
                     {

@@ -380,7 +380,7 @@ namespace BrineBex.ModelEngine.FolderTools
                     // afterwards. Only the first Structure element is rewritten.
                     root.ReplaceChild(struc, node);
 
-                    xmldoc.Save(this.XmlFilePath.Remove(0, 8));
+                    xmldoc.Save(new Uri(this.XmlFilePath).LocalPath);
 
                     // Reload so the lists reflect what was actually written to the file.
                     Init();

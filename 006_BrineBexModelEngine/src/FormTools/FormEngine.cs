@@ -121,6 +121,12 @@ namespace BrineBex.ModelEngine.FormTools
         {
             // AssemblyName is set only by a successful compile or read from the Forms element's
             // Assembly attribute.
+            // A model whose forms were never compiled compiles them now and records the assembly.
+            if (xmlFtObj.AssemblyName == null)
+            {
+                CompileNewAssembly();
+                SaveModelFile();
+            }
             if (xmlFtObj.AssemblyName == null)
                 throw new Exception("AssemblyName not found");
 
@@ -151,7 +157,7 @@ namespace BrineBex.ModelEngine.FormTools
                         {
                             res.Add(r);
                         }
-                    files.Add(fdef.FilePath);
+                    files.Add(Path.Combine(Path.GetDirectoryName(new Uri(xmlFtObj.XmlFilePath).LocalPath), fdef.FilePath));
                     foreach (String p in fdef.CompileParameters)
                         if (!parameters.Contains(p))
                             parameters.Add(p);

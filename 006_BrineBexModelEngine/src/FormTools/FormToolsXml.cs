@@ -129,6 +129,8 @@ namespace BrineBex.ModelEngine.FormTools
             // returns null and .Value throws.
             modelname = root.Attributes["Name"].Value;
             modelpath = root.Attributes["Path"].Value;
+            // A relative Path is the model's folder as seen from the model file.
+            modelpath = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(XmlFilePath).LocalPath), modelpath));
 
             // Cleared first so that CancelChanges and the reload after a save replace the list
             // instead of appending to it.
@@ -308,7 +310,7 @@ namespace BrineBex.ModelEngine.FormTools
                     // method returns right after. Only the first Forms element is rewritten.
                     root.ReplaceChild(forms, node);
 
-                    xmldoc.Save(this.XmlFilePath.Remove(0, 8));
+                    xmldoc.Save(new Uri(this.XmlFilePath).LocalPath);
 
                     // Reloads from disk so the in-memory state matches exactly what was saved.
                     Init();

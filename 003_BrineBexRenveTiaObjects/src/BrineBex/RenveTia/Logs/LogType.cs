@@ -11,6 +11,7 @@ namespace BrineBex.RenveTia.Logs
         Warning,
         Transaction,
         Activity,
-        Sql
+        Sql,
+        DataTransfer
     }
 }

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using BrineBex.ModelEngine.DatabaseTools;
+using BrineBex.RenveTia.Objects;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BrineBex.Tests
+{
+    /// <summary>
+    /// A copy of the built example model in a temporary folder, with the SQL Server stand-in's
+    /// catalog there too; the folder goes when the test is done.
+    /// </summary>
+    public sealed class ExampleModel : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "brinebex-" + Guid.NewGuid().ToString("N"));
+        public readonly string ModelFile;
+
+        public ExampleModel()
+        {
+            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CricketClub");
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(Folder, "CricketClub", file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            ModelFile = Path.Combine(Folder, "CricketClub", "CricketClub.esm");
+            SqlServer.SqlServerFactory.DataFolder = Path.Combine(Folder, "master");
+            Directory.CreateDirectory(SqlServer.SqlServerFactory.DataFolder);
+        }
+
+        /// <summary>
+        /// Opens the model's database as the main window does, creating it first when asked.
+        /// </summary>
+        public DBStructureEngine Connect(bool create)
+        {
+            DBStructureEngine engine = new DBStructureEngine(ModelFile);
+            GlobalSystemSettings.DatabaseName = engine.DatabaseName;
+            GlobalObjectsSQL.SetConnectionString(engine.GetDefaultProvider());
+            if (create) engine.UpdateDatabaseAgainstModel();
+            return engine;
+        }
+
+        public void Edit(string oldText, string newText)
+        {
+            string text = File.ReadAllText(ModelFile);
+            Assert.Contains(oldText, text);
+            File.WriteAllText(ModelFile, text.Replace(oldText, newText));
+        }
+
+        public void Dispose()
+        {
+            global::BrineBex.RenveTia.Logs.LogWriter.Close();
+            GlobalSystemSettings.DatabaseName = null;
+            GlobalSystemSettings.LogSql = false;
+            GlobalObjectsSQL.SetConnectionString(null);
+            Directory.Delete(Folder, true);
+        }
+    }
+}
