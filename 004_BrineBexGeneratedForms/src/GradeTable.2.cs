@@ -5,10 +5,11 @@ using BrineBex.ModelEngine;
 using BrineBex;
 using BrineBex.GeneratedForms;
 using BrineBex.RenveTia;
+using BrineBex.RenveTia.Objects;
 
 namespace BrineBex.GeneratedForms
 {
-    public partial class GradeTable : UserControl
+    public partial class GradeTable : UserControl, GeneratedTab
 
     {
 
@@ -41,9 +42,25 @@ namespace BrineBex.GeneratedForms
             }
         }
 
+        /// <summary>
+        /// Loads the table rows of the grade whose ID is key, in the grid's column order.
+        /// </summary>
+        public GradeTable(String key)
+            : this(GlobalObjectsSQL.ExecuteSingleTableRead(new String[] { "GradeID", "TeamID", "GamesPlayed", "Wins", "Losses", "Draws", "Points" }, "GradeTable", "GradeID = '" + key.Replace("'", "''") + "'"))
+        {
+        }
+
         public virtual Object[] Save()
         {
             return null;
+        }
+
+        /// <summary>
+        /// The table is only shown, never saved, so nothing is ever pending.
+        /// </summary>
+        public bool ChangesPending()
+        {
+            return false;
         }
     }
 }

@@ -7,7 +7,7 @@ using BrineBex.ModelEngine.FolderTools;
 
 namespace BrineBex.GeneratedForms
 {
-    public class Innings : UserControl
+    public class Innings : UserControl, GeneratedForm
     {
         public Innings()
         {
@@ -19,6 +19,7 @@ namespace BrineBex.GeneratedForms
 
         public Innings(String key) : this()
         {
+            keyVal = new Guid(key);
             Array getKey = GlobalObjectsSQL.ExecuteSingleTableRead(null, "Innings", "ID = '" + EscapeSql(key) + "'");
 
             if(getKey.Length>0)
@@ -47,17 +48,37 @@ namespace BrineBex.GeneratedForms
 
             nud_TotalOvers.Value = Convert.ToDecimal(getKey.GetValue(10));
 
-            uc_Batting_Scoresheet = new Batting_Scoresheet("InningsID", key);
+            uc_Batting_Scoresheet = new Batting_Scoresheet((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "BattingScoreSheet", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
             uc_Batting_Scoresheet.Dock = DockStyle.Fill;
             tp_Batting_Scoresheet.Controls.Add(uc_Batting_Scoresheet);
 
-            uc_Bowling_Scoresheet = new Bowling_Scoresheet((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "BowlingScoreSheet", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"));
+            uc_Bowling_Scoresheet = new Bowling_Scoresheet((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "BowlingScoreSheet", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
             uc_Bowling_Scoresheet.Dock = DockStyle.Fill;
             tp_Bowling_Scoresheet.Controls.Add(uc_Bowling_Scoresheet);
 
-            uc_Fall_Of_Wickets = new Fall_Of_Wickets((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "FallOfWickets", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"));
+            uc_Fall_Of_Wickets = new Fall_Of_Wickets((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "FallOfWickets", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
             uc_Fall_Of_Wickets.Dock = DockStyle.Fill;
             tp_Fall_Of_Wickets.Controls.Add(uc_Fall_Of_Wickets);
+
+            uc_Partnerships = new Partnerships((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "Partnerships", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
+            uc_Partnerships.Dock = DockStyle.Fill;
+            tp_Partnerships.Controls.Add(uc_Partnerships);
+
+            // The loaded values are what ChangesPending compares against.
+            savedValues = GetValues();
+        }
+
+        private Guid keyVal = Guid.Empty;
+        private Object[] savedValues;
+
+        public String ParentKey
+        {
+            // An innings is added under its game; a null key leaves the first game selected.
+            set
+            {
+                if (value != null)
+                    cb_GameID.SelectedValue = value;
+            }
         }
 
         private static String EscapeSql(String value)
@@ -178,6 +199,7 @@ namespace BrineBex.GeneratedForms
             this.tp_Batting_Scoresheet = new TabPage();
             this.tp_Bowling_Scoresheet = new TabPage();
             this.tp_Fall_Of_Wickets = new TabPage();
+            this.tp_Partnerships = new TabPage();
             this._tableLayoutPanel = new TableLayoutPanel();
             this._tabControl = new TabControl();
             this._tableLayoutPanel.SuspendLayout();
@@ -393,12 +415,20 @@ namespace BrineBex.GeneratedForms
             this.tp_Fall_Of_Wickets.Padding = new Padding(3);
             this.tp_Fall_Of_Wickets.UseVisualStyleBackColor = true;
             //
+            //tp_Partnerships
+            //
+            this.tp_Partnerships.Name = "tp_Partnerships";
+            this.tp_Partnerships.Text = "Partnerships";
+            this.tp_Partnerships.Padding = new Padding(3);
+            this.tp_Partnerships.UseVisualStyleBackColor = true;
+            //
             //_tabControl
             //
             this._tabControl.Controls.Add(this.tp_Innings);
             this._tabControl.Controls.Add(this.tp_Batting_Scoresheet);
             this._tabControl.Controls.Add(this.tp_Bowling_Scoresheet);
             this._tabControl.Controls.Add(this.tp_Fall_Of_Wickets);
+            this._tabControl.Controls.Add(this.tp_Partnerships);
             this._tabControl.Dock = DockStyle.Fill;
             this._tabControl.Name = "_tabControl";
             this._tabControl.SelectedIndex = 0;
@@ -438,14 +468,16 @@ namespace BrineBex.GeneratedForms
         private TabPage tp_Batting_Scoresheet;
         private TabPage tp_Bowling_Scoresheet;
         private TabPage tp_Fall_Of_Wickets;
+        private TabPage tp_Partnerships;
         private UserControl uc_Batting_Scoresheet;
         private UserControl uc_Bowling_Scoresheet;
         private UserControl uc_Fall_Of_Wickets;
+        private UserControl uc_Partnerships;
         private TableLayoutPanel _tableLayoutPanel;
         private TabControl _tabControl;
         #endregion
         
-        public virtual Object[] Save()
+        private Object[] GetValues()
         {
             Object[] readyToSend = new Object[10];
             readyToSend.SetValue(cb_GameID.SelectedValue, 0);
@@ -460,6 +492,78 @@ namespace BrineBex.GeneratedForms
             readyToSend.SetValue(nud_TotalOvers.Value, 9);
             
             return readyToSend;
+        }
+
+        private static readonly String[] InningsColumns = { "GameID", "BowlingTeamID", "BattingTeamID", "Innings", "Byes", "LegByes", "Penalty", "TotalRuns", "TotalWickets", "TotalOvers" };
+
+        public void Save()
+        {
+            // Every tab is read before anything is written, so a score sheet whose warnings the
+            // user declines stops the whole save.
+            Object[] batting = SaveTab(uc_Batting_Scoresheet), bowling = SaveTab(uc_Bowling_Scoresheet),
+                wickets = SaveTab(uc_Fall_Of_Wickets), partnerships = SaveTab(uc_Partnerships);
+            Object[] values = GetValues();
+
+            // An empty key means the innings is new; the returned ID makes the next Save an update.
+            if (keyVal.Equals(Guid.Empty))
+                keyVal = new Guid(GlobalObjectsSQL.ExecuteSingleRowInsert("Innings", InningsColumns, values, "ID").ToString());
+            else
+                GlobalObjectsSQL.ExecuteSingleRowUpdate("Innings", InningsColumns, values, "ID", keyVal.ToString());
+
+            WriteTabRows("BattingScoreSheet", new String[] { "InningsID", "PlayerID", "BatsmenNumber", "RunsScored", "BallsFaced", "DotBalls", "Ones", "Twos", "Threes", "Fours", "Sixes", "HowOutID", "BowlerID", "FielderID" }, batting);
+            WriteTabRows("BowlingScoreSheet", new String[] { "InningsID", "PlayerID", "OversBowled", "Maidens", "DotBalls", "Runs", "Wickets", "Wides", "NoBalls", "Catches", "Stumpings", "RunOuts" }, bowling);
+            WriteTabRows("FallOfWickets", new String[] { "InningsID", "WicketNumber", "PlayerID", "PlayerScore", "TeamScore", "OversBowled" }, wickets);
+            WriteTabRows("Partnerships", new String[] { "InningsID", "WicketNumber", "PlayerOneID", "PlayerOneScore", "PlayerTwoID", "PlayerTwoScore", "Runs", "Overs" }, partnerships);
+            savedValues = values;
+        }
+
+        private static Object[] SaveTab(UserControl tab)
+        {
+            // A new innings has no score tabs yet.
+            return tab == null ? new Object[0] : ((GeneratedTab)tab).Save();
+        }
+
+        /// <summary>
+        /// Writes the rows a score tab's Save returned: null is an unused row and a lone ID a
+        /// deleted one; a full row (ID, InningsID, values...) is inserted when its ID is null and
+        /// updated otherwise.
+        /// </summary>
+        private void WriteTabRows(String table, String[] columns, Object[] rows)
+        {
+            foreach (Object entry in rows)
+            {
+                Object[] row = (Object[])entry;
+                if (row == null)
+                    continue;
+                if (row.Length == 1)
+                {
+                    GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + table + " WHERE ID = '" + EscapeSql(row[0].ToString()) + "'");
+                    continue;
+                }
+                Object[] values = new Object[row.Length - 1];
+                Array.Copy(row, 1, values, 0, values.Length);
+                values[0] = keyVal.ToString();
+                if (row[0] == null)
+                    GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns, values, null);
+                else
+                    GlobalObjectsSQL.ExecuteSingleRowUpdate(table, columns, values, "ID", row[0].ToString());
+            }
+        }
+
+        public bool ChangesPending()
+        {
+            foreach (UserControl tab in new UserControl[] { uc_Batting_Scoresheet, uc_Bowling_Scoresheet, uc_Fall_Of_Wickets, uc_Partnerships })
+                if (tab != null && ((GeneratedTab)tab).ChangesPending())
+                    return true;
+            // A new innings is pending until its first Save; a stored one when a field differs
+            // from what was loaded or last saved.
+            if (savedValues == null)
+                return true;
+            Object[] values = GetValues();
+            for (int ctr = 0; ctr < values.Length; ctr++)
+                if (!Object.Equals(values[ctr], savedValues[ctr]))
+                    return true;
+            return false;
         }
     }
 }

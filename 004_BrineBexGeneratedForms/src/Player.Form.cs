@@ -7,7 +7,7 @@ using BrineBex.ModelEngine.FolderTools;
 
 namespace BrineBex.GeneratedForms
 {
-	public class Player : UserControl
+	public class Player : UserControl, GeneratedForm
 	{
 
 		private Label lbl_ClubID;
@@ -43,6 +43,26 @@ namespace BrineBex.GeneratedForms
 			this.uc_Players_In_Team = new Players_In_Team(GlobalObjectsSQL.ExecuteSingleTableRead(null, "TeamPlayer", "PlayerID = '" + data[0].ToString().Replace("'", "''") + "'"));
 			this.uc_Players_In_Team.Dock = DockStyle.Fill;
 			this.tp_Players_In_Team.Controls.Add(this.uc_Players_In_Team);
+		}
+
+		public Player(string key) : this((object[])GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "ID", "ClubID", "FirstName", "LastName", "DisplayName" }, "Player", "ID = '" + key.Replace("'", "''") + "'")[0])
+		{
+			keyVal = new Guid(key);
+			// The loaded values are what ChangesPending compares against.
+			savedValues = GetValues();
+		}
+
+		private Guid keyVal = Guid.Empty;
+		private object[] savedValues;
+
+		public string ParentKey
+		{
+			// A player is added under its club; a null key leaves the first club selected.
+			set
+			{
+				if (value != null)
+					cb_ClubID.SelectedValue = value;
+			}
 		}
 
 		private void AddDefaultValues_ClubID() 
@@ -203,7 +223,7 @@ namespace BrineBex.GeneratedForms
 		/// <summary>
 		/// Returns the four fields in the same order as data[1..4], without the ID.
 		/// </summary>
-		public virtual object[] Save()
+		private object[] GetValues()
 		{
 			var values = new object[4];
 			values[0] = cb_ClubID.SelectedValue;
@@ -212,6 +232,34 @@ namespace BrineBex.GeneratedForms
 			values[3] = tb_DisplayName.Text;
 			
 			return values;
+		}
+
+		/// <summary>
+		/// Saves the player's own fields; team membership is edited and saved on the Team form, so
+		/// the Players In Team tab here is shown only.
+		/// </summary>
+		public void Save()
+		{
+			object[] values = GetValues();
+			// An empty key means the player is new; the returned ID makes the next Save an update.
+			if (keyVal.Equals(Guid.Empty))
+				keyVal = new Guid(GlobalObjectsSQL.ExecuteSingleRowInsert("Player", new string[] { "ClubID", "FirstName", "LastName", "DisplayName" }, values, "ID").ToString());
+			else
+				GlobalObjectsSQL.ExecuteSingleRowUpdate("Player", new string[] { "ClubID", "FirstName", "LastName", "DisplayName" }, values, "ID", keyVal.ToString());
+			savedValues = values;
+		}
+
+		public bool ChangesPending()
+		{
+			// A new player is pending until its first Save; a stored one when a field differs from
+			// what was loaded or last saved.
+			if (savedValues == null)
+				return true;
+			object[] values = GetValues();
+			for (int i = 0; i < values.Length; i++)
+				if (!object.Equals(values[i], savedValues[i]))
+					return true;
+			return false;
 		}
 	}
 }

@@ -7,7 +7,7 @@ using BrineBex.ModelEngine;
 
 namespace BrineBex.GeneratedForms
 {
-    public class Bowling_Scoresheet : System.Windows.Forms.UserControl, GeneratedTab
+    public partial class Bowling_Scoresheet : System.Windows.Forms.UserControl, GeneratedTab
 	{
 		private System.Windows.Forms.DataGridView _dataGridView;
 		private System.Windows.Forms.DataGridViewTextBoxColumn tbcol_ID;

@@ -315,7 +315,6 @@ namespace BrineBex.GeneratedForms
             // empty description gives 0 parts and writes no rows.
             int parts = tb_Description.Text.Length / 255;
             if (tb_Description.Text.Length % 255 > 0) parts++;
-            string[] subStrings = new string[parts];
             for (int i = 0; i < parts; i++)
             {
                 // Each chunk is keyed by EventID and CommentNumber. An existing row is updated,

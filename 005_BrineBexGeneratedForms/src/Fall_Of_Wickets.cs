@@ -16,7 +16,7 @@ namespace BrineBex.GeneratedForms
 	/// Grid tab holding exactly ten rows, one per wicket, keyed by wicket number; Save returns one
 	/// slot per row in the same order.
 	/// </summary>
-	public class Fall_Of_Wickets : UserControl, GeneratedTab
+	public partial class Fall_Of_Wickets : UserControl, GeneratedTab
 	{
 		#region global Variables
 

@@ -16,9 +16,9 @@ public class Formations : UserControl, GeneratedForm
 	/// pb_Position_Click tells empty from full by reference, so markers must use these instances
 	/// and not fresh copies.
 	/// </summary>
-	private System.Drawing.Image img_field = new Bitmap(GlobalSystemSettings.SystemFolderPath + @"\Images\Field.jpg");
-	private System.Drawing.Image img_position_empty = new Bitmap(GlobalSystemSettings.SystemFolderPath + @"\Images\position_empty.jpg");
-	private System.Drawing.Image img_position_full = new Bitmap(GlobalSystemSettings.SystemFolderPath + @"\Images\position_full.jpg");
+	private System.Drawing.Image img_field = new Bitmap(System.IO.File.OpenRead(GlobalSystemSettings.SystemFolderPath + @"\Images\Field.jpg"));
+	private System.Drawing.Image img_position_empty = new Bitmap(System.IO.File.OpenRead(GlobalSystemSettings.SystemFolderPath + @"\Images\position_empty.jpg"));
+	private System.Drawing.Image img_position_full = new Bitmap(System.IO.File.OpenRead(GlobalSystemSettings.SystemFolderPath + @"\Images\position_full.jpg"));
 	/// <summary>
 	/// Constructor.
 	/// </summary>
@@ -140,7 +140,6 @@ public class Formations : UserControl, GeneratedForm
 
     private void InitializeComponent()
     {
-        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Formations));
         this.lbl_TeamID = new System.Windows.Forms.Label();
         this.cb_TeamID = new System.Windows.Forms.ComboBox();
         this.lbl_Name = new System.Windows.Forms.Label();

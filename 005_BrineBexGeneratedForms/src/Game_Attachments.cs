@@ -28,8 +28,8 @@ namespace BrineBex.GeneratedForms
         private Label label1;
         private TextBox tb_Name;
         private Point lastHit = new Point();
-        private Bitmap okImage = new Bitmap(GlobalSystemSettings.SystemFolderPath + @"\Images\OK.bmp");
-        private Bitmap failImage = new Bitmap(GlobalSystemSettings.SystemFolderPath + @"\Images\Critical.bmp");
+        private Bitmap okImage = new Bitmap(System.IO.File.OpenRead(GlobalSystemSettings.SystemFolderPath + @"\Images\OK.bmp"));
+        private Bitmap failImage = new Bitmap(System.IO.File.OpenRead(GlobalSystemSettings.SystemFolderPath + @"\Images\Critical.bmp"));
         private ContextMenuStrip cms_ItemMenu;
         private System.ComponentModel.IContainer components;
         private ToolStripMenuItem tsmi_OpenFile;

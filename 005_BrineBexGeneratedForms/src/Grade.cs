@@ -9,7 +9,7 @@ namespace BrineBex.GeneratedForms
     /// <summary>
     /// Editor for one Grade row; an empty key means the row is new and Save inserts it.
     /// </summary>
-    public class Grade : UserControl, GeneratedForm
+    public partial class Grade : UserControl, GeneratedForm
     {
         Label lbl_LeagueID;
         ComboBox cb_LeagueID;
@@ -65,6 +65,9 @@ namespace BrineBex.GeneratedForms
             uc_GradeTable = new GradeTable(Vals[0].ToString());
             uc_GradeTable.Dock = DockStyle.Fill;
             tp_GradeTable.Controls.Add(uc_GradeTable);
+            uc_GradeDraw = new GradeDraw(GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "GradeID", "GameID", "Round" }, "GradeDraw", "GradeID = '" + Vals[0].ToString() + "'"));
+            uc_GradeDraw.Dock = DockStyle.Fill;
+            tp_GradeDraw.Controls.Add(uc_GradeDraw);
             // Setting the controls above fires GenericItem_Changed, so the flag is reset only
             // after loading finishes.
             changesMade = false;
@@ -112,6 +115,7 @@ namespace BrineBex.GeneratedForms
             this.lbl_IsJunior = new System.Windows.Forms.Label();
             this.chkb_IsJunior = new System.Windows.Forms.CheckBox();
             this.tp_Grade = new System.Windows.Forms.TabPage();
+            this.tp_GradeDraw = new System.Windows.Forms.TabPage();
             this.tp_GradeTable = new System.Windows.Forms.TabPage();
             this._tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this._tabControl = new System.Windows.Forms.TabControl();
@@ -191,6 +195,11 @@ namespace BrineBex.GeneratedForms
             this.tp_Grade.Text = "Grade";
             this.tp_Grade.Padding = new System.Windows.Forms.Padding(3);
             this.tp_Grade.UseVisualStyleBackColor = true;
+            // "tp_GradeDraw"
+            this.tp_GradeDraw.Name = "tp_GradeDraw";
+            this.tp_GradeDraw.Text = "Draw";
+            this.tp_GradeDraw.Padding = new System.Windows.Forms.Padding(3);
+            this.tp_GradeDraw.UseVisualStyleBackColor = true;
             // "tp_GradeTable"
             this.tp_GradeTable.Name = "tp_GradeTable";
             this.tp_GradeTable.Text = "Points Table";
@@ -198,6 +207,7 @@ namespace BrineBex.GeneratedForms
             this.tp_GradeTable.UseVisualStyleBackColor = true;
             // "_tabControl"
             this._tabControl.Controls.Add(this.tp_Grade);
+            this._tabControl.Controls.Add(this.tp_GradeDraw);
             this._tabControl.Controls.Add(this.tp_GradeTable);
             this._tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this._tabControl.Name = "_tabControl";

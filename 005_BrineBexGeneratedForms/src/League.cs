@@ -10,7 +10,7 @@ namespace BrineBex.GeneratedForms
     /// <summary>
     /// Editor panel for one League row, with Name as its only field.
     /// </summary>
-    public class League : UserControl, GeneratedForm
+    public partial class League : UserControl, GeneratedForm
     {
         private Label lbl_Name;
         private TextBox tb_Name;

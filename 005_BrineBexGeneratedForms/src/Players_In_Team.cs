@@ -12,7 +12,7 @@ namespace BrineBex.GeneratedForms
     /// Grid of fixed squad slots numbered from 1 to maxPlayers. Cells are addressed by position: 0
     /// TeamID (hidden), 1 PlayerNumber, 2 PlayerID, 3 RoleID.
     /// </summary>
-    public class Players_In_Team : UserControl, GeneratedTab
+    public partial class Players_In_Team : UserControl, GeneratedTab
     {
 
         private DataGridViewComboBoxColumn cbcol_PlayerID;

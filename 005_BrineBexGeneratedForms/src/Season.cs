@@ -9,7 +9,7 @@ namespace BrineBex.GeneratedForms
     /// Editor panel for one Season row. A blank panel starts with changes pending, and a panel
     /// built from a key starts clean.
     /// </summary>
-    public class Season : UserControl, GeneratedForm
+    public partial class Season : UserControl, GeneratedForm
     {
         
         private Label lbl_Year;

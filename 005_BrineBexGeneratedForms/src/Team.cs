@@ -12,7 +12,7 @@ using BrineBex.ModelEngine.FolderTools;
 
 namespace BrineBex.GeneratedForms
 {
-	public class Team : UserControl, GeneratedForm
+	public partial class Team : UserControl, GeneratedForm
 	{
 		private System.Windows.Forms.Label lbl_ClubID;
 		private System.Windows.Forms.ComboBox cb_ClubID;
