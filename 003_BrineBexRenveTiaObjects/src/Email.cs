@@ -49,7 +49,7 @@ namespace BrineBex.RenveTia.Objects
                 using (SmtpClient client = new SmtpClient(Server.Host, Server.Port))
                 {
                     client.EnableSsl = Server.EnableSsl;
-                    client.UseDefaultCredentials = Server.UseDefaultCredentials;
+                    // Without an account none are sent: Mono refuses UseDefaultCredentials = true.
                     if (!Server.UseDefaultCredentials)
                         client.Credentials = new NetworkCredential(Server.AccountName, Server.Password);
                     client.Send(message);

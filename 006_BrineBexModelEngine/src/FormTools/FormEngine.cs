@@ -159,8 +159,12 @@ namespace BrineBex.ModelEngine.FormTools
                         }
                     files.Add(Path.Combine(Path.GetDirectoryName(new Uri(xmlFtObj.XmlFilePath).LocalPath), fdef.FilePath));
                     foreach (String p in fdef.CompileParameters)
-                        if (!parameters.Contains(p))
-                            parameters.Add(p);
+                    {
+                        // An assembly that stands beside the program is referenced by its full path.
+                        String r = File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, p)) ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, p) : p;
+                        if (!parameters.Contains(r))
+                            parameters.Add(r);
+                    }
                 }
 
             Microsoft.CSharp.CSharpCodeProvider prov = new Microsoft.CSharp.CSharpCodeProvider();
