@@ -733,9 +733,9 @@ namespace BrineBex
                 {
                     FolderDefinition subFolderDefinition = folderEngine.GetFolderDefinitionByName(subFolder.Name);
 
-                    if (subFolderDefinition.Level == FolderLevel.Level3)
+                    if (subFolderDefinition.Level == FolderLevel.Last)
                     {
-                        // Level 3
+                        // Level 4: no Value expression, so the key is a WHERE text
                         allData.AddRange(GetExportData(subFolderDefinition.Name, "[" + subFolderDefinition.TableName + "].[" +
                             subFolder.Column + "] = '" + EscapeSql(key) + "'", false));
                     }
@@ -841,7 +841,7 @@ namespace BrineBex
                     {
                         if (info.Name.ToLower().Equals(parameter.Name.ToLower()))
                             this.reportViewer1.LocalReport.SetParameters(new ReportParameter(parameter.Name, 
-                                parameter.Label == null ? null : parameter.Label.ToString()));
+                                parameter.Value == null ? null : parameter.Value.ToString()));
                     }
                 }
             }
@@ -968,7 +968,7 @@ namespace BrineBex
                                         value += " AND ";                                        
 
                                 value += tabledefinition.ColumnArray[k].Name + " = " +
-                                    GlobalObjectsSQL.ReturnForDataEntry(data[i].GetItem(k, tabledefinition.ColumnArray[k].Name));
+                                    GlobalObjectsSQL.ReturnForDataEntry(data[i].GetItem(j, tabledefinition.ColumnArray[k].Name));
                             }
                         }
 
@@ -1220,6 +1220,8 @@ namespace BrineBex
             ModelInstaller installer = new ModelInstaller(ModelInstaller.FUNCTION_DELETE_EXISTING);
 
             installer.ShowDialog();
+            // The wizard may have removed the model's registry entry.
+            CheckRegistry();
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -6,6 +7,7 @@ using System.Windows.Forms;
 using Ionic.Zip;
 using BrineBex.ModelEngine.DatabaseTools;
 using BrineBex.RenveTia.Objects;
+using BrineBex.RenveTia.Logs;
 
 namespace BrineBex
 {
@@ -1381,6 +1383,36 @@ namespace BrineBex
             prog_Delete_3.Value = 0;  
             databaseEngine = new DBStructureEngine(modelPath);
 
+            // The program may not have opened this model in this run, so the wizard connects
+            // with the model's own default provider and database, as LoadModelFile does.
+            GlobalObjectsSQL.SetConnectionString(databaseEngine.GetDefaultProvider());
+            GlobalObjectsSQL.DatabaseName = databaseEngine.DatabaseName;
+
+            // The export runs before anything is removed: every table of the model, in the
+            // model's order, so parents come before children when the file is imported again.
+            // If it fails, nothing is deleted and the wizard stays on this panel.
+            if (cb_Delete_3_Export.Checked)
+            {
+                try
+                {
+                    List<TableData> data = new List<TableData>();
+                    foreach (TableDefinition tableDefinition in databaseEngine.GetTableDefinitions())
+                    {
+                        TableData tableData = new TableData(tableDefinition.Name, tableDefinition.GetColumnNames(), tableDefinition.GetColumnTypes());
+                        foreach (object o in GlobalObjectsSQL.ExecuteSingleTableRead(tableDefinition.GetColumnNames(), tableDefinition.Name, ""))
+                            tableData.AddRow((object[])o);
+                        if (tableData.Rows.Length > 0)
+                            data.Add(tableData);
+                    }
+                    DataEngine.Export(data.ToArray(), tb_Delete_3_File.Text);
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show("An " + e.GetType().Name + " occured while exporting the data.\n\n" + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+            }
+
             // DeleteDatabase is not caught here. If it throws, the registry key and the files are
             // left untouched.
             if(toDel[0])
@@ -1414,8 +1446,10 @@ namespace BrineBex
                         new DirectoryInfo(databaseEngine.ModelPath).Delete(true);   
                     else
                     {
+                        // The log is BrineBex.log in the ModelPath folder, which also holds the
+                        // model and its other files, so only that file goes.
                         if(toDel[3])
-                            new DirectoryInfo(databaseEngine.ModelPath).Delete(true);   
+                            File.Delete(Path.Combine(databaseEngine.ModelPath, LogWriter.FileName));
                         if(toDel[4])
                         {
                             // Deletes exactly the file chosen on the first panel, which may come

@@ -9,11 +9,12 @@ namespace BrineBex
     /// <summary>
     /// Asks for a report's parameters before the report runs: a ComboBox of the data set's rows for
     /// a parameter whose values come from a data set, a TextBox otherwise. OK writes Value and Label
-    /// into the report's own parameters, which Parameters returns in report order.
+    /// into the dialog's own parameters, which Parameters returns in report order.
     /// </summary>
     public class ParametersDisplay : Form
     {
         private ES_R_Report report;
+        private ES_R_ReportParameter[] parameters;
         private ReportParameterInfoCollection parameterInfo;
 
         private TableLayoutPanel tlp_Parameters;
@@ -69,9 +70,12 @@ namespace BrineBex
             // context and its rows are there before the form is shown.
             this.prompts = new Label[count];
             this.inputs = new Control[count];
+            this.parameters = new ES_R_ReportParameter[count];
             for (int i = 0; i < count; i++)
             {
                 ES_R_ReportParameter parameter = report.ReportParameters[i];
+                parameters[i] = new ES_R_ReportParameter();
+                parameters[i].Name = parameter.Name;
                 prompts[i] = new Label();
                 prompts[i].Name = "lbl_" + parameter.Name;
                 prompts[i].Text = string.IsNullOrEmpty(parameter.Prompt) ? parameter.Name : parameter.Prompt;
@@ -127,11 +131,12 @@ namespace BrineBex
         }
 
         /// <summary>
-        /// The report's parameters in report order; after OK, Value and Label hold the inputs.
+        /// One parameter per report parameter, by name and in report order; after OK, Value and Label
+        /// hold the inputs.
         /// </summary>
         public ES_R_ReportParameter[] Parameters
         {
-            get { return report.ReportParameters.ToArray(); }
+            get { return parameters; }
         }
 
         private ReportParameterInfo GetInfo(ES_R_ReportParameter parameter)
@@ -194,8 +199,8 @@ namespace BrineBex
 
             for (int i = 0; i < count; i++)
             {
-                report.ReportParameters[i].Value = values[i];
-                report.ReportParameters[i].Label = labels[i];
+                parameters[i].Value = values[i];
+                parameters[i].Label = labels[i];
             }
             this.DialogResult = DialogResult.OK;
         }

@@ -204,8 +204,9 @@ namespace BrineBex.ModelEngine.ReportTools {
             #region Model Data
             // Both Name and Path are required on the root element. A missing attribute throws
             // NullReferenceException here, not the descriptive exceptions used for report entries.
+            // A relative Path (such as ".") is taken from the model file's folder.
             modelname = root.Attributes["Name"].Value;
-            modelpath = root.Attributes["Path"].Value;
+            modelpath = new Uri(new Uri(xmlFilePath), root.Attributes["Path"].Value).LocalPath;
             #endregion #region Model Data
 
             #region Report Settings Data
