@@ -149,7 +149,7 @@ namespace BrineBex.Controls
             set
             {
                 mode = value;
-                RefreshControl( false );
+                RefreshControl( true );
             }
         }
 
@@ -159,7 +159,7 @@ namespace BrineBex.Controls
             set
             {
                 contacts = value;
-                RefreshControl( false );
+                RefreshControl( true );
             }
         }
 

@@ -385,7 +385,7 @@ namespace BrineBex.Controls
             if ( this.Mode == AvailabilityMode.Day )
                 return;
             // The field is set directly instead of Mode, because the Mode setter would run a
-            // non-redraw refresh before the period is rebuilt. The picker date becomes the new
+            // redraw from the old start first. The picker date becomes the new
             // start, which is then snapped.
             this.mode = AvailabilityMode.Day;
             this.StartDate = this.dtp_Date.Value;

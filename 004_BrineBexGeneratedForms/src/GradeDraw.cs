@@ -1,21 +1,24 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using BrineBex.RenveTia.Objects;
 
 namespace BrineBex.GeneratedForms
 {
-    public class GradeDraw : UserControl
+    public class GradeDraw : UserControl, GeneratedTab
     {
         #region utility methods
         private DataGridViewComboBoxColumn cbcol_GradeID;
         private DataGridViewComboBoxColumn cbcol_GameID;
         private DataGridViewTextBoxColumn tbcol_Round;
         private DataGridView _dataGridView;
+        private bool changesMade;
 
 
         public GradeDraw()
 		{
 			InitializeComponent();
+			_dataGridView.CellEndEdit += delegate { changesMade = true; };
 
 			// The combo columns must be filled before any row gets a value, or a pre-filled GUID
 			// has no matching item and the grid raises a DataError.
@@ -115,10 +118,21 @@ namespace BrineBex.GeneratedForms
 		// ReSharper restore SuggestUseVarKeywordEvident
         #region write method
 
+        /// <summary>
+        /// Returns every row's cells in column order (GradeID, GameID, Round), a blank cell as
+        /// null; Grade writes them with the grade.
+        /// </summary>
         public virtual object[] Save()
         {
-            // Callers receive null.
-            return null;
+            _dataGridView.EndEdit();
+            changesMade = false;
+            return _dataGridView.Rows.Cast<DataGridViewRow>()
+                .Select(row => (object)row.Cells.Cast<DataGridViewCell>().Select(c => "".Equals(c.Value) ? null : c.Value).ToArray()).ToArray();
+        }
+
+        public bool ChangesPending()
+        {
+            return changesMade;
         }
     
         #endregion

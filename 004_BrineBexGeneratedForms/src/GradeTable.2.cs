@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using BrineBex.ModelEngine;
@@ -13,9 +14,12 @@ namespace BrineBex.GeneratedForms
 
     {
 
+        private bool changesMade;
+
         public GradeTable() : base()
         {
             InitializeComponent();
+            _dataGridView.CellEndEdit += delegate { changesMade = true; };
         }
 
         /// <summary>
@@ -50,17 +54,21 @@ namespace BrineBex.GeneratedForms
         {
         }
 
+        /// <summary>
+        /// Returns every row's cells in column order (GradeID, TeamID, then the results), a blank
+        /// cell as null; Grade writes them with the grade.
+        /// </summary>
         public virtual Object[] Save()
         {
-            return null;
+            _dataGridView.EndEdit();
+            changesMade = false;
+            return _dataGridView.Rows.Cast<DataGridViewRow>()
+                .Select(row => (Object)row.Cells.Cast<DataGridViewCell>().Select(c => "".Equals(c.Value) ? null : c.Value).ToArray()).ToArray();
         }
 
-        /// <summary>
-        /// The table is only shown, never saved, so nothing is ever pending.
-        /// </summary>
         public bool ChangesPending()
         {
-            return false;
+            return changesMade;
         }
     }
 }

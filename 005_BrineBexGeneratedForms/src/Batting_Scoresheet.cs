@@ -116,7 +116,7 @@ namespace BrineBex.GeneratedForms
             }
 
             List<string> a = new List<string>();
-            object[] availablePlayers = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "DisplayName", "ID" }, "Player" + newTable, newWhere, orderBy);
+            object[] availablePlayers = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "DisplayName", "Player.ID" }, "Player" + newTable, newWhere, orderBy);
             cbcol_PlayerID.Items.Clear();
             for (int i = 0; i < availablePlayers.Length; i++)
             {
@@ -167,7 +167,7 @@ namespace BrineBex.GeneratedForms
             }
 
             List<string> a = new List<string>();
-            object[] availablePlayers = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "DisplayName", "ID" }, "Player" + newTable, newWhere, orderBy);
+            object[] availablePlayers = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "DisplayName", "Player.ID" }, "Player" + newTable, newWhere, orderBy);
 
             // Unlike the batsman list, these Items are not cleared first, so calling this method
             // twice would list each player twice.

@@ -101,7 +101,7 @@ namespace BrineBex.GeneratedForms
             }
 
             List<string> idStrings = new List<string>();
-            object[] retVal = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "DisplayName", "ID" }, "Player" + joinCondition, condition, sortCondition);
+            object[] retVal = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "DisplayName", "Player.ID" }, "Player" + joinCondition, condition, sortCondition);
             cbcol_PlayerID.Items.Clear();
 
             for (int i = 0; i < retVal.Length; i++)

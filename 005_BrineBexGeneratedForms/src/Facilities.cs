@@ -257,7 +257,7 @@ namespace BrineBex.GeneratedForms
 			}
 			else
 			{
-				object[] _tables = ((GeneratedTab)uc_Facility_Bookings).Save();
+				object[] _tables = uc_Facility_Bookings == null ? new object[0] : ((GeneratedTab)uc_Facility_Bookings).Save();
 				GlobalObjectsSQL.ExecuteSingleRowUpdate("Facilities", new string[] { "ClubID", "Name", "Location", "Details" }, new object[] { cb_ClubID.SelectedValue, tb_Name.Text, tb_Location.Text, tb_Details.Text }, "ID", keyVal.ToString());
 				foreach (object _item in _tables)
 				{

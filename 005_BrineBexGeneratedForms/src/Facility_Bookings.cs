@@ -295,6 +295,8 @@ namespace BrineBex.GeneratedForms
 		}
 		public object[] Save()
 		{
+			// A booking that ends before it starts throws here, before anything is deleted.
+			this.RefreshScheduler();
 			if (keysToDelete.Count > 0)
 			{
 				string whereClause = "";
@@ -348,7 +350,6 @@ namespace BrineBex.GeneratedForms
 				keysToDelete = new List<string>();
 			}
 
-            this.RefreshScheduler();
 			changesMade = false;
 			return returnValues.ToArray();
 		}

@@ -102,7 +102,7 @@ namespace BrineBex.GeneratedForms
 				}
 			}
 			List<string> cachedIDs = new List<string>();
-			object [] queryResult = GlobalObjectsSQL.ExecuteSingleTableRead( new string [] { "DisplayName", "ID" }, "Player" + joinString, whereString, orderByString );
+			object [] queryResult = GlobalObjectsSQL.ExecuteSingleTableRead( new string [] { "DisplayName", "Player.ID" }, "Player" + joinString, whereString, orderByString );
 			cbcol_PlayerID.Items.Clear();
 			for( int i = 0; i < queryResult.Length; i++ )
 			{

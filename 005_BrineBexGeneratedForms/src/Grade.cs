@@ -224,8 +224,9 @@ namespace BrineBex.GeneratedForms
         }
         public void Save()
         {
-            // The points table is saved before the grade row itself.
-            if (uc_GradeTable != null) ((GeneratedTab)uc_GradeTable).Save();
+            // The points table and the draw are saved before the grade row itself.
+            SaveTab(uc_GradeTable, "GradeTable", new string[] { "GradeID", "TeamID", "GamesPlayed", "Wins", "Losses", "Draws", "Points" });
+            SaveTab(uc_GradeDraw, "GradeDraw", new string[] { "GradeID", "GameID", "Round" });
             object keyObj;
             // Guid.Empty marks a grade not yet in the database; the key returned by the insert
             // replaces it so a later Save updates instead.
@@ -240,12 +241,24 @@ namespace BrineBex.GeneratedForms
             }
             changesMade = false;
         }
+        /// <summary>
+        /// A tab of a stored grade holds all the grade's rows of its table: they replace the
+        /// stored ones.
+        /// </summary>
+        private void SaveTab(UserControl tab, string table, string[] columns)
+        {
+            if (tab == null) return;
+            object[] rows = ((GeneratedTab)tab).Save();
+            GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + table + " WHERE GradeID = '" + keyVal + "'");
+            foreach (object row in rows)
+                GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns, (object[])row, null);
+        }
         public bool ChangesPending()
         {
             if (uc_GradeTable == null)
                 return changesMade;
-            // Unsaved edits on the points table tab also count as pending.
-            return changesMade || ((GeneratedTab)uc_GradeTable).ChangesPending();
+            // Unsaved edits on the points table and draw tabs also count as pending.
+            return changesMade || ((GeneratedTab)uc_GradeTable).ChangesPending() || ((GeneratedTab)uc_GradeDraw).ChangesPending();
         }
         private void GenericItem_Changed(object sender, EventArgs e)
         {

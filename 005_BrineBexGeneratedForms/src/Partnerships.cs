@@ -111,7 +111,7 @@ namespace BrineBex.GeneratedForms
 			}
 
 			List<string> cachedIDs = new List<string>();
-			object [] queryResult = GlobalObjectsSQL.ExecuteSingleTableRead( new string [] { "DisplayName", "ID" }, "Player" + joinString, whereString, orderByString );
+			object [] queryResult = GlobalObjectsSQL.ExecuteSingleTableRead( new string [] { "DisplayName", "Player.ID" }, "Player" + joinString, whereString, orderByString );
 			for( int i = 0; i < queryResult.Length; i++ )
 			{
 				object [] currRow = (object [] )queryResult[i];
