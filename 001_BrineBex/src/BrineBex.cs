@@ -30,6 +30,8 @@ namespace BrineBex
         public BrineBex()
         {
             InitializeComponent();
+            // Mono's ToolStripPanel keeps the menu row's height, which hides the toolbars' row.
+            toolStripContainer1.TopToolStripPanel.MinimumSize = new System.Drawing.Size(0, menuStrip1.Height + toolStrip_Item.Height);
 
             CheckRegistry();
 
@@ -388,6 +390,10 @@ namespace BrineBex
                     break;
                 case DialogResult.OK:
                     this.RefreshTreeNodes();
+                    // The database may have just been created: fill the reports, drop the "no database" note.
+                    this.RefreshReports();
+                    if (splitContainer1.Panel2.Controls.Count > 0 && splitContainer1.Panel2.Controls[0] is Label)
+                        splitContainer1.Panel2.Controls.Clear();
                     break;
             }
         }

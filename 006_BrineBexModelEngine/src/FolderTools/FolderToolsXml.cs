@@ -240,8 +240,7 @@ namespace BrineBex.ModelEngine.FolderTools
                                         node1.Attributes["Value"].Value
                                     );
 
-                                // Orderby is read from the file here, but SaveFile does not write
-                                // it back.
+                                // Orderby is optional; SaveFile writes it back when set.
                                 fd.OrderBy = node1.Attributes["Orderby"] == null ? null : node1.Attributes["Orderby"].Value;
                                 foreach (XmlNode node2 in node1.ChildNodes)
                                     if (node2.Name.ToUpper() == "SUBFOLDER")
@@ -334,6 +333,7 @@ namespace BrineBex.ModelEngine.FolderTools
                             node2.Attributes.Append(value);
                             node2.Attributes.Append(lvl);
                         }
+                        if (f.OrderBy != null) ((XmlElement)node2).SetAttribute("Orderby", f.OrderBy);
 
                         // Subfolders are written for every level. A last-level folder's subfolders
                         // are ignored on the next read.
@@ -348,11 +348,10 @@ namespace BrineBex.ModelEngine.FolderTools
                             sub_column.Value = sf.Column;
                             sub_foreigncolumn.Value = sf.ForeignColumn;
 
-                            // Only Name, Column and ForeignColumn are written. A Condition read
-                            // from the file does not survive a save.
                             node3.Attributes.Append(sub_name);
                             node3.Attributes.Append(sub_column);
                             node3.Attributes.Append(sub_foreigncolumn);
+                            if (sf.Condition != null) ((XmlElement)node3).SetAttribute("Condition", sf.Condition);
                             node2.AppendChild(node3);
                         }
 
@@ -361,8 +360,7 @@ namespace BrineBex.ModelEngine.FolderTools
 
                     foreach (EnumFolderDefinition f in EnumFolders)
                     {
-                        // Only Name and Table are written here, while Init requires Display and
-                        // Value as well.
+                        // Init requires all four attributes.
                         XmlNode node2 = xmldoc.CreateNode(XmlNodeType.Element, "Enum", "");
                         XmlAttribute name = xmldoc.CreateAttribute("Name");
                         XmlAttribute table = xmldoc.CreateAttribute("Table");
@@ -372,6 +370,8 @@ namespace BrineBex.ModelEngine.FolderTools
 
                         node2.Attributes.Append(name);
                         node2.Attributes.Append(table);
+                        ((XmlElement)node2).SetAttribute("Display", f.DisplayExp);
+                        ((XmlElement)node2).SetAttribute("Value", f.ValueExp);
 
                         struc.AppendChild(node2);
                     }
