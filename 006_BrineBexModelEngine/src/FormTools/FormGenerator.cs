@@ -125,6 +125,7 @@ namespace BrineBex.ModelEngine.FormTools {
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("cb_" + name), "DropDownStyle"), new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(typeof(System.Windows.Forms.ComboBoxStyle)), "DropDownList")));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("cb_" + name), "Size"), new CodeObjectCreateExpression(typeof(Size), new CodePrimitiveExpression(250), new CodePrimitiveExpression(23))));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("cb_" + name), "TabIndex"), new CodePrimitiveExpression(this.tabindex)));
+            this.setup_component.Add(new CodeAttachEventStatement(new CodeVariableReferenceExpression("cb_" + name), "SelectedIndexChanged", new CodeDelegateCreateExpression(new CodeTypeReference(typeof(EventHandler)), new CodeThisReferenceExpression(), "GenericItem_Changed")));
             this.tabindex++;
         }
 
@@ -143,6 +144,7 @@ namespace BrineBex.ModelEngine.FormTools {
             // default limit can still be shown.
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("nud_" + name), "Maximum"), new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(typeof(Decimal)), "MaxValue")));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("nud_" + name), "TabIndex"), new CodePrimitiveExpression(this.tabindex)));
+            this.setup_component.Add(new CodeAttachEventStatement(new CodeVariableReferenceExpression("nud_" + name), "ValueChanged", new CodeDelegateCreateExpression(new CodeTypeReference(typeof(EventHandler)), new CodeThisReferenceExpression(), "GenericItem_Changed")));
             this.tabindex++;
         }
 
@@ -158,6 +160,7 @@ namespace BrineBex.ModelEngine.FormTools {
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("chkb_" + name), "Checked"), new CodePrimitiveExpression(defaultvalue)));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("chkb_" + name), "Size"), new CodeObjectCreateExpression(typeof(Size), new CodePrimitiveExpression(250), new CodePrimitiveExpression(20))));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("chkb_" + name), "TabIndex"), new CodePrimitiveExpression(this.tabindex)));
+            this.setup_component.Add(new CodeAttachEventStatement(new CodeVariableReferenceExpression("chkb_" + name), "CheckedChanged", new CodeDelegateCreateExpression(new CodeTypeReference(typeof(EventHandler)), new CodeThisReferenceExpression(), "GenericItem_Changed")));
             this.tabindex++;
         }
 
@@ -172,6 +175,7 @@ namespace BrineBex.ModelEngine.FormTools {
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("dtp_" + name), "Name"), new CodePrimitiveExpression("dtp_" + name)));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("dtp_" + name), "Size"), new CodeObjectCreateExpression(typeof(Size), new CodePrimitiveExpression(250), new CodePrimitiveExpression(20))));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("dtp_" + name), "TabIndex"), new CodePrimitiveExpression(this.tabindex)));
+            this.setup_component.Add(new CodeAttachEventStatement(new CodeVariableReferenceExpression("dtp_" + name), "ValueChanged", new CodeDelegateCreateExpression(new CodeTypeReference(typeof(EventHandler)), new CodeThisReferenceExpression(), "GenericItem_Changed")));
             this.tabindex++;
         }
 
@@ -198,6 +202,7 @@ namespace BrineBex.ModelEngine.FormTools {
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("tb_" + name), "Size"), new CodeObjectCreateExpression(typeof(Size), new CodePrimitiveExpression(250), new CodePrimitiveExpression(large ? 60 : 20))));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("tb_" + name), "ScrollBars"), new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(typeof(System.Windows.Forms.ScrollBars)), large ? "Vertical" : "None")));
             this.setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("tb_" + name), "TabIndex"), new CodePrimitiveExpression(this.tabindex)));
+            this.setup_component.Add(new CodeAttachEventStatement(new CodeVariableReferenceExpression("tb_" + name), "TextChanged", new CodeDelegateCreateExpression(new CodeTypeReference(typeof(EventHandler)), new CodeThisReferenceExpression(), "GenericItem_Changed")));
             this.tabindex++;
         }
 
@@ -522,13 +527,17 @@ namespace BrineBex.ModelEngine.FormTools {
                 }
             }
 
+            // Loading the values fired the change events, so a freshly opened record has no changes
+            ctor.Statements.Add(new CodeAssignStatement(new CodeVariableReferenceExpression("changesMade"), new CodePrimitiveExpression(false)));
+
             // Add constructor to component
             this.ctd.Members.Add(ctor);
         }
 
         /// <summary>
         /// Emits Save. A Guid.Empty key inserts a new row and keeps the returned key. Any other key
-        /// updates that row.
+        /// updates that row. Also emits the rest of GeneratedForm (ChangesPending, ParentKey) and,
+        /// for a tabbed form, SaveTab.
         /// </summary>
         private void AddSaveMethod() {
 
@@ -587,9 +596,73 @@ namespace BrineBex.ModelEngine.FormTools {
             CodeStatement alt = new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeTypeReferenceExpression("GlobalObjectsSQL"), "ExecuteSingleRowUpdate", new CodePrimitiveExpression(this.folderdef.TableName), new CodeArrayCreateExpression(typeof(System.String), columns.ToArray()), new CodeArrayCreateExpression(typeof(System.Object), columnvalues.ToArray()), new CodePrimitiveExpression(this.folderdef.ValueExp), new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("keyVal"), "ToString")));
             cmm.Statements.Add(new CodeConditionStatement(new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("keyVal"), "Equals", new CodePropertyReferenceExpression(new CodeTypeReferenceExpression(typeof(System.Guid)), "Empty")), update.ToArray(), new CodeStatement[] { alt }));
 
+            // Each tab's rows are saved under this record's key. Tabs exist only on a record
+            // opened by its key, so a new record saves just its own row.
+            CodeExpression pending = new CodeVariableReferenceExpression("changesMade");
+            for (int i = 1; i < this.tabpage_list.Count; i++) {
+                CodeExpression tab = new CodeVariableReferenceExpression("uc_" + this.tabpage_list[i][1].Replace(' ', '_'));
+                CodeExpression hastab = new CodeBinaryOperatorExpression(tab, CodeBinaryOperatorType.IdentityInequality, new CodePrimitiveExpression(null));
+                cmm.Statements.Add(new CodeConditionStatement(hastab, new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeThisReferenceExpression(), "SaveTab", tab, new CodePrimitiveExpression(this.tabpage_list[i][2]), new CodePrimitiveExpression(this.tabpage_list[i][3])))));
+                pending = new CodeBinaryOperatorExpression(pending, CodeBinaryOperatorType.BooleanOr, new CodeBinaryOperatorExpression(hastab, CodeBinaryOperatorType.BooleanAnd, new CodeMethodInvokeExpression(new CodeCastExpression(typeof(BrineBex.RenveTia.Objects.GeneratedTab), tab), "ChangesPending")));
+            }
+            cmm.Statements.Add(new CodeAssignStatement(new CodeVariableReferenceExpression("changesMade"), new CodePrimitiveExpression(false)));
+
             // Add method to class
             this.ctd.Members.Add(cmm);
 
+            // A new record counts as changed until its first Save; every field's change event sets it again
+            CodeMemberField changesmade = new CodeMemberField(typeof(System.Boolean), "changesMade");
+            changesmade.InitExpression = new CodePrimitiveExpression(true);
+            this.ctd.Members.Add(changesmade);
+            cmm = new CodeMemberMethod();
+            cmm.Name = "GenericItem_Changed";
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(System.Object), "sender"));
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(System.EventArgs), "e"));
+            cmm.Statements.Add(new CodeAssignStatement(new CodeVariableReferenceExpression("changesMade"), new CodePrimitiveExpression(true)));
+            this.ctd.Members.Add(cmm);
+            cmm = new CodeMemberMethod();
+            cmm.Name = "ChangesPending";
+            cmm.ReturnType = new CodeTypeReference(typeof(System.Boolean));
+            cmm.Attributes = MemberAttributes.Public;
+            cmm.Statements.Add(new CodeMethodReturnStatement(pending));
+            this.ctd.Members.Add(cmm);
+
+            // The parent's key goes to the first combo box, the record's link to its parent; a
+            // form with no combo box, or a null key, ignores it
+            CodeMemberProperty parentkey = new CodeMemberProperty();
+            parentkey.Name = "ParentKey";
+            parentkey.Type = new CodeTypeReference(typeof(System.String));
+            parentkey.Attributes = MemberAttributes.Public;
+            parentkey.HasSet = true;
+            String[] parent = this.component_list.Find(delegate(String[] c) { return c[0].StartsWith("cb_"); });
+            if (parent != null)
+                parentkey.SetStatements.Add(new CodeConditionStatement(new CodeBinaryOperatorExpression(new CodePropertySetValueReferenceExpression(), CodeBinaryOperatorType.IdentityInequality, new CodePrimitiveExpression(null)), new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(parent[0]), "SelectedValue"), new CodePropertySetValueReferenceExpression())));
+            this.ctd.Members.Add(parentkey);
+
+            if (!this.istabbed)
+                return;
+
+            // SaveTab writes the rows a tab's Save returns, each holding its table's columns in
+            // the model's order with the ID first: the parent column gets this record's key, a
+            // row with no ID is inserted under a new one, and one with an ID is updated
+            cmm = new CodeMemberMethod();
+            cmm.Name = "SaveTab";
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(System.Windows.Forms.UserControl), "tab"));
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(System.String), "table"));
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(System.String), "idcol"));
+            cmm.Statements.Add(new CodeVariableDeclarationStatement(typeof(String[]), "columns", new CodeMethodInvokeExpression(new CodeMethodInvokeExpression(new CodeObjectCreateExpression(typeof(BrineBex.ModelEngine.DatabaseTools.DBStructureEngine), new CodePropertyReferenceExpression(new CodeTypeReferenceExpression(typeof(GlobalSystemSettings)), "ModelFilePath")), "GetTableByName", new CodeVariableReferenceExpression("table")), "GetColumnNames")));
+            cmm.Statements.Add(new CodeVariableDeclarationStatement(typeof(Object[]), "rows", new CodeMethodInvokeExpression(new CodeCastExpression(typeof(BrineBex.RenveTia.Objects.GeneratedTab), new CodeVariableReferenceExpression("tab")), "Save")));
+            CodeExpression row = new CodeVariableReferenceExpression("row");
+            CodeExpression rowid = new CodeArrayIndexerExpression(row, new CodePrimitiveExpression(0));
+            CodeStatement insert = new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeTypeReferenceExpression("GlobalObjectsSQL"), "ExecuteSingleRowInsert", new CodeVariableReferenceExpression("table"), new CodeVariableReferenceExpression("columns"), row, new CodePrimitiveExpression(null)));
+            CodeStatement updaterow = new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeTypeReferenceExpression("GlobalObjectsSQL"), "ExecuteSingleRowUpdate", new CodeVariableReferenceExpression("table"), new CodeVariableReferenceExpression("columns"), row, new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("columns"), new CodePrimitiveExpression(0)), rowid));
+            // Rows of another shape (null, or an ID alone) are skipped
+            cmm.Statements.Add(new CodeIterationStatement(new CodeVariableDeclarationStatement(typeof(int), "i", new CodePrimitiveExpression(0)), new CodeBinaryOperatorExpression(new CodeVariableReferenceExpression("i"), CodeBinaryOperatorType.LessThan, new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("rows"), "Length")), new CodeAssignStatement(new CodeVariableReferenceExpression("i"), new CodeBinaryOperatorExpression(new CodeVariableReferenceExpression("i"), CodeBinaryOperatorType.Add, new CodePrimitiveExpression(1))),
+                new CodeVariableDeclarationStatement(typeof(Object[]), "row", new CodeCastExpression(typeof(Object[]), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("rows"), new CodeVariableReferenceExpression("i")))),
+                new CodeConditionStatement(new CodeBinaryOperatorExpression(new CodeBinaryOperatorExpression(row, CodeBinaryOperatorType.IdentityInequality, new CodePrimitiveExpression(null)), CodeBinaryOperatorType.BooleanAnd, new CodeBinaryOperatorExpression(new CodePropertyReferenceExpression(row, "Length"), CodeBinaryOperatorType.ValueEquality, new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("columns"), "Length"))),
+                    new CodeAssignStatement(new CodeArrayIndexerExpression(row, new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(typeof(Array)), "IndexOf", new CodeVariableReferenceExpression("columns"), new CodeVariableReferenceExpression("idcol"))), new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("keyVal"), "ToString")),
+                    new CodeConditionStatement(new CodeBinaryOperatorExpression(rowid, CodeBinaryOperatorType.IdentityEquality, new CodePrimitiveExpression(null)), new CodeStatement[] { new CodeAssignStatement(rowid, new CodeMethodInvokeExpression(new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(typeof(Guid)), "NewGuid"), "ToString")), insert }, new CodeStatement[] { updaterow }))));
+            this.ctd.Members.Add(cmm);
         }
 
         #endregion

@@ -132,6 +132,8 @@ namespace BrineBex.ModelEngine.FormTools
                  new CodeBinaryOperatorExpression(new CodeVariableReferenceExpression("i"), CodeBinaryOperatorType.LessThan, new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("array"), "Length")),
                  new CodeAssignStatement(new CodeVariableReferenceExpression("i"), new CodeBinaryOperatorExpression(new CodeVariableReferenceExpression("i"), CodeBinaryOperatorType.Add, new CodePrimitiveExpression(1))),
                  loop_statments.ToArray()));
+            // Adding the rows fired the change event, so a freshly loaded tab has no changes
+            cc.Statements.Add(new CodeAssignStatement(new CodeVariableReferenceExpression("changesMade"), new CodePrimitiveExpression(false)));
 
 
             //Add to Class
@@ -139,7 +141,9 @@ namespace BrineBex.ModelEngine.FormTools
 
         }
         /// <summary>
-        /// Generates a public Save method that returns null.
+        /// Generates a public Save method that returns the grid's rows, each an object[] of its
+        /// cell values in column order, for the host form to write; and ChangesPending, which
+        /// reports any cell edited since the tab was loaded or last saved.
         /// </summary>
         private void AddSaveMethod()
         {
@@ -147,8 +151,37 @@ namespace BrineBex.ModelEngine.FormTools
             cmm.Name = "Save";
             cmm.ReturnType = new CodeTypeReference(typeof(object[]));
             cmm.Attributes = MemberAttributes.Public;
-            cmm.Statements.Add(new CodeMethodReturnStatement(new CodePrimitiveExpression()));
+            cmm.Statements.Add(new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("_dataGridView"), "EndEdit"));
+            cmm.Statements.Add(new CodeVariableDeclarationStatement(typeof(object[]), "rows", new CodeArrayCreateExpression(typeof(object), new CodePropertyReferenceExpression(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("_dataGridView"), "Rows"), "Count"))));
+            List<CodeExpression> cells = new List<CodeExpression>();
+            for (int i = 0; i < column_list.Count; i++)
+                cells.Add(new CodePropertyReferenceExpression(new CodeArrayIndexerExpression(new CodePropertyReferenceExpression(new CodeArrayIndexerExpression(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("_dataGridView"), "Rows"), new CodeVariableReferenceExpression("i")), "Cells"), new CodePrimitiveExpression(i)), "Value"));
+            cmm.Statements.Add(new CodeIterationStatement(
+                 new CodeVariableDeclarationStatement(typeof(int), "i", new CodePrimitiveExpression(0)),
+                 new CodeBinaryOperatorExpression(new CodeVariableReferenceExpression("i"), CodeBinaryOperatorType.LessThan, new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("rows"), "Length")),
+                 new CodeAssignStatement(new CodeVariableReferenceExpression("i"), new CodeBinaryOperatorExpression(new CodeVariableReferenceExpression("i"), CodeBinaryOperatorType.Add, new CodePrimitiveExpression(1))),
+                 new CodeAssignStatement(new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("rows"), new CodeVariableReferenceExpression("i")), new CodeArrayCreateExpression(typeof(object), cells.ToArray()))));
+            cmm.Statements.Add(new CodeAssignStatement(new CodeVariableReferenceExpression("changesMade"), new CodePrimitiveExpression(false)));
+            cmm.Statements.Add(new CodeMethodReturnStatement(new CodeVariableReferenceExpression("rows")));
             
+            ctd.Members.Add(cmm);
+
+            // A tab built with no rows counts as changed, as the hand-written tabs do
+            CodeMemberField changesmade = new CodeMemberField(typeof(bool), "changesMade");
+            changesmade.InitExpression = new CodePrimitiveExpression(true);
+            ctd.Members.Add(changesmade);
+            cmm = new CodeMemberMethod();
+            cmm.Name = "GenericItem_Changed";
+            cmm.ReturnType = new CodeTypeReference(typeof(void));
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(object), "sender"));
+            cmm.Parameters.Add(new CodeParameterDeclarationExpression(typeof(EventArgs), "e"));
+            cmm.Statements.Add(new CodeAssignStatement(new CodeVariableReferenceExpression("changesMade"), new CodePrimitiveExpression(true)));
+            ctd.Members.Add(cmm);
+            cmm = new CodeMemberMethod();
+            cmm.Name = "ChangesPending";
+            cmm.ReturnType = new CodeTypeReference(typeof(bool));
+            cmm.Attributes = MemberAttributes.Public;
+            cmm.Statements.Add(new CodeMethodReturnStatement(new CodeVariableReferenceExpression("changesMade")));
             ctd.Members.Add(cmm);
         }
         /// <summary>
@@ -220,6 +253,7 @@ namespace BrineBex.ModelEngine.FormTools
             cmm.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("_dataGridView"), "AllowUserToAddRows"), new CodePrimitiveExpression(false)));
             cmm.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("_dataGridView"), "AllowUserToDeleteRows"), new CodePrimitiveExpression(false)));
             cmm.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("_dataGridView"), "AutoSizeColumnsMode"), new CodePropertyReferenceExpression(new CodeTypeReferenceExpression(typeof(DataGridViewAutoSizeColumnsMode)),"Fill")));
+            cmm.Statements.Add(new CodeAttachEventStatement(new CodeVariableReferenceExpression("_dataGridView"), "CellValueChanged", new CodeDelegateCreateExpression(new CodeTypeReference(typeof(DataGridViewCellEventHandler)), new CodeThisReferenceExpression(), "GenericItem_Changed")));
             cmm.Statements.AddRange(setup_component.ToArray());
             cmm.Statements.Add(new CodeCommentStatement(""));
             cmm.Statements.Add(new CodeCommentStatement(classname));
