@@ -304,9 +304,10 @@ namespace BrineBex.Tests
                     foreach (object[] row in rows) data.AddRow(row);
                     return data;
                 };
-                Guid period = Guid.NewGuid(), helper = Guid.NewGuid();
+                Guid period = Guid.NewGuid(), helper = Guid.NewGuid(), club = Guid.NewGuid();
                 string file = Temp("import.esd");
                 DataEngine.Export(new[] {
+                    table("Club", new[] { new object[] { club, "Gamma", "G", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, true } }),
                     table("Period", new[] { new object[] { period, "Summer" } }),
                     table("Season", new[] { new object[] { Guid.NewGuid(), 2027, period } }),
                     table("StaffMembers", new[] { new object[] { new Guid(fx.Coach), new Guid(fx.Alpha), "Coach", DBNull.Value },
@@ -320,6 +321,7 @@ namespace BrineBex.Tests
                 Assert.Single(Rows("SELECT ID FROM Season WHERE Year = 2027 AND PeriodID = '" + fx.Summer + "'"));
                 Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE ID = '" + helper + "'"));
                 Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE DisplayName = 'Coach'"));
+                Assert.Single(Rows("SELECT ID FROM Club WHERE ID = '" + club + "' AND IsManaged = 1"));
                 string log = File.ReadAllText(Path.Combine(fx.Model.Folder, "CricketClub", "BrineBex.log"));
                 Assert.Contains("\tDataTransfer\tImport: Item already exists: [Staff Members] - ID = '" + fx.Coach + "'", log);
                 Assert.Contains("\tDataTransfer\tImport: Replace Guid: Old {" + period + "} - New {" + fx.Summer + "}", log);

@@ -121,6 +121,7 @@ namespace SqlServer
         string Dml()
         {
             List<string> s = Rewrite(t);
+            BitParameters(s);
             if (s.Exists(x => Same(Unq(x), "sysobjects") || Same(Unq(x), "syscolumns") || x == "sys_objects")) FillCatalog();
             int output = s.FindIndex(x => Same(x, "OUTPUT"));
             if (!Same(s[0], "INSERT") || output < 0) return string.Join(" ", s);
@@ -133,6 +134,28 @@ namespace SqlServer
             string table = s[Same(s[1], "INTO") ? 2 : 1];
             s.RemoveRange(output, values - output);
             return string.Join(" ", s) + "; SELECT " + string.Join(", ", cols) + " FROM " + table + " WHERE rowid = last_insert_rowid()";
+        }
+
+        /// <summary>A parameter that is the whole value of a bit column in INSERT (columns) VALUES (...) or UPDATE ... SET:
+        /// the strings 'true' and 'false', in any case, become 1 and 0, as SQL Server converts them.</summary>
+        void BitParameters(List<string> s)
+        {
+            bool insert = Same(s[0], "INSERT");
+            int at = insert && At(s, 1, "INTO") ? 2 : 1, i = s.FindIndex(x => Same(x, insert ? "VALUES" : "SET")) + (insert ? 2 : 1);
+            Tbl tb = i > at + 1 && (insert ? At(s, at + 1, "(") && At(s, i - 1, "(") : Same(s[0], "UPDATE")) ? Load(Unq(s[at])) : null;
+            if (tb == null) return;
+            List<string> names = insert ? s.GetRange(at + 2, Match(s, at + 1, 1) - at - 2).Where(x => x != ",").Select(Unq).ToList() : null;
+            for (int n = 0; ; n++, i++)
+            {
+                int end = i, value = insert ? i : i + 2;
+                for (int depth = 0; end < s.Count && (depth > 0 || (s[end] != "," && s[end] != ")" && !Same(s[end], "WHERE") && !Same(s[end], "FROM"))); end++)
+                    depth += s[end] == "(" ? 1 : s[end] == ")" ? -1 : 0;
+                string column = insert ? (n < names.Count ? names[n] : "") : Unq(s[i]);
+                if (end == value + 1 && s[value].StartsWith("@") && tb.Cols.Exists(c => c.Type == "bit" && Same(c.Name, column)))
+                    s[value] = "CASE lower(" + s[value] + ") WHEN 'true' THEN 1 WHEN 'false' THEN 0 ELSE " + s[value] + " END";
+                if (!At(s, end, ",")) return;
+                i = end;
+            }
         }
 
         /// <summary>[dbo]. prefixes, NEWID(), COLLATE, sys.objects, and + between strings.</summary>
