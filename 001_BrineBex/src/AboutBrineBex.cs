@@ -33,13 +33,8 @@ namespace BrineBex
             lbl_Version.Size = new Size(276, 20);
             this.Controls.Add(lbl_Version);
 
-            Button b_OK = new Button();
-            b_OK.Text = "OK";
-            b_OK.Location = new Point(213, 85);
-            b_OK.Size = new Size(75, 23);
+            Button b_OK = OptionsDialog.AddButton(this, "OK", new Point(213, 85), (sender, e) => this.Close());
             b_OK.DialogResult = DialogResult.OK;
-            b_OK.Click += (sender, e) => this.Close();
-            this.Controls.Add(b_OK);
 
             this.AcceptButton = b_OK;
             this.CancelButton = b_OK;

@@ -110,19 +110,8 @@ namespace BrineBex
             };
             this.Controls.Add(lb_Providers);
 
-            Button b_New = new Button();
-            b_New.Text = "New";
-            b_New.Location = new Point(12, 230);
-            b_New.Size = new Size(75, 23);
-            b_New.Click += b_New_Click;
-            this.Controls.Add(b_New);
-
-            Button b_Remove = new Button();
-            b_Remove.Text = "Remove";
-            b_Remove.Location = new Point(97, 230);
-            b_Remove.Size = new Size(75, 23);
-            b_Remove.Click += b_Remove_Click;
-            this.Controls.Add(b_Remove);
+            OptionsDialog.AddButton(this, "New", new Point(12, 230), b_New_Click);
+            OptionsDialog.AddButton(this, "Remove", new Point(97, 230), b_Remove_Click);
 
             tb_Name = AddField("Name:", 45);
             tb_Server = AddField("Server:", 75);
@@ -136,19 +125,9 @@ namespace BrineBex
             lbl_Note.Size = new Size(273, 40);
             this.Controls.Add(lbl_Note);
 
-            Button b_OK = new Button();
-            b_OK.Text = "OK";
-            b_OK.Location = new Point(302, 258);
-            b_OK.Size = new Size(75, 23);
-            b_OK.Click += b_OK_Click;
-            this.Controls.Add(b_OK);
-
-            Button b_Cancel = new Button();
-            b_Cancel.Text = "Cancel";
-            b_Cancel.Location = new Point(383, 258);
-            b_Cancel.Size = new Size(75, 23);
+            Button b_OK = OptionsDialog.AddButton(this, "OK", new Point(302, 258), b_OK_Click);
+            Button b_Cancel = OptionsDialog.AddButton(this, "Cancel", new Point(383, 258), null);
             b_Cancel.DialogResult = DialogResult.Cancel;
-            this.Controls.Add(b_Cancel);
 
             this.AcceptButton = b_OK;
             this.CancelButton = b_Cancel;

@@ -176,7 +176,10 @@ namespace BrineBex
             return control;
         }
 
-        private static Button AddButton(Control parent, string text, Point location, EventHandler click)
+        /// <summary>
+        /// A standard-size button on the parent; the program's other code-built dialogs use it too.
+        /// </summary>
+        internal static Button AddButton(Control parent, string text, Point location, EventHandler click)
         {
             Button button = new Button();
             button.Text = text;
