@@ -164,19 +164,24 @@ namespace BrineBex.Tests
         }
 
         [Fact]
-        public void League_OpensAddsAndEdits()
+        public void League_OpensAddsAndEdits_WithItsSeason()
         {
-            string key = Insert("League", "Name", "Premier");
+            string season = Insert("Season", "Year,PeriodID", 2018, fx.Period), later = Insert("Season", "Year,PeriodID", 2019, fx.Period);
+            string key = Insert("League", "Name,SeasonID", "Premier", season);
             UserControl league = Open("League", key);
             Assert.Equal("Premier", Get<TextBox>(league, "tb_Name").Text);
+            Assert.Equal(season, Get<ComboBox>(league, "cb_SeasonID").SelectedValue);
+            Get<ComboBox>(league, "cb_SeasonID").SelectedValue = later;
+            Assert.True(((GeneratedForm)league).ChangesPending());
             Get<TextBox>(league, "tb_Name").Text = "Premier Reserve";
             Save(league);
-            Assert.Equal("Premier Reserve", Value("League", "ID = '" + key + "'", "Name"));
+            Assert.Equal(new object[] { "Premier Reserve", new Guid(later) }, Rows("League", "ID = '" + key + "'", "Name,SeasonID")[0]);
 
             UserControl added = New("League", null);
             Get<TextBox>(added, "tb_Name").Text = "Midweek";
+            Get<ComboBox>(added, "cb_SeasonID").SelectedValue = season;
             Save(added);
-            Assert.Single(Rows("League", "Name = 'Midweek'", "ID"));
+            Assert.Equal(season, Value("League", "Name = 'Midweek'", "SeasonID").ToString());
         }
 
         [Fact]
@@ -296,10 +301,12 @@ namespace BrineBex.Tests
             string club = Club("Event CC");
             string key = Insert("Event", "ClubID,Name,Location,StartTime,EndTime", club, "Dinner", "Hall", new DateTime(2024, 3, 1, 18, 0, 0), new DateTime(2024, 3, 1, 22, 0, 0));
             Insert("EventDescription", "EventID,CommentNumber,Comment", key, 0, "Black tie");
+            Insert("EventDescription", "EventID,CommentNumber,Comment", key, 1, " and tails");
             UserControl ev = Open("Events", key);
             Assert.Equal("Dinner", Get<TextBox>(ev, "tb_Name").Text);
             Assert.Equal(18, Get<DateTimePicker>(ev, "dtp_StartTime").Value.Hour);
-            Assert.Equal("Black tie", Get<TextBox>(ev, "tb_Description").Text);
+            Assert.Equal("Black tie and tails", Get<TextBox>(ev, "tb_Description").Text);
+            // A shorter description leaves no rows of the longer one.
             Get<TextBox>(ev, "tb_Description").Text = "Smart casual";
             Save(ev);
             Assert.Equal("Smart casual", Value("EventDescription", "EventID = '" + key + "'", "Comment"));
@@ -318,16 +325,25 @@ namespace BrineBex.Tests
             string key = Insert("Facilities", "ClubID,Name,Location,Details", club, "Nets", "North", "Two lanes");
             Insert("FacilityBookings", "FacilitiesID,BookingOwner,BookingTeam,StartTime,EndTime,Details", key, "Coach", team,
                 new DateTime(2024, 4, 2, 17, 0, 0), new DateTime(2024, 4, 2, 19, 0, 0), "Practice");
+            Insert("FacilityBookings", "FacilitiesID,BookingOwner,StartTime,EndTime,Details", key, "Umpire",
+                new DateTime(2024, 4, 1, 9, 0, 0), new DateTime(2024, 4, 1, 10, 0, 0), "No team");
             UserControl form = Open("Facilities", key);
             Assert.Equal("Nets", Get<TextBox>(form, "tb_Name").Text);
             DataGridView bookings = Grid(form, "uc_Facility_Bookings");
             Assert.Equal("Coach", bookings.Rows[0].Cells[2].Value);
             bookings.Rows[0].Cells[6].Value = "Fielding";
             Dialogs.Call(Get<UserControl>(form, "uc_Facility_Bookings"), "tsmi_AddNew_Click", null, EventArgs.Empty);
-            bookings.Rows[1].SetValues(null, null, "Captain", team, new DateTime(2024, 4, 3, 17, 0, 0), new DateTime(2024, 4, 3, 18, 0, 0), "Nets");
+            bookings.Rows[2].SetValues(null, null, "Captain", null, new DateTime(2024, 4, 3, 17, 0, 0), new DateTime(2024, 4, 3, 18, 0, 0), "Nets");
+            // The new booking's team is picked in the grid's drop-down, as a user does.
+            bookings.CurrentCell = bookings.Rows[2].Cells[3];
+            bookings.BeginEdit(false);
+            ComboBox pick = (ComboBox)bookings.EditingControl;
+            pick.SelectedIndex = pick.FindStringExact("Nets XI");
+            bookings.EndEdit();
             Save(form);
-            Assert.Equal(new[] { "Captain:Nets", "Coach:Fielding" },
-                Rows("FacilityBookings", "FacilitiesID = '" + key + "'", "BookingOwner,Details", "BookingOwner asc").Select(r => r[0] + ":" + r[1]));
+            Save(Open("Facilities", key));
+            Assert.Equal(new[] { "Captain:Nets:" + team, "Coach:Fielding:" + team, "Umpire:No team:" },
+                Rows("FacilityBookings", "FacilitiesID = '" + key + "'", "BookingOwner,Details,BookingTeam", "BookingOwner asc").Select(r => r[0] + ":" + r[1] + ":" + r[2]));
 
             UserControl added = New("Facilities", club);
             Get<TextBox>(added, "tb_Name").Text = "Pavilion";

@@ -104,6 +104,11 @@ namespace BrineBex.Tests
             Find<TextBox>(added, "tb_Name").Text = "Working bee";
             ((GeneratedForm)added).Save();
             Assert.Equal(new object[] { club }, Row("Event", new[] { "ClubID" }, "Name = 'Working bee'"));
+
+            // A record with NULL fields opens with them empty or at their defaults
+            Guid bare = Insert("Event", new[] { "ClubID", "Name", "StartTime", "EndTime" }, club.ToString(), "Open day", DateTime.Today, DateTime.Today);
+            UserControl opened = engine.LoadControl("Events", new object[] { bare.ToString() });
+            Assert.Equal(new[] { "Open day", "" }, new[] { Find<TextBox>(opened, "tb_Name").Text, Find<TextBox>(opened, "tb_Location").Text });
         }
 
         [Fact]
@@ -139,6 +144,10 @@ namespace BrineBex.Tests
             ((GeneratedForm)game).Save();
             object[] saved = (object[])GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "ID", "GameDate1" }, "Game", "")[0];
             Assert.Equal(new DateTime(2024, 1, 13), ((DateTime)saved[1]).Date);
+
+            // A game with no date opens
+            Guid undated = Insert("Game", new[] { "GameDate1" }, DBNull.Value);
+            Assert.False(((GeneratedForm)engine.LoadControl("Game", new object[] { undated.ToString() })).ChangesPending());
 
             // Attachments are a tab of a saved game: open it, add one as the Add button does
             game = engine.LoadControl("Game", new object[] { saved[0].ToString() });

@@ -184,6 +184,7 @@ namespace BrineBex.Tests
             using (Form window = Open(fx.Model.ModelFile))
             {
                 Assert.True(Field<ToolStripContainer>(window, "toolStripContainer1").TopToolStripPanel.Height >= Field<ToolStrip>(window, "toolStrip_Item").Bottom);
+                Assert.True(Field<ToolStripButton>(window, "tsb_Control_Cancel").Bounds.Left >= Field<ToolStripButton>(window, "tsb_Control_Save").Bounds.Right);
                 string[] clubs = Texts(Node(Tree(window).Nodes, "Club").Nodes);
                 Assert.Equal(clubs.OrderBy(c => c, StringComparer.Ordinal), clubs);
                 string[] seasons = Texts(Node(Tree(window).Nodes, "Season").Nodes);
@@ -194,6 +195,22 @@ namespace BrineBex.Tests
                 Assert.Equal(new[] { "Team", "Player", "Events", "Facilities" }, Texts(alpha.Nodes));
                 Assert.Contains("Alpha 1sts", Texts(Node(alpha.Nodes, "Team").Nodes));
                 Assert.Equal(new[] { "Team", "Player", "Facilities" }, Texts(Select(window, "Club", "Zeta").Nodes));
+                Assert.Empty(dialogs.Messages);
+            }
+        }
+
+        [Fact]
+        public void Close_WithRecordSelected_EmptiesTree_RecentOpensAgain()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            using (Form window = Open(fx.Model.ModelFile))
+            {
+                Select(window, "Club", "Alpha");
+                Click(window, "closeToolStripMenuItem_Click");
+                Assert.Empty(Tree(window).Nodes);
+                Assert.Null(GlobalSystemSettings.ModelFilePath);
+                Field<ToolStripMenuItem>(window, "recentToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "CricketClub").PerformClick();
+                Assert.Contains("Alpha", Texts(Node(Tree(window).Nodes, "Club").Nodes));
                 Assert.Empty(dialogs.Messages);
             }
         }
@@ -291,7 +308,7 @@ namespace BrineBex.Tests
         }
 
         [Fact]
-        public void Import_SkipsExisting_MapsDuplicateIdOnYes()
+        public void Import_SkipsExistingAndUnknownTables_MapsDuplicateIdOnYes()
         {
             using (Dialogs dialogs = new Dialogs())
             using (Form window = Open(fx.Model.ModelFile))
@@ -305,18 +322,22 @@ namespace BrineBex.Tests
                     return data;
                 };
                 Guid period = Guid.NewGuid(), helper = Guid.NewGuid(), club = Guid.NewGuid();
+                // A table the model lacks is skipped, and the others are imported.
+                TableData ghost = new TableData("Ghost", new[] { "ID" }, new[] { ColumnType.GUID });
+                ghost.AddRow(new object[] { Guid.NewGuid() });
                 string file = Temp("import.esd");
                 DataEngine.Export(new[] {
                     table("Club", new[] { new object[] { club, "Gamma", "G", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, true } }),
                     table("Period", new[] { new object[] { period, "Summer" } }),
                     table("Season", new[] { new object[] { Guid.NewGuid(), 2027, period } }),
                     table("StaffMembers", new[] { new object[] { new Guid(fx.Coach), new Guid(fx.Alpha), "Coach", DBNull.Value },
-                        new object[] { helper, new Guid(fx.Alpha), "Helper", DBNull.Value } }) }, file);
+                        new object[] { helper, new Guid(fx.Alpha), "Helper", DBNull.Value } }), ghost }, file);
 
                 dialogs.Expect(file, DialogResult.Yes);
                 Click(window, "importToolStripMenuItem_Click");
 
                 Assert.Contains(dialogs.Messages, m => m.Contains("'Summer' already exists but with a different ID"));
+                Assert.Contains(dialogs.Messages, m => m.StartsWith("Table {Ghost} could not be found in the model."));
                 Assert.Single(Rows("SELECT ID FROM Period WHERE Name = 'Summer'"));
                 Assert.Single(Rows("SELECT ID FROM Season WHERE Year = 2027 AND PeriodID = '" + fx.Summer + "'"));
                 Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE ID = '" + helper + "'"));

@@ -32,6 +32,8 @@ namespace BrineBex
             InitializeComponent();
             // Mono's ToolStripPanel keeps the menu row's height, which hides the toolbars' row.
             toolStripContainer1.TopToolStripPanel.MinimumSize = new System.Drawing.Size(0, menuStrip1.Height + toolStrip_Item.Height);
+            // It also leaves Cancel Changes over Save Changes unless the strip is laid out once more.
+            toolStrip_Control.PerformLayout();
 
             CheckRegistry();
 
@@ -354,6 +356,7 @@ namespace BrineBex
             LogWriter.Close();
             
             treeView_Folders.Nodes.Clear();
+            treeView_Folders.SelectedNode = null;
             SetControlsState(false);
         }
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
@@ -952,6 +955,7 @@ namespace BrineBex
                 {
                     // Table cannot be found via folder definitions
                     MessageBox.Show("Table {" + data[i].Name + "} could not be found in the model.\nThis table import will be skipped.");
+                    data[i] = new TableData(data[i].Name);
                     continue;
                 }
 

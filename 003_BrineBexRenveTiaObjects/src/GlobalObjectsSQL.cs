@@ -54,16 +54,25 @@ namespace BrineBex.RenveTia.Objects
             }
         }
 
-        /// <summary>
-        /// Runs a script batch by batch; batches are separated by the word GO.
-        /// </summary>
         public static int ExecuteNonQueryCommand(string script)
+        {
+            return ExecuteNonQueryCommand(script, null);
+        }
+
+        /// <summary>
+        /// Runs a script batch by batch; batches are separated by the word GO. Named parameters
+        /// (such as "@EventID") take the given values.
+        /// </summary>
+        public static int ExecuteNonQueryCommand(string script, IDictionary<string, object> parameters)
         {
             int count = 0;
             foreach (string batch in SplitBatches(script))
                 using (DbConnection connection = Open(provider, DatabaseName))
                 using (DbCommand command = CreateCommand(connection, batch, null))
+                {
+                    AddParameters(command, parameters);
                     count += command.ExecuteNonQuery();
+                }
             return count;
         }
 
@@ -81,9 +90,7 @@ namespace BrineBex.RenveTia.Objects
             using (DbConnection connection = Open(provider, DatabaseName))
             using (DbCommand cmd = CreateCommand(connection, command, null))
             {
-                if (parameters != null)
-                    foreach (KeyValuePair<string, object> parameter in parameters)
-                        AddParameter(cmd, parameter.Key, parameter.Value);
+                AddParameters(cmd, parameters);
                 using (DbDataReader reader = cmd.ExecuteReader())
                 {
                     while (reader.Read())
@@ -240,6 +247,13 @@ namespace BrineBex.RenveTia.Objects
                 for (int i = 0; i < values.Length; i++)
                     AddParameter(command, "@p" + i, values[i]);
             return command;
+        }
+
+        private static void AddParameters(DbCommand command, IDictionary<string, object> parameters)
+        {
+            if (parameters != null)
+                foreach (KeyValuePair<string, object> parameter in parameters)
+                    AddParameter(command, parameter.Key, parameter.Value);
         }
 
         private static void AddParameter(DbCommand command, string name, object value)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using BrineBex.RenveTia.Objects;
@@ -329,6 +330,9 @@ namespace BrineBex.GeneratedForms
                     GlobalObjectsSQL.ExecuteSingleRowInsert("EventDescription", new string[] { "EventID", "CommentNumber", "Comment" }, new object[] { keyVal.ToString(), i, tb_Description.Text.Substring(i * 255, Math.Min(tb_Description.Text.Length - i * 255, 255)) }, null);
                 }
             }
+            // Rows from parts on are left from a longer description.
+            GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM EventDescription WHERE EventID = @EventID AND CommentNumber >= @Parts",
+                new Dictionary<string, object> { { "@EventID", keyVal.ToString() }, { "@Parts", parts } });
             changesMade = false;
         }
         public bool ChangesPending()

@@ -327,7 +327,7 @@ namespace BrineBex.GeneratedForms
 		            dataGridViewRow.Cells[0].Value,
 		            null,
 		            dataGridViewRow.Cells[2].Value,
-		            dataGridViewRow.Cells[3].Value,
+		            BookingTeamID(dataGridViewRow.Cells[3].Value),
 		            DateTime.TryParse(dataGridViewRow.Cells[4].Value?.ToString(), out var resultStart) ? resultStart : (DateTime?) null,
 		            DateTime.TryParse(dataGridViewRow.Cells[5].Value?.ToString(), out var resultEnd) ? resultEnd : (DateTime?) null,
 		            dataGridViewRow.Cells[6].Value
@@ -352,6 +352,16 @@ namespace BrineBex.GeneratedForms
 
 			changesMade = false;
 			return returnValues.ToArray();
+		}
+		/// <summary>
+		/// The team ID of a booking-team cell, or null when it holds no team. Mono's combo cell
+		/// keeps the picked item's text, not its ValueMember, so the team is found among the items.
+		/// </summary>
+		private object BookingTeamID(object cell)
+		{
+			foreach (DisplayValueObject team in cbcol_BookingTeam.Items)
+				if (team.Value.Equals(cell?.ToString()) || team.Display.Equals(cell?.ToString())) return team.Value;
+			return null;
 		}
 		public bool ChangesPending()
 		{

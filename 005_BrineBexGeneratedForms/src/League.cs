@@ -8,12 +8,14 @@ using BrineBex.Controls.ESSubControls;
 namespace BrineBex.GeneratedForms
 {
     /// <summary>
-    /// Editor panel for one League row, with Name as its only field.
+    /// Editor panel for one League row: its Name and its Season.
     /// </summary>
     public partial class League : UserControl, GeneratedForm
     {
         private Label lbl_Name;
         private TextBox tb_Name;
+        private Label lbl_SeasonID;
+        private ComboBox cb_SeasonID;
 
         private Guid keyVal;
         private TableLayoutPanel _tableLayoutPanel;
@@ -30,6 +32,7 @@ namespace BrineBex.GeneratedForms
         /// </summary>
         public League(){
             InitializeComponent();
+            AddDefaultValues_SeasonID();
             // A new, unsaved league counts as changed until its first Save.
             this.changesMade = true;
         }
@@ -39,9 +42,10 @@ namespace BrineBex.GeneratedForms
         /// </summary>
         public League(string key):this(){
             this.keyVal = new Guid(key);
-            object[] results = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "ID", "Name" }, "League", "ID = '" + key + "'");
+            object[] results = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "ID", "Name", "SeasonID" }, "League", "ID = '" + key + "'");
             if (results.Length > 0) results = (object[])results[0];
             tb_Name.Text = results[1].ToString();
+            cb_SeasonID.SelectedValue = results[2].ToString();
             // Filling the text box raises TextChanged, so the flag is cleared only after loading.
             this.changesMade = false;
         }
@@ -50,6 +54,8 @@ namespace BrineBex.GeneratedForms
         {
             this.lbl_Name = new System.Windows.Forms.Label();
             this.tb_Name = new System.Windows.Forms.TextBox();
+            this.lbl_SeasonID = new System.Windows.Forms.Label();
+            this.cb_SeasonID = new System.Windows.Forms.ComboBox();
             this._tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this._tableLayoutPanel.SuspendLayout();
             this.SuspendLayout();
@@ -74,6 +80,21 @@ namespace BrineBex.GeneratedForms
             this.tb_Name.TabIndex = 1;
             this.tb_Name.TextChanged += new System.EventHandler(this.GenericItem_Changed);
             // 
+            // lbl_SeasonID
+            // 
+            this.lbl_SeasonID.AutoSize = true;
+            this.lbl_SeasonID.Name = "lbl_SeasonID";
+            this.lbl_SeasonID.TabIndex = 2;
+            this.lbl_SeasonID.Text = "SeasonID";
+            // 
+            // cb_SeasonID
+            // 
+            this.cb_SeasonID.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cb_SeasonID.Name = "cb_SeasonID";
+            this.cb_SeasonID.Size = new System.Drawing.Size(250, 23);
+            this.cb_SeasonID.TabIndex = 3;
+            this.cb_SeasonID.SelectedIndexChanged += new System.EventHandler(this.GenericItem_Changed);
+            // 
             // _tableLayoutPanel
             // 
             this._tableLayoutPanel.AutoScroll = true;
@@ -83,10 +104,13 @@ namespace BrineBex.GeneratedForms
             this._tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this._tableLayoutPanel.Controls.Add(this.lbl_Name, 0, 0);
             this._tableLayoutPanel.Controls.Add(this.tb_Name, 1, 0);
+            this._tableLayoutPanel.Controls.Add(this.lbl_SeasonID, 0, 1);
+            this._tableLayoutPanel.Controls.Add(this.cb_SeasonID, 1, 1);
             this._tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this._tableLayoutPanel.Location = new System.Drawing.Point(0, 0);
             this._tableLayoutPanel.Name = "_tableLayoutPanel";
-            this._tableLayoutPanel.RowCount = 2;
+            this._tableLayoutPanel.RowCount = 3;
+            this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this._tableLayoutPanel.Size = new System.Drawing.Size(541, 343);
@@ -114,15 +138,15 @@ namespace BrineBex.GeneratedForms
             // next Save an update.
             if (this.keyVal.Equals(Guid.Empty))
             {
-                object id = GlobalObjectsSQL.ExecuteSingleRowInsert("League", new string[]{"Name"}, 
-                    new object[]{tb_Name.Text}, "ID");
+                object id = GlobalObjectsSQL.ExecuteSingleRowInsert("League", new string[]{"Name", "SeasonID"}, 
+                    new object[]{tb_Name.Text, cb_SeasonID.SelectedValue}, "ID");
 
                 this.keyVal = new Guid(id.ToString());
             }
             else
             {
-                GlobalObjectsSQL.ExecuteSingleRowUpdate("League", new string[]{"Name"}, 
-                    new object[]{tb_Name.Text}, "ID", this.keyVal.ToString());
+                GlobalObjectsSQL.ExecuteSingleRowUpdate("League", new string[]{"Name", "SeasonID"}, 
+                    new object[]{tb_Name.Text, cb_SeasonID.SelectedValue}, "ID", this.keyVal.ToString());
             }
             this.changesMade = false;
         }

@@ -486,6 +486,9 @@ namespace BrineBex.ModelEngine.FormTools {
             // to match the prefixes used by the AddComponent_* methods.
             foreach (String[] data in this.component_list.ToArray()) {
 
+                // A NULL column (DBNull) leaves the control at its default
+                CodeExpression notNull = new CodeBinaryOperatorExpression(new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1]))), CodeBinaryOperatorType.IdentityInequality, new CodePropertyReferenceExpression(new CodeTypeReferenceExpression(typeof(System.DBNull)), "Value"));
+
                 // Add cast for all types to convert from db object to proper CLI type
                 switch (data[0].Split('_')[0]) {
                     case "cb":
@@ -494,18 +497,18 @@ namespace BrineBex.ModelEngine.FormTools {
                         break;
                     case "nud":
                         // Cast Value as Decimal
-                        ctor.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Value"), new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(typeof(System.Convert)), "ToDecimal", new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1]))))));
+                        ctor.Statements.Add(new CodeConditionStatement(notNull, new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Value"), new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(typeof(System.Convert)), "ToDecimal", new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1])))))));
                         break;
                     case "chkb":
                         // Cast Value as Bool
-                        ctor.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Checked"), new CodeCastExpression(typeof(System.Boolean), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1]))))));
+                        ctor.Statements.Add(new CodeConditionStatement(notNull, new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Checked"), new CodeCastExpression(typeof(System.Boolean), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1])))))));
                         break;
                     case "dtp":
                         // Cast Value as Date
-                        ctor.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Value"), new CodeCastExpression(typeof(System.DateTime), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1]))))));
+                        ctor.Statements.Add(new CodeConditionStatement(notNull, new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Value"), new CodeCastExpression(typeof(System.DateTime), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1])))))));
                         break;
                     case "tb":
-                        ctor.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Text"), new CodeCastExpression(typeof(System.String), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1]))))));
+                        ctor.Statements.Add(new CodeConditionStatement(notNull, new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression(data[0]), "Text"), new CodeCastExpression(typeof(System.String), new CodeArrayIndexerExpression(new CodeVariableReferenceExpression("data"), new CodePrimitiveExpression(Convert.ToInt32(data[1])))))));
                         break;
                 }
             }

@@ -48,7 +48,9 @@ namespace BrineBex.GeneratedForms {
             if ((data.Length > 0)) {
                 data = ((object[])(data[0]));
             }
-            dtp_GameDate1.Value = ((System.DateTime)(data[1]));
+            if ((data[1] != System.DBNull.Value)) {
+                dtp_GameDate1.Value = ((System.DateTime)(data[1]));
+            }
             uc_Game_Attachments = new BrineBex.GeneratedForms.Game_Attachments(BrineBex.RenveTia.Objects.GlobalObjectsSQL.ExecuteSingleTableRead(null, "GameAttachments", ("GameID = \'" 
                                 + (data[0].ToString().Replace("\'", "\'\'") + "\'"))));
             uc_Game_Attachments.Dock = System.Windows.Forms.DockStyle.Fill;
