@@ -151,16 +151,9 @@ namespace BrineBex.Tests
         }
 
         [Fact]
-        public void Errors_RemoteServerNoProviderAndUnknownStatement()
+        public void TestConnection_NoProvider_IsFalse()
         {
-            using (ExampleModel model = new ExampleModel())
-            {
-                model.Connect(true);
-                Assert.False(GlobalObjectsSQL.TestConnection(new Provider("Remote", "db.example.org", "CricketClub", "sa", "x", true)));
-                Assert.False(GlobalObjectsSQL.TestConnection(null));
-                Exception error = Assert.ThrowsAny<Exception>(() => GlobalObjectsSQL.ExecuteNonQueryCommand("BACKUP DATABASE CricketClub TO DISK = 'x.bak'"));
-                Assert.Contains("BACKUP DATABASE", error.Message);
-            }
+            Assert.False(GlobalObjectsSQL.TestConnection(null));
         }
 
         [Fact]

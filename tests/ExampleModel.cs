@@ -10,15 +10,20 @@ namespace BrineBex.Tests
 {
     /// <summary>
     /// A copy of the built example model in a temporary folder, with the SQL Server stand-in's
-    /// catalog there too; the folder goes when the test is done.
+    /// catalog there too; the folder goes when the test is done, and the registry's CricketClub
+    /// entry, which the program writes on opening the model, is put back as it was.
     /// </summary>
     public sealed class ExampleModel : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "brinebex-" + Guid.NewGuid().ToString("N"));
         public readonly string ModelFile;
+        readonly string registered;
 
         public ExampleModel()
         {
+            GlobalRegistrySettings.Load();
+            int index = Array.IndexOf(GlobalRegistrySettings.ModelNames, "CricketClub");
+            registered = index < 0 ? null : GlobalRegistrySettings.ModelPaths[index];
             string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CricketClub");
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
@@ -56,6 +61,8 @@ namespace BrineBex.Tests
             GlobalSystemSettings.DatabaseName = null;
             GlobalSystemSettings.LogSql = false;
             GlobalObjectsSQL.SetConnectionString(null);
+            if (registered == null) GlobalRegistrySettings.DeleteModelKey("CricketClub");
+            else GlobalRegistrySettings.CreateNewModelKey("CricketClub", registered);
             Directory.Delete(Folder, true);
         }
     }

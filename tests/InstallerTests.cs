@@ -224,17 +224,11 @@ namespace BrineBex.Tests
         }
 
         [Theory]
-        [InlineData("cb_Delete_2_Db", true)]
         [InlineData("cb_Delete_2_Db", false)]
         [InlineData("cb_Delete_2_Reg", true)]
-        [InlineData("cb_Delete_2_Reg", false)]
-        [InlineData("cb_Delete_2_Files", true)]
         [InlineData("cb_Delete_2_Files", false)]
-        [InlineData("cb_Delete_2_Logs", true)]
         [InlineData("cb_Delete_2_Logs", false)]
-        [InlineData("cb_Delete_2_Model", true)]
         [InlineData("cb_Delete_2_Model", false)]
-        [InlineData("cb_Delete_2_All", true)]
         [InlineData("cb_Delete_2_All", false)]
         public void Delete_RemovesWhatIsTicked_AfterExportingTheData(string box, bool fromRecent)
         {

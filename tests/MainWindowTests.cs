@@ -20,14 +20,9 @@ namespace BrineBex.Tests
     {
         public readonly ExampleModel Model = new ExampleModel();
         public readonly string Summer, Alpha, Zeta, Coach;
-        readonly string registered;
 
         public MainWindowFixture()
         {
-            GlobalRegistrySettings.Load();
-            int index = Array.IndexOf(GlobalRegistrySettings.ModelNames, "CricketClub");
-            registered = index < 0 ? null : GlobalRegistrySettings.ModelPaths[index];
-
             Model.Edit("Name=\"Events\" Column=\"ClubID\" ForeignColumn=\"ID\"", "Name=\"Events\" Column=\"ClubID\" ForeignColumn=\"ID\" Condition=\"IsManaged = 1\"");
             Model.Connect(true);
             new FormEngine(Model.ModelFile).LoadExistingAssembly();
@@ -59,8 +54,6 @@ namespace BrineBex.Tests
 
         public void Dispose()
         {
-            if (registered == null) GlobalRegistrySettings.DeleteModelKey("CricketClub");
-            else GlobalRegistrySettings.CreateNewModelKey("CricketClub", registered);
             Model.Dispose();
         }
     }

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using BrineBex.ModelEngine.ReportTools;
 using BrineBex.RenveTia.Objects;
 using Microsoft.Reporting.WinForms;
 using Xunit;
@@ -20,7 +18,6 @@ namespace BrineBex.Tests
         static void Run(string report, Action<ParametersDisplay> answer, Action<ReportViewer, bool> check)
         {
             using (ExampleModel model = new ExampleModel())
-            using (Form window = new global::BrineBex.BrineBex())
             {
                 model.Connect(true);
                 GlobalObjectsSQL.ExecuteNonQueryCommand("INSERT INTO Club (Name, Abbrev, IsManaged) VALUES ('Avon', 'AV', 1)\nGO\n" +
@@ -29,23 +26,23 @@ namespace BrineBex.Tests
                     "INSERT INTO Player (ClubID, DisplayName) SELECT ID, 'B. Best' FROM Club WHERE Name = 'Brent'\nGO\n" +
                     "INSERT INTO Event (ClubID, Name, StartTime, EndTime) SELECT ID, 'Nets', '2024-05-01 18:00:00', '2024-05-01 20:00:00' FROM Club WHERE Name = 'Avon'\nGO\n" +
                     "INSERT INTO Event (ClubID, Name, StartTime, EndTime) SELECT ID, 'Dinner', '2024-09-01 19:00:00', '2024-09-01 23:00:00' FROM Club WHERE Name = 'Avon'");
-                BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
-                window.GetType().GetField("reportEngine", own).SetValue(window, new ReportEngine(model.ModelFile));
-                window.Show();
-                window.GetType().GetMethod("RefreshReports", own).Invoke(window, null);
-                window.GetType().GetMethod("tsb_ReportsView_Click", own).Invoke(window, new object[] { null, null });
-                bool answered = false, boxed = false;
-                EventHandler idle = (s, e) =>
+                using (Form window = new global::BrineBex.BrineBex(model.ModelFile))
                 {
-                    Form top = Application.OpenForms.Cast<Form>().Last();
-                    if (top is ParametersDisplay && !answered) { answered = true; answer((ParametersDisplay)top); }
-                    else if (answered && top != window && !(top is ParametersDisplay)) { boxed = true; top.Close(); }
-                };
-                Application.Idle += idle;
-                try { MainWindowTests.Field<ListBox>(window, "lb_Reports").SelectedItem = report; }
-                finally { Application.Idle -= idle; }
-                Assert.True(answered);
-                check(MainWindowTests.Field<ReportViewer>(window, "reportViewer1"), boxed);
+                    window.Show();
+                    Dialogs.Call(window, "tsb_ReportsView_Click", null, EventArgs.Empty);
+                    bool answered = false, boxed = false;
+                    EventHandler idle = (s, e) =>
+                    {
+                        Form top = Application.OpenForms.Cast<Form>().Last();
+                        if (top is ParametersDisplay && !answered) { answered = true; answer((ParametersDisplay)top); }
+                        else if (answered && top != window && !(top is ParametersDisplay)) { boxed = true; top.Close(); }
+                    };
+                    Application.Idle += idle;
+                    try { MainWindowTests.Field<ListBox>(window, "lb_Reports").SelectedItem = report; }
+                    finally { Application.Idle -= idle; }
+                    Assert.True(answered);
+                    check(MainWindowTests.Field<ReportViewer>(window, "reportViewer1"), boxed);
+                }
             }
         }
 

@@ -750,7 +750,7 @@ namespace BrineBex
                     }
                     else
                     {
-                        // Level 2
+                        // Levels 1 to 3: each sub-folder record is exported by its key
                         object[] subFolderData = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { subFolderDefinition.TableName + "." +
                         subFolderDefinition.ValueExp },
                         (subFolderDefinition.TableName + " join " + folderDefinition.TableName + " on " +

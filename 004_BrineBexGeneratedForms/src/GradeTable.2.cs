@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
@@ -50,7 +51,8 @@ namespace BrineBex.GeneratedForms
         /// Loads the table rows of the grade whose ID is key, in the grid's column order.
         /// </summary>
         public GradeTable(String key)
-            : this(GlobalObjectsSQL.ExecuteSingleTableRead(new String[] { "GradeID", "TeamID", "GamesPlayed", "Wins", "Losses", "Draws", "Points" }, "GradeTable", "GradeID = '" + key.Replace("'", "''") + "'"))
+            : this(GlobalObjectsSQL.ExecuteReaderQueryCommand("SELECT GradeID, TeamID, GamesPlayed, Wins, Losses, Draws, Points FROM GradeTable WHERE GradeID = @GradeID",
+                new Dictionary<String, Object> { { "@GradeID", key } }))
         {
         }
 

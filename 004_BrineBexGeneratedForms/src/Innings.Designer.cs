@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -48,7 +49,8 @@ namespace BrineBex.GeneratedForms
 
             nud_TotalOvers.Value = Convert.ToDecimal(getKey.GetValue(10));
 
-            uc_Batting_Scoresheet = new Batting_Scoresheet((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "BattingScoreSheet", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
+            Dictionary<String, Object> inningsID = new Dictionary<String, Object> { { "@InningsID", getKey.GetValue(0).ToString() } };
+            uc_Batting_Scoresheet = new Batting_Scoresheet(GlobalObjectsSQL.ExecuteReaderQueryCommand("SELECT * FROM BattingScoreSheet WHERE InningsID = @InningsID", inningsID), getKey.GetValue(0).ToString());
             uc_Batting_Scoresheet.Dock = DockStyle.Fill;
             tp_Batting_Scoresheet.Controls.Add(uc_Batting_Scoresheet);
 
@@ -60,7 +62,7 @@ namespace BrineBex.GeneratedForms
             uc_Fall_Of_Wickets.Dock = DockStyle.Fill;
             tp_Fall_Of_Wickets.Controls.Add(uc_Fall_Of_Wickets);
 
-            uc_Partnerships = new Partnerships((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "Partnerships", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
+            uc_Partnerships = new Partnerships(GlobalObjectsSQL.ExecuteReaderQueryCommand("SELECT * FROM Partnerships WHERE InningsID = @InningsID", inningsID), getKey.GetValue(0).ToString());
             uc_Partnerships.Dock = DockStyle.Fill;
             tp_Partnerships.Controls.Add(uc_Partnerships);
 
@@ -537,7 +539,7 @@ namespace BrineBex.GeneratedForms
                     continue;
                 if (row.Length == 1)
                 {
-                    GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + table + " WHERE ID = '" + EscapeSql(row[0].ToString()) + "'");
+                    GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + table + " WHERE ID = @ID", new Dictionary<String, Object> { { "@ID", row[0].ToString() } });
                     continue;
                 }
                 Object[] values = new Object[row.Length - 1];

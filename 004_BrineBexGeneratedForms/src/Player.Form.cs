@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -45,7 +46,8 @@ namespace BrineBex.GeneratedForms
 			this.tp_Players_In_Team.Controls.Add(this.uc_Players_In_Team);
 		}
 
-		public Player(string key) : this((object[])GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "ID", "ClubID", "FirstName", "LastName", "DisplayName" }, "Player", "ID = '" + key.Replace("'", "''") + "'")[0])
+		public Player(string key) : this((object[])GlobalObjectsSQL.ExecuteReaderQueryCommand("SELECT ID, ClubID, FirstName, LastName, DisplayName FROM Player WHERE ID = @ID",
+			new Dictionary<string, object> { { "@ID", key } })[0])
 		{
 			keyVal = new Guid(key);
 			// The loaded values are what ChangesPending compares against.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -65,7 +66,8 @@ namespace BrineBex.GeneratedForms
             uc_GradeTable = new GradeTable(Vals[0].ToString());
             uc_GradeTable.Dock = DockStyle.Fill;
             tp_GradeTable.Controls.Add(uc_GradeTable);
-            uc_GradeDraw = new GradeDraw(GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "GradeID", "GameID", "Round" }, "GradeDraw", "GradeID = '" + Vals[0].ToString() + "'"));
+            uc_GradeDraw = new GradeDraw(GlobalObjectsSQL.ExecuteReaderQueryCommand("SELECT GradeID, GameID, Round FROM GradeDraw WHERE GradeID = @GradeID",
+                new Dictionary<string, object> { { "@GradeID", Vals[0].ToString() } }));
             uc_GradeDraw.Dock = DockStyle.Fill;
             tp_GradeDraw.Controls.Add(uc_GradeDraw);
             // Setting the controls above fires GenericItem_Changed, so the flag is reset only
@@ -249,7 +251,7 @@ namespace BrineBex.GeneratedForms
         {
             if (tab == null) return;
             object[] rows = ((GeneratedTab)tab).Save();
-            GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + table + " WHERE GradeID = '" + keyVal + "'");
+            GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + table + " WHERE GradeID = @GradeID", new Dictionary<string, object> { { "@GradeID", keyVal.ToString() } });
             foreach (object row in rows)
                 GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns, (object[])row, null);
         }

@@ -11,9 +11,7 @@ using System.Xml;
 
 namespace Microsoft.Reporting.WinForms
 {
-    public enum ProcessingMode { Local, Remote }
-
-    public enum ParameterDataType { Boolean, DateTime, Integer, Float, String }
+    public enum ProcessingMode { Local }
 
     public class LocalProcessingException : Exception
     {
@@ -32,23 +30,19 @@ namespace Microsoft.Reporting.WinForms
 
     public class ReportParameter
     {
-        public ReportParameter(string name, string value) : this(name, value, true) { }
-        public ReportParameter(string name, string value, bool visible)
+        public ReportParameter(string name, string value)
         {
             Name = name;
             Value = value;
-            Visible = visible;
         }
         public string Name { get; set; }
         public string Value { get; set; }
-        public bool Visible { get; set; }
     }
 
     public class ReportParameterInfo
     {
         public string Name { get; internal set; }
         public string Prompt { get; internal set; }
-        public ParameterDataType DataType { get; internal set; }
         public bool Nullable { get; internal set; }
         public bool AllowBlank { get; internal set; }
     }
@@ -108,16 +102,10 @@ namespace Microsoft.Reporting.WinForms
                     if (node.LocalName != "ReportParameter") continue;
                     ReportParameterInfo info = new ReportParameterInfo();
                     info.Name = node.Attributes["Name"] == null ? "" : node.Attributes["Name"].Value;
-                    info.DataType = ParameterDataType.String;
                     foreach (XmlNode sub in node.ChildNodes)
                     {
                         string text = sub.InnerText.Trim();
-                        if (sub.LocalName == "DataType")
-                        {
-                            ParameterDataType type;
-                            if (Enum.TryParse(text, true, out type)) info.DataType = type;
-                        }
-                        else if (sub.LocalName == "Prompt") info.Prompt = text;
+                        if (sub.LocalName == "Prompt") info.Prompt = text;
                         else if (sub.LocalName == "Nullable") info.Nullable = text.ToLower() == "true";
                         else if (sub.LocalName == "AllowBlank") info.AllowBlank = text.ToLower() == "true";
                     }

@@ -37,9 +37,6 @@ namespace SqlServer
         }
 
         public override DbConnection CreateConnection() { return new SqlServerConnection(); }
-        public override DbCommand CreateCommand() { return new SqlServerCommand(); }
-        public override DbParameter CreateParameter() { return new SqliteParameter(); }
-        public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new DbConnectionStringBuilder(); }
     }
 
     /// <summary>An error as SQL Server would report it.</summary>
@@ -54,29 +51,18 @@ namespace SqlServer
         string connectionString = "", server = "", database = "master";
         internal SqliteConnection Inner;
 
-        public SqlServerConnection() { }
-        public SqlServerConnection(string connectionString) { ConnectionString = connectionString; }
-
-        /// <summary>Reads Data Source/Server/Address/Addr/Network Address and Initial Catalog/Database;
-        /// user, password and the other keywords are accepted and ignored.</summary>
+        /// <summary>Reads Data Source and Initial Catalog; the login keywords are accepted and ignored.</summary>
         public override string ConnectionString
         {
             get { return connectionString; }
             set
             {
                 var b = new DbConnectionStringBuilder { ConnectionString = value ?? "" };
+                object v;
                 connectionString = value ?? "";
-                server = Key(b, "Data Source", "Server", "Address", "Addr", "Network Address") ?? "";
-                database = Key(b, "Initial Catalog", "Database");
-                if (string.IsNullOrEmpty(database)) database = "master";
+                server = b.TryGetValue("Data Source", out v) ? Convert.ToString(v) : "";
+                database = b.TryGetValue("Initial Catalog", out v) ? Convert.ToString(v) : "master";
             }
-        }
-
-        static string Key(DbConnectionStringBuilder b, params string[] keys)
-        {
-            object v;
-            foreach (string k in keys) if (b.TryGetValue(k, out v)) return Convert.ToString(v);
-            return null;
         }
 
         public override string Database { get { return database; } }
@@ -114,9 +100,11 @@ namespace SqlServer
             c.Open();
             try
             {
-                new SqliteCommand("ATTACH DATABASE '" + master.Replace("'", "''") + "' AS master; PRAGMA foreign_keys = ON; " +
+                var attach = new SqliteCommand("ATTACH DATABASE @master AS master; PRAGMA foreign_keys = ON; " +
                     "CREATE TABLE IF NOT EXISTS master.sysdatabases (name varchar(128) COLLATE NOCASE PRIMARY KEY, dbid smallint, " +
-                    "crdate datetime, filename varchar(260))", c).ExecuteNonQuery();
+                    "crdate datetime, filename varchar(260))", c);
+                attach.Parameters.Add(new SqliteParameter("@master", master));
+                attach.ExecuteNonQuery();
             }
             catch { c.Dispose(); throw; }
             return c;
@@ -125,8 +113,6 @@ namespace SqlServer
         static bool IsLocal(string server)
         {
             string s = server.Trim();
-            if (s.StartsWith("tcp:", StringComparison.OrdinalIgnoreCase) || s.StartsWith("np:", StringComparison.OrdinalIgnoreCase))
-                s = s.Substring(s.IndexOf(':') + 1);
             int cut = s.IndexOfAny(new[] { '\\', ',' });
             if (cut >= 0) s = s.Substring(0, cut);
             s = s.Trim();
@@ -141,15 +127,8 @@ namespace SqlServer
             Inner = null;
         }
 
-        public override void ChangeDatabase(string databaseName)
-        {
-            bool open = State == ConnectionState.Open;
-            Close();
-            database = databaseName;
-            if (open) Open();
-        }
-
-        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { return Inner.BeginTransaction(); }
+        public override void ChangeDatabase(string databaseName) { throw new NotSupportedException(); }
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { throw new NotSupportedException(); }
         protected override DbCommand CreateDbCommand() { return new SqlServerCommand { Connection = this }; }
         protected override void Dispose(bool disposing) { if (disposing) Close(); base.Dispose(disposing); }
     }
@@ -157,10 +136,9 @@ namespace SqlServer
     public sealed class SqlServerCommand : DbCommand
     {
         readonly SqliteCommand inner = new SqliteCommand();
-        int timeout = 30;
 
         public override string CommandText { get; set; }
-        public override int CommandTimeout { get { return timeout; } set { timeout = value; } }
+        public override int CommandTimeout { get; set; }
         public override CommandType CommandType { get; set; }
         public override UpdateRowSource UpdatedRowSource { get; set; }
         public override bool DesignTimeVisible { get; set; }
@@ -185,8 +163,6 @@ namespace SqlServer
             try
             {
                 inner.Connection = connection.Inner;
-                inner.Transaction = DbTransaction as SqliteTransaction;
-                inner.CommandTimeout = timeout;
                 inner.CommandText = new TSql(connection, CommandText ?? "").Translate();
                 return execute(inner);
             }

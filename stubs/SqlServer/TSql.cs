@@ -1,8 +1,9 @@
+// Part of the SQL Server stand-in (see SqlServer.cs): the T-SQL that BrineBex sends, rewritten for
+// SQLite or carried out here.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -18,9 +19,8 @@ namespace SqlServer
             { "uniqueidentifier", new short[] { 36, 16 } }, { "varchar", new short[] { 167, 0 } }, { "int", new short[] { 56, 4 } },
             { "float", new short[] { 62, 8 } }, { "bit", new short[] { 104, 1 } }, { "datetime", new short[] { 61, 8 } },
         };
-        static readonly Regex Token = new Regex(@"\s+|--[^\n]*|/\*.*?\*/|N?'(?:[^']|'')*'|\[[^\]]*\]|""[^""]*""|[A-Za-z_@#][\w@#$]*|" +
+        static readonly Regex Token = new Regex(@"\s+|'(?:[^']|'')*'|\[[^\]]*\]|[A-Za-z_@#][\w@#$]*|" +
             @"\d+(?:\.\d*)?(?:[eE][-+]?\d+)?|\.\d+|<>|!=|<=|>=|\|\||.", RegexOptions.Singleline);
-        static readonly Regex TextCast = new Regex(@"^(cast\s*\(.*\sas\s+n?(var)?char\b|convert\s*\(\s*n?(var)?char\b)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         // NEWID(): a random GUID as lower-case text (uniqueidentifier columns compare case-insensitively).
         const string NewId = "lower(hex(randomblob(4)) || '-' || hex(randomblob(2)) || '-4' || substr(hex(randomblob(2)), 2) || '-' || " +
             "hex(randomblob(2)) || '-' || hex(randomblob(6)))";
@@ -40,9 +40,7 @@ namespace SqlServer
         {
             this.conn = conn;
             this.text = text;
-            t = Token.Matches(text).Cast<Match>().Select(m => m.Value)
-                .Where(s => !char.IsWhiteSpace(s[0]) && !s.StartsWith("--") && !s.StartsWith("/*"))
-                .Select(s => s.StartsWith("N'") ? s.Substring(1) : s).ToList();
+            t = Token.Matches(text).Cast<Match>().Select(m => m.Value).Where(s => !char.IsWhiteSpace(s[0])).ToList();
             while (t.Count > 0 && t[t.Count - 1] == ";") t.RemoveAt(t.Count - 1);
         }
 
@@ -55,19 +53,14 @@ namespace SqlServer
                 case "CREATE DATABASE": return CreateDatabase();
                 case "CREATE TABLE": { Tbl tb = ParseTable(); End(); return Ddl(tb); }
                 case "ALTER TABLE": return AlterTable();
-                case "DROP DATABASE": do Remove(Name(), true); while (Accept(",")); End(); return None;
-                case "DROP TABLE": return Dml();
+                case "DROP DATABASE": Remove(Name(), true); End(); return None;
             }
             p = 0;
             if (Is("SELECT") || Is("INSERT") || Is("UPDATE") || Is("DELETE")) return Dml();
-            if (!Accept("EXEC")) Accept("EXECUTE");
-            if (Accept("sp_detach_db"))
-            {
-                if (Peek().StartsWith("@")) { p++; Expect("="); }
-                Remove(Name(), false);
-                return None;
-            }
-            throw Bad();
+            if (!Accept("sp_detach_db")) throw Bad();
+            Remove(Name(), false);
+            End();
+            return None;
         }
 
         // ---- tokens ----------------------------------------------------------------------------
@@ -81,10 +74,9 @@ namespace SqlServer
         static Exception Error(string message) { return new SqlServerException(message); }
         static bool Same(string a, string b) { return string.Equals(a, b, StringComparison.OrdinalIgnoreCase); }
         static bool At(List<string> s, int i, string w) { return i >= 0 && i < s.Count && Same(s[i], w); }
-        static bool IsWord(string s) { return s.Length > 0 && (char.IsLetter(s[0]) || "_[\"".IndexOf(s[0]) >= 0); }
-        static string Unq(string s) { return s.Length > 1 && "[\"'".IndexOf(s[0]) >= 0 ? s.Substring(1, s.Length - 2).Replace("''", "'") : s; }
+        static bool IsWord(string s) { return s.Length > 0 && (char.IsLetter(s[0]) || "_[".IndexOf(s[0]) >= 0); }
+        static string Unq(string s) { return s.Length > 1 && "['".IndexOf(s[0]) >= 0 ? s.Substring(1, s.Length - 2).Replace("''", "'") : s; }
         static string Q(string s) { return "[" + s + "]"; }
-        static string Lit(string s) { return "'" + s.Replace("'", "''") + "'"; }
 
         /// <summary>A name, possibly qualified (db.schema.name): the last part, unquoted.</summary>
         string Name()
@@ -92,7 +84,7 @@ namespace SqlServer
             string n;
             do
             {
-                if (!IsWord(Peek()) && !Peek().StartsWith("'")) throw Bad();
+                if (!IsWord(Peek())) throw Bad();
                 n = Unq(t[p++]);
             } while (Accept("."));
             return n;
@@ -174,8 +166,8 @@ namespace SqlServer
             return s;
         }
 
-        /// <summary>Whether the operand beside the '+' at i (to the left: dir -1) is a string: a literal,
-        /// a CAST/CONVERT to (var)char, or a varchar column.</summary>
+        /// <summary>Whether the operand beside the '+' at i (to the left: dir -1) is a string: a literal
+        /// or a varchar column.</summary>
         bool IsText(List<string> s, int i, int dir)
         {
             int lo = i + dir, hi = lo;
@@ -189,7 +181,6 @@ namespace SqlServer
             else while (hi + 2 < s.Count && s[hi + 1] == ".") hi += 2;
             while (lo < hi && s[lo] == "(" && Match(s, lo, 1) == hi) { lo++; hi--; }
             if (lo == hi && s[lo].StartsWith("'")) return true;
-            if (TextCast.IsMatch(string.Join(" ", s.GetRange(lo, hi - lo + 1)))) return true;
             if (!IsWord(s[hi]) || (lo != hi && s[hi - 1] != ".")) return false;
             if (textColumns == null)
                 textColumns = new HashSet<string>(Tables().SelectMany(tb => tb.Cols).Where(c => c.Type == "varchar").Select(c => c.Name),
@@ -207,7 +198,7 @@ namespace SqlServer
                 if (At(t, i, "FILENAME") && t[i + 1] == "=") file = Unq(t[i + 2]);
             bool attach = At(t, t.Count - 2, "FOR") && At(t, t.Count - 1, "ATTACH");
             file = file == null ? Path.Combine(SqlServerFactory.DataFolder, name + ".mdf") : Path.GetFullPath(file.Replace('\\', '/'));
-            if (Scalar("SELECT 1 FROM master.sysdatabases WHERE name = " + Lit(name)) != null)
+            if (Scalar("SELECT 1 FROM master.sysdatabases WHERE name = @p0", name) != null)
                 throw Error("Database '" + name + "' already exists. Choose a different database name.");
             if (attach)
             {
@@ -220,21 +211,21 @@ namespace SqlServer
                 throw Error("Directory lookup for the file \"" + file + "\" failed with the operating system error 2(The system cannot find the file specified.).");
             else
                 File.Create(file).Dispose(); // an empty file is an empty SQLite database
-            Exec("INSERT INTO master.sysdatabases (name, dbid, crdate, filename) SELECT " + Lit(name) +
-                ", ifnull(max(dbid), 4) + 1, datetime('now', 'localtime'), " + Lit(file) + " FROM master.sysdatabases");
+            Exec("INSERT INTO master.sysdatabases (name, dbid, crdate, filename) SELECT @p0, ifnull(max(dbid), 4) + 1, " +
+                "datetime('now', 'localtime'), @p1 FROM master.sysdatabases", name, file);
             return None;
         }
 
         /// <summary>DROP DATABASE (unregisters and deletes the file) or sp_detach_db (unregisters only).</summary>
         void Remove(string name, bool drop)
         {
-            string file = Scalar("SELECT filename FROM master.sysdatabases WHERE name = " + Lit(name)) as string;
+            string file = Scalar("SELECT filename FROM master.sysdatabases WHERE name = @p0", name) as string;
             if (file == null)
                 throw Error(drop ? "Cannot drop the database '" + name + "', because it does not exist or you do not have permission."
                                  : "The database '" + name + "' does not exist. Supply a valid database name.");
             if (Same(name, conn.Database))
                 throw Error("Cannot " + (drop ? "drop" : "detach") + " database \"" + name + "\" because it is currently in use.");
-            Exec("DELETE FROM master.sysdatabases WHERE name = " + Lit(name));
+            Exec("DELETE FROM master.sysdatabases WHERE name = @p0", name);
             if (drop) File.Delete(file);
         }
 
@@ -254,7 +245,7 @@ namespace SqlServer
         void Storage()
         {
             if (Accept("WITH")) Group();
-            while (Accept("ON") || Accept("TEXTIMAGE_ON")) Name();
+            if (Accept("ON")) Name();
         }
 
         /// <summary>A column or a table constraint, in CREATE TABLE or ALTER TABLE ... ADD.</summary>
@@ -265,8 +256,8 @@ namespace SqlServer
             if (Accept("PRIMARY"))
             {
                 Expect("KEY");
-                if (!Accept("CLUSTERED")) Accept("NONCLUSTERED");
-                tb.PkName = name ?? "PK_" + tb.Name;
+                Accept("CLUSTERED");
+                tb.PkName = name;
                 tb.Pk = Cols();
                 Storage();
             }
@@ -276,7 +267,6 @@ namespace SqlServer
                 string cols = Cols();
                 Expect("REFERENCES");
                 string table = Name(), refCols = Cols();
-                name = name ?? "FK_" + tb.Name + "_" + table;
                 Tbl parent = stored ? null : Same(table, tb.Name) ? tb : Load(table);
                 if (!stored && parent == null) throw Error("Foreign key '" + name + "' references invalid table '" + table + "'.");
                 if (!stored && !Same(parent.Pk, refCols))
@@ -309,16 +299,7 @@ namespace SqlServer
             if (Is("(")) c.Size = string.Join("", Group());
             for (;;)
             {
-                string name = Accept("CONSTRAINT") ? Name() : null;
-                if (Accept("DEFAULT")) { c.DefName = name ?? "DF_" + tb.Name + "_" + c.Name; c.Def = Default(); }
-                else if (Accept("PRIMARY"))
-                {
-                    Expect("KEY");
-                    if (!Accept("CLUSTERED")) Accept("NONCLUSTERED");
-                    tb.PkName = name ?? "PK_" + tb.Name;
-                    tb.Pk = Q(c.Name);
-                }
-                else if (name != null) throw Bad();
+                if (Accept("CONSTRAINT")) { c.DefName = Name(); Expect("DEFAULT"); c.Def = Default(); }
                 else if (Accept("COLLATE")) Name(); // text is always compared case-insensitively
                 else if (Accept("NOT")) { Expect("NULL"); c.Null = false; }
                 else if (Accept("NULL")) c.Null = true;
@@ -347,22 +328,18 @@ namespace SqlServer
             return tb.Cols.Find(c => Same(c.Name, name)) ?? throw Error("Invalid column name '" + name + "'.");
         }
 
-        /// <summary>ALTER TABLE name [WITH CHECK|NOCHECK] ADD items | ALTER COLUMN column | DROP [CONSTRAINT] names |
-        /// DROP COLUMN names | [NO]CHECK CONSTRAINT names: the table is rebuilt with its data.</summary>
+        /// <summary>ALTER TABLE name [WITH CHECK] ADD items | ALTER COLUMN column | DROP CONSTRAINT default |
+        /// CHECK CONSTRAINT foreign key: the table is rebuilt with its data.</summary>
         string AlterTable()
         {
             string name = Name();
             Tbl tb = Load(name) ?? throw Error("Cannot find the object \"" + name + "\" because it does not exist or you do not have permissions.");
-            bool check = true;
-            if (Accept("WITH")) { check = Is("CHECK"); if (!Accept("CHECK")) Expect("NOCHECK"); }
-            if (Accept("CHECK") || Accept("NOCHECK"))
+            if (Accept("WITH")) Expect("CHECK");
+            if (Accept("CHECK"))
             {
                 Expect("CONSTRAINT");
-                do
-                {
-                    string c = Name();
-                    if (!Same(c, "ALL") && !tb.Fks.Exists(f => Same(f[0], c))) throw Error("Constraint '" + c + "' does not exist.");
-                } while (Accept(","));
+                string c = Name();
+                if (!tb.Fks.Exists(f => Same(f[0], c))) throw Error("Constraint '" + c + "' does not exist.");
                 End();
                 return None;
             }
@@ -379,26 +356,19 @@ namespace SqlServer
             }
             else if (Accept("DROP"))
             {
-                bool column = Accept("COLUMN");
-                if (!column) Accept("CONSTRAINT");
-                do
-                {
-                    string c = Name();
-                    Col d = tb.Cols.Find(x => x.Def != null && Same(x.DefName, c));
-                    if (column) tb.Cols.Remove(Find(tb, c));
-                    else if (d != null) d.Def = d.DefName = null;
-                    else if (Same(tb.PkName, c)) tb.Pk = tb.PkName = null;
-                    else if (tb.Fks.RemoveAll(f => Same(f[0], c)) == 0) throw Error("'" + c + "' is not a constraint.");
-                } while (Accept(","));
+                Expect("CONSTRAINT");
+                string c = Name();
+                Col d = tb.Cols.Find(x => x.Def != null && Same(x.DefName, c)) ?? throw Error("'" + c + "' is not a constraint.");
+                d.Def = d.DefName = null;
             }
             else throw Bad();
             End();
-            Rebuild(tb, before, check);
+            Rebuild(tb, before);
             return None;
         }
 
         /// <summary>Replaces the table by the new definition, keeping the rows of the columns it still has.</summary>
-        void Rebuild(Tbl tb, List<string> before, bool check)
+        void Rebuild(Tbl tb, List<string> before)
         {
             string cols = string.Join(", ", tb.Cols.Where(c => before.Exists(b => Same(b, c.Name))).Select(c => Q(c.Name)));
             Exec("PRAGMA foreign_keys = OFF");
@@ -409,7 +379,7 @@ namespace SqlServer
                 {
                     Exec("DROP TABLE IF EXISTS temp.[#copy]; CREATE TEMP TABLE [#copy] AS SELECT * FROM " + Q(tb.Name) + "; DROP TABLE " + Q(tb.Name) +
                         "; " + Ddl(tb) + "; INSERT INTO " + Q(tb.Name) + " (" + cols + ") SELECT " + cols + " FROM temp.[#copy]; DROP TABLE temp.[#copy]");
-                    if (check && Scalar("PRAGMA foreign_key_check(" + Lit(tb.Name) + ")") != null)
+                    if (Scalar("SELECT 1 FROM pragma_foreign_key_check(@p0)", tb.Name) != null)
                         throw Error("The ALTER TABLE statement conflicted with a FOREIGN KEY constraint of table \"" + tb.Name + "\".");
                     Exec("COMMIT");
                 }
@@ -437,7 +407,7 @@ namespace SqlServer
 
         Tbl Load(string name)
         {
-            return Parse(Strings("SELECT sql FROM main.sqlite_master WHERE type = 'table' AND name = " + Lit(name) + " COLLATE NOCASE").FirstOrDefault());
+            return Parse(Strings("SELECT sql FROM main.sqlite_master WHERE type = 'table' AND name = @p0 COLLATE NOCASE", name).FirstOrDefault());
         }
 
         IEnumerable<Tbl> Tables()
@@ -453,14 +423,13 @@ namespace SqlServer
         /// <summary>sysobjects, syscolumns and sys.objects of the current database, as temp tables.</summary>
         void FillCatalog()
         {
-            var sql = new StringBuilder(
-                "CREATE TEMP TABLE IF NOT EXISTS sysobjects (id int, name varchar(128) COLLATE NOCASE, xtype char(2), type char(2), parent_obj int); " +
+            Exec("CREATE TEMP TABLE IF NOT EXISTS sysobjects (id int, name varchar(128) COLLATE NOCASE, xtype char(2), type char(2), parent_obj int); " +
                 "CREATE TEMP TABLE IF NOT EXISTS syscolumns (id int, name varchar(128) COLLATE NOCASE, colid smallint, xtype tinyint, length smallint, isnullable int); " +
                 "CREATE TEMP TABLE IF NOT EXISTS sys_objects (object_id int, name varchar(128) COLLATE NOCASE, type char(2), type_desc varchar(60), parent_object_id int); " +
-                "DELETE FROM temp.sysobjects; DELETE FROM temp.syscolumns; DELETE FROM temp.sys_objects; ");
-            Action<int, string, string, string, int> obj = (id, name, type, desc, parent) => sql.Append(
-                "INSERT INTO temp.sysobjects VALUES (" + id + ", " + Lit(name) + ", '" + type + "', '" + type + "', " + parent + "); " +
-                "INSERT INTO temp.sys_objects VALUES (" + id + ", " + Lit(name) + ", '" + type + "', '" + desc + "', " + parent + "); ");
+                "DELETE FROM temp.sysobjects; DELETE FROM temp.syscolumns; DELETE FROM temp.sys_objects");
+            Action<int, string, string, string, int> obj = (id, name, type, desc, parent) => Exec(
+                "INSERT INTO temp.sysobjects VALUES (@p0, @p1, @p2, @p2, @p4); INSERT INTO temp.sys_objects VALUES (@p0, @p1, @p2, @p3, @p4)",
+                id, name, type, desc, parent);
             int next = 0;
             foreach (Tbl tb in Tables())
             {
@@ -470,31 +439,38 @@ namespace SqlServer
                 {
                     short[] x = Types[c.Type];
                     int length = x[1] != 0 ? x[1] : c.Size == null ? 1 : Same(c.Size, "max") ? -1 : int.Parse(c.Size);
-                    sql.Append("INSERT INTO temp.syscolumns VALUES (" + table + ", " + Lit(c.Name) + ", " + ++colid + ", " + x[0] + ", " + length + ", " + (c.Null ? 1 : 0) + "); ");
+                    Exec("INSERT INTO temp.syscolumns VALUES (@p0, @p1, @p2, @p3, @p4, @p5)", table, c.Name, ++colid, x[0], length, c.Null ? 1 : 0);
                     if (c.Def != null) obj(++next, c.DefName, "D", "DEFAULT_CONSTRAINT", table);
                 }
                 if (tb.Pk != null) obj(++next, tb.PkName, "PK", "PRIMARY_KEY_CONSTRAINT", table);
                 foreach (string[] f in tb.Fks) obj(++next, f[0], "F", "FOREIGN_KEY_CONSTRAINT", table);
             }
-            Exec(sql.ToString());
         }
 
         // ---- running SQLite statements of our own ---------------------------------------------
 
-        void Exec(string sql)
+        /// <summary>A command on the open database whose values are the parameters @p0, @p1, ...</summary>
+        SqliteCommand Command(string sql, object[] values)
         {
-            using (var c = new SqliteCommand(sql, conn.Inner)) c.ExecuteNonQuery();
+            var c = new SqliteCommand(sql, conn.Inner);
+            for (int i = 0; i < values.Length; i++) c.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+            return c;
         }
 
-        object Scalar(string sql)
+        void Exec(string sql, params object[] values)
         {
-            using (var c = new SqliteCommand(sql, conn.Inner)) return c.ExecuteScalar();
+            using (var c = Command(sql, values)) c.ExecuteNonQuery();
         }
 
-        List<string> Strings(string sql)
+        object Scalar(string sql, params object[] values)
+        {
+            using (var c = Command(sql, values)) return c.ExecuteScalar();
+        }
+
+        List<string> Strings(string sql, params object[] values)
         {
             var list = new List<string>();
-            using (var c = new SqliteCommand(sql, conn.Inner))
+            using (var c = Command(sql, values))
             using (var r = c.ExecuteReader())
                 while (r.Read()) list.Add(r.GetString(0));
             return list;
