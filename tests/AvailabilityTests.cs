@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using BrineBex.Controls;
 using BrineBex.RenveTia.Objects;
 using Xunit;
+using static BrineBex.Tests.ExampleModel;
 
 namespace BrineBex.Tests
 {
@@ -26,11 +27,10 @@ namespace BrineBex.Tests
 
         public void Dispose() { foreach (Form host in hosts) host.Dispose(); }
 
-        static string Insert(string table, string columns, params object[] values) { return FormTests.Insert(table, columns, values); }
 
-        static string[] Rows(string table, string where, string column)
+        static string[] Rows(string table, string column, string where, params object[] values)
         {
-            return GlobalObjectsSQL.ExecuteSingleTableRead(new[] { column }, table, where, column + " asc").Cast<object[]>().Select(r => r[0].ToString()).ToArray();
+            return Query("SELECT " + column + " FROM " + table + " WHERE " + where + " ORDER BY " + column, values).Select(r => r[0].ToString()).ToArray();
         }
 
         /// <summary>Opens the form as the main window does and shows the tab that holds its calendar.</summary>
@@ -123,7 +123,7 @@ namespace BrineBex.Tests
             grid.Rows[0].SetValues(null, null, "Captain", team, Monday.AddDays(2).AddHours(17), Monday.AddDays(2).AddHours(18), "Nets");
             ((GeneratedForm)calendar.FindForm().Controls[0]).Save();
 
-            Assert.Equal(new[] { "Captain" }, Rows("FacilityBookings", "FacilitiesID = '" + nets + "'", "BookingOwner"));
+            Assert.Equal(new[] { "Captain" }, Rows("FacilityBookings", "BookingOwner", "FacilitiesID = @p0", nets));
             Assert.Equal(new[] { "Nets 2.71-2.75", "Square 3.42-3.5" }, Drawn(calendar));
         }
 
@@ -145,7 +145,7 @@ namespace BrineBex.Tests
                 Dialogs.Call(window, "tsb_Control_Save_Click", null, EventArgs.Empty);
                 Assert.Contains("End time must be equal to or after the start time", Assert.Single(dialogs.Messages));
             }
-            Assert.Empty(Rows("FacilityBookings", "FacilitiesID = '" + nets + "'", "BookingOwner"));
+            Assert.Empty(Rows("FacilityBookings", "BookingOwner", "FacilitiesID = @p0", nets));
         }
     }
 }

@@ -86,7 +86,7 @@ namespace BrineBex.Tests
                 object[] team = (object[])GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "Name", "Abbrev", "Founded" }, "Team", "")[0];
                 Assert.Equal(new object[] { "Firsts", "1st", DBNull.Value }, team);
                 GlobalObjectsSQL.ExecuteSingleRowInsert("Team", new[] { "ClubID", "Name", "IsManaged" }, new object[] { club, "Seconds", true }, null);
-                Assert.Equal("T", GlobalObjectsSQL.ExecuteScalarQueryCommand("SELECT Abbrev FROM Team WHERE Name = 'Seconds'"));
+                Assert.Equal("T", ExampleModel.Query("SELECT Abbrev FROM Team WHERE Name = @p0", "Seconds")[0][0]);
                 Assert.ThrowsAny<Exception>(() => GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM Club"));
             }
         }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BrineBex.ModelEngine.DatabaseTools;
 using BrineBex.RenveTia.Objects;
 using Xunit;
@@ -46,6 +48,20 @@ namespace BrineBex.Tests
             GlobalObjectsSQL.SetConnectionString(engine.GetDefaultProvider());
             if (create) engine.UpdateDatabaseAgainstModel();
             return engine;
+        }
+
+        /// <summary>Inserts a row (columns separated by commas) and returns its new ID.</summary>
+        public static string Insert(string table, string columns, params object[] values)
+        {
+            return GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns.Split(','), values, "ID").ToString();
+        }
+
+        /// <summary>The rows of a query whose values are the parameters @p0, @p1, ...</summary>
+        public static object[][] Query(string sql, params object[] values)
+        {
+            Dictionary<string, object> parameters = new Dictionary<string, object>();
+            for (int i = 0; i < values.Length; i++) parameters["@p" + i] = values[i];
+            return GlobalObjectsSQL.ExecuteReaderQueryCommand(sql, parameters).Cast<object[]>().ToArray();
         }
 
         public void Edit(string oldText, string newText)

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using BrineBex.ModelEngine.FormTools;
 using BrineBex.RenveTia.Objects;
 using Xunit;
+using static BrineBex.Tests.ExampleModel;
 
 namespace BrineBex.Tests
 {
@@ -24,12 +25,12 @@ namespace BrineBex.Tests
             GlobalSystemSettings.SystemFolderPath = Model.Connect(true).ModelPath;
             Engine = new FormEngine(Model.ModelFile);
             Engine.LoadExistingAssembly();
-            Period = FormTests.Insert("Period", "Name", "Summer");
-            MatchType = FormTests.Insert("MatchType", "MatchType", "One Day");
-            Role = FormTests.Insert("Role", "String", "Batsman");
-            HowOut = FormTests.Insert("HowOut", "String", "bowled");
-            Position = FormTests.Insert("Position", "Name", "Slip");
-            BowlerType = FormTests.Insert("BowlerType", "String", "Fast");
+            Period = Insert("Period", "Name", "Summer");
+            MatchType = Insert("MatchType", "MatchType", "One Day");
+            Role = Insert("Role", "String", "Batsman");
+            HowOut = Insert("HowOut", "String", "bowled");
+            Position = Insert("Position", "Name", "Slip");
+            BowlerType = Insert("BowlerType", "String", "Fast");
         }
 
         public void Dispose()
@@ -52,19 +53,14 @@ namespace BrineBex.Tests
 
         public void Dispose() { foreach (Form host in hosts) host.Dispose(); }
 
-        internal static string Insert(string table, string columns, params object[] values)
+        static object[][] Rows(string table, string columns, string where, params object[] values)
         {
-            return GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns.Split(','), values, "ID").ToString();
+            return Query("SELECT " + columns + " FROM " + table + " WHERE " + where, values);
         }
 
-        static object[][] Rows(string table, string where, string columns, string orderBy = "")
+        static object Value(string table, string column, string where, params object[] values)
         {
-            return GlobalObjectsSQL.ExecuteSingleTableRead(columns.Split(','), table, where, orderBy).Cast<object[]>().ToArray();
-        }
-
-        static object Value(string table, string where, string column)
-        {
-            return Assert.Single(Rows(table, where, column))[0];
+            return Assert.Single(Rows(table, column, where, values))[0];
         }
 
         static T Get<T>(object owner, string name) { return (T)Dialogs.Get(owner, name); }
@@ -128,13 +124,13 @@ namespace BrineBex.Tests
             Get<TextBox>(club, "tb_Details").Text = "Founded 1890";
             Assert.True(((GeneratedForm)club).ChangesPending());
             Save(club);
-            Assert.Equal("Founded 1890", Value("Club", "ID = '" + key + "'", "Details"));
+            Assert.Equal("Founded 1890", Value("Club", "Details", "ID = @p0", key));
 
             UserControl added = New("Club", null);
             Get<TextBox>(added, "tb_Name").Text = "Beta CC";
             Get<TextBox>(added, "tb_Abbrev").Text = "BET";
             Save(added);
-            Assert.Equal("BET", Value("Club", "Name = 'Beta CC'", "Abbrev"));
+            Assert.Equal("BET", Value("Club", "Abbrev", "Name = @p0", "Beta CC"));
         }
 
         [Fact]
@@ -147,7 +143,7 @@ namespace BrineBex.Tests
                 ((GeneratedForm)club).Save();
                 Assert.Equal(new[] { "Club name cannot be empty." }, dialogs.Messages);
             }
-            Assert.Empty(Rows("Club", "Abbrev = 'NON'", "ID"));
+            Assert.Empty(Rows("Club", "ID", "Abbrev = @p0", "NON"));
 
             // The Event form refuses by throwing; the main window's Save shows the message.
             UserControl ev = New("Events", Club("Mistake CC"));
@@ -160,7 +156,7 @@ namespace BrineBex.Tests
                 Dialogs.Call(window, "tsb_Control_Save_Click", null, EventArgs.Empty);
                 Assert.Contains("End Date must be later than Start Date.", Assert.Single(dialogs.Messages));
             }
-            Assert.Empty(Rows("Event", "Name = 'Backwards'", "ID"));
+            Assert.Empty(Rows("Event", "ID", "Name = @p0", "Backwards"));
         }
 
         [Fact]
@@ -175,13 +171,13 @@ namespace BrineBex.Tests
             Assert.True(((GeneratedForm)league).ChangesPending());
             Get<TextBox>(league, "tb_Name").Text = "Premier Reserve";
             Save(league);
-            Assert.Equal(new object[] { "Premier Reserve", new Guid(later) }, Rows("League", "ID = '" + key + "'", "Name,SeasonID")[0]);
+            Assert.Equal(new object[] { "Premier Reserve", new Guid(later) }, Rows("League", "Name,SeasonID", "ID = @p0", key)[0]);
 
             UserControl added = New("League", null);
             Get<TextBox>(added, "tb_Name").Text = "Midweek";
             Get<ComboBox>(added, "cb_SeasonID").SelectedValue = season;
             Save(added);
-            Assert.Equal(season, Value("League", "Name = 'Midweek'", "SeasonID").ToString());
+            Assert.Equal(season, Value("League", "SeasonID", "Name = @p0", "Midweek").ToString());
         }
 
         [Fact]
@@ -193,13 +189,13 @@ namespace BrineBex.Tests
             Assert.Equal(fx.Period, Get<ComboBox>(season, "cb_PeriodID").SelectedValue);
             Get<NumericUpDown>(season, "nud_Year").Value = 2022;
             Save(season);
-            Assert.Equal(2022, Value("Season", "ID = '" + key + "'", "Year"));
+            Assert.Equal(2022, Value("Season", "Year", "ID = @p0", key));
 
             UserControl added = New("Season", null);
             Get<NumericUpDown>(added, "nud_Year").Value = 2023;
             Get<ComboBox>(added, "cb_PeriodID").SelectedValue = fx.Period;
             Save(added);
-            Assert.Equal(fx.Period, Value("Season", "Year = 2023", "PeriodID").ToString());
+            Assert.Equal(fx.Period, Value("Season", "PeriodID", "Year = @p0", 2023).ToString());
         }
 
         [Fact]
@@ -221,14 +217,14 @@ namespace BrineBex.Tests
             draw.Rows[0].Cells[2].Value = "2";
             Get<CheckBox>(form, "chkb_IsJunior").Checked = true;
             Save(form);
-            Assert.Equal(11, Value("GradeTable", "GradeID = '" + grade + "'", "Points"));
-            Assert.Equal(2, Value("GradeDraw", "GradeID = '" + grade + "'", "Round"));
-            Assert.Equal(true, Value("Grade", "ID = '" + grade + "'", "IsJunior"));
+            Assert.Equal(11, Value("GradeTable", "Points", "GradeID = @p0", grade));
+            Assert.Equal(2, Value("GradeDraw", "Round", "GradeID = @p0", grade));
+            Assert.Equal(true, Value("Grade", "IsJunior", "ID = @p0", grade));
 
             UserControl added = New("Grade", league);
             Get<TextBox>(added, "tb_Name").Text = "Second Grade";
             Save(added);
-            Assert.Equal(league, Value("Grade", "Name = 'Second Grade'", "LeagueID").ToString());
+            Assert.Equal(league, Value("Grade", "LeagueID", "Name = @p0", "Second Grade").ToString());
         }
 
         [Fact]
@@ -247,13 +243,13 @@ namespace BrineBex.Tests
             players.Rows[1].Cells[3].Value = fx.Role;
             Get<TextBox>(form, "tb_Abbrev").Text = "T11";
             Save(form);
-            Assert.Equal("T11", Value("Team", "ID = '" + team + "'", "Abbrev"));
-            Assert.Equal(new[] { ann, bob }, Rows("TeamPlayer", "TeamID = '" + team + "'", "PlayerID", "PlayerNumber asc").Select(r => r[0].ToString()));
+            Assert.Equal("T11", Value("Team", "Abbrev", "ID = @p0", team));
+            Assert.Equal(new[] { ann, bob }, Rows("TeamPlayer", "PlayerID", "TeamID = @p0 ORDER BY PlayerNumber", team).Select(r => r[0].ToString()));
 
             UserControl added = New("Team", club);
             Get<TextBox>(added, "tb_Name").Text = "Second XI";
             Save(added);
-            Assert.Equal(club, Value("Team", "Name = 'Second XI'", "ClubID").ToString());
+            Assert.Equal(club, Value("Team", "ClubID", "Name = @p0", "Second XI").ToString());
         }
 
         [Fact]
@@ -268,13 +264,13 @@ namespace BrineBex.Tests
             Assert.Equal(player, Grid(form, "uc_Players_In_Team").Rows[2].Cells[2].Value);
             Get<TextBox>(form, "tb_LastName").Text = "Smythe";
             Save(form);
-            Assert.Equal("Smythe", Value("Player", "ID = '" + player + "'", "LastName"));
+            Assert.Equal("Smythe", Value("Player", "LastName", "ID = @p0", player));
 
             UserControl added = New("Player", club);
             Get<TextBox>(added, "tb_FirstName").Text = "Dee";
             Get<TextBox>(added, "tb_DisplayName").Text = "D Jones";
             Save(added);
-            Assert.Equal(club, Value("Player", "DisplayName = 'D Jones'", "ClubID").ToString());
+            Assert.Equal(club, Value("Player", "ClubID", "DisplayName = @p0", "D Jones").ToString());
         }
 
         [Fact]
@@ -286,13 +282,13 @@ namespace BrineBex.Tests
             Assert.Equal(-41.3m, Get<NumericUpDown>(venue, "nud_Latitude").Value);
             Get<TextBox>(venue, "tb_Comments").Text = "Windy";
             Save(venue);
-            Assert.Equal("Windy", Value("Venue", "ID = '" + key + "'", "Comments"));
+            Assert.Equal("Windy", Value("Venue", "Comments", "ID = @p0", key));
 
             UserControl added = New("Venue", null);
             Get<TextBox>(added, "tb_Name").Text = "Eden Park";
             Get<NumericUpDown>(added, "nud_Latitude").Value = -36.875m;
             Save(added);
-            Assert.Equal(-36.875, Value("Venue", "Name = 'Eden Park'", "Latitude"));
+            Assert.Equal(-36.875, Value("Venue", "Latitude", "Name = @p0", "Eden Park"));
         }
 
         [Fact]
@@ -309,12 +305,12 @@ namespace BrineBex.Tests
             // A shorter description leaves no rows of the longer one.
             Get<TextBox>(ev, "tb_Description").Text = "Smart casual";
             Save(ev);
-            Assert.Equal("Smart casual", Value("EventDescription", "EventID = '" + key + "'", "Comment"));
+            Assert.Equal("Smart casual", Value("EventDescription", "Comment", "EventID = @p0", key));
 
             UserControl added = New("Events", club);
             Get<TextBox>(added, "tb_Name").Text = "Quiz";
             Save(added);
-            Assert.Equal(club, Value("Event", "Name = 'Quiz'", "ClubID").ToString());
+            Assert.Equal(club, Value("Event", "ClubID", "Name = @p0", "Quiz").ToString());
         }
 
         [Fact]
@@ -343,14 +339,14 @@ namespace BrineBex.Tests
             Save(form);
             Save(Open("Facilities", key));
             Assert.Equal(new[] { "Captain:Nets:" + team, "Coach:Fielding:" + team, "Umpire:No team:" },
-                Rows("FacilityBookings", "FacilitiesID = '" + key + "'", "BookingOwner,Details,BookingTeam", "BookingOwner asc").Select(r => r[0] + ":" + r[1] + ":" + r[2]));
+                Rows("FacilityBookings", "BookingOwner,Details,BookingTeam", "FacilitiesID = @p0 ORDER BY BookingOwner", key).Select(r => r[0] + ":" + r[1] + ":" + r[2]));
 
             UserControl added = New("Facilities", club);
             Get<TextBox>(added, "tb_Name").Text = "Pavilion";
             Save(added);
             Get<TextBox>(added, "tb_Details").Text = "Bar";
             Save(added);
-            Assert.Equal("Bar", Value("Facilities", "Name = 'Pavilion' AND ClubID = '" + club + "'", "Details"));
+            Assert.Equal("Bar", Value("Facilities", "Details", "Name = @p0 AND ClubID = @p1", "Pavilion", club));
         }
 
         [Fact]
@@ -369,15 +365,15 @@ namespace BrineBex.Tests
             items.Rows[1].SetValues(null, null, eve, fx.Position);
             Get<TextBox>(form, "tb_Description").Text = "Three slips";
             Save(form);
-            Assert.Equal("Three slips", Value("Formation", "ID = '" + key + "'", "Description"));
-            Assert.Equal(2, Rows("FormationElement", "FormationID = '" + key + "'", "ID").Length);
+            Assert.Equal("Three slips", Value("Formation", "Description", "ID = @p0", key));
+            Assert.Equal(2, Rows("FormationElement", "ID", "FormationID = @p0", key).Length);
 
             UserControl added = New("Formations", team);
             Get<TextBox>(added, "tb_Name").Text = "Defence";
             Grid(added, "uc_Formation_Items").Rows[0].SetValues(null, null, eve, fx.Position);
             Save(added);
-            string defence = Value("Formation", "Name = 'Defence' AND TeamID = '" + team + "'", "ID").ToString();
-            Assert.Equal(eve, Value("FormationElement", "FormationID = '" + defence + "'", "PlayerID").ToString());
+            string defence = Value("Formation", "ID", "Name = @p0 AND TeamID = @p1", "Defence", team).ToString();
+            Assert.Equal(eve, Value("FormationElement", "PlayerID", "FormationID = @p0", defence).ToString());
         }
 
         [Fact]
@@ -391,7 +387,7 @@ namespace BrineBex.Tests
             Insert("TeamPlayer", "TeamID,PlayerID,PlayerNumber", away, hal, 1);
             string game = Insert("Game", "GameDate1", new DateTime(2024, 5, 4));
             string key = Insert("Innings", "GameID,BowlingTeamID,BattingTeamID,Innings,TotalRuns,TotalOvers", game, away, home, 1, 120, 20.0);
-            string where = "InningsID = '" + key + "'";
+            string where = "InningsID = @p0";
             Insert("BattingScoreSheet", "InningsID,PlayerID,BatsmenNumber,RunsScored,BallsFaced,HowOutID,BowlerID", key, fay, 1, 10, 12, fx.HowOut, hal);
             Insert("BowlingScoreSheet", "InningsID,PlayerID,OversBowled,Maidens,DotBalls,Runs,Wickets,Wides,NoBalls,Catches,Stumpings,RunOuts", key, hal, 4.0, 0, 10, 20, 1, 0, 0, 0, 0, 0.0);
             Insert("FallOfWickets", "InningsID,WicketNumber,PlayerID,PlayerScore,TeamScore,OversBowled", key, 1, fay, 10, 15, 3.2);
@@ -414,17 +410,17 @@ namespace BrineBex.Tests
             partnerships.Rows[0].Cells[7].Value = "40";
             Get<NumericUpDown>(form, "nud_TotalRuns").Value = 150;
             Save(form);
-            Assert.Equal(150, Value("Innings", "ID = '" + key + "'", "TotalRuns"));
-            Assert.Equal(new[] { "1:25", "2:0" }, Rows("BattingScoreSheet", where, "BatsmenNumber,RunsScored", "BatsmenNumber asc").Select(r => r[0] + ":" + r[1]));
-            Assert.Equal(30, Value("BowlingScoreSheet", where, "Runs"));
-            Assert.Equal(new[] { "1:" + fay, "2:" + gus }, Rows("FallOfWickets", where, "WicketNumber,PlayerID", "WicketNumber asc").Select(r => r[0] + ":" + r[1]));
-            Assert.Equal(40, Value("Partnerships", where, "Runs"));
+            Assert.Equal(150, Value("Innings", "TotalRuns", "ID = @p0", key));
+            Assert.Equal(new[] { "1:25", "2:0" }, Rows("BattingScoreSheet", "BatsmenNumber,RunsScored", where + " ORDER BY BatsmenNumber", key).Select(r => r[0] + ":" + r[1]));
+            Assert.Equal(30, Value("BowlingScoreSheet", "Runs", where, key));
+            Assert.Equal(new[] { "1:" + fay, "2:" + gus }, Rows("FallOfWickets", "WicketNumber,PlayerID", where + " ORDER BY WicketNumber", key).Select(r => r[0] + ":" + r[1]));
+            Assert.Equal(40, Value("Partnerships", "Runs", where, key));
 
             UserControl added = New("Innings", game);
             Get<ComboBox>(added, "cb_BattingTeamID").SelectedValue = away;
             Get<NumericUpDown>(added, "nud_Innings").Value = 2;
             Save(added);
-            Assert.Equal(away, Value("Innings", "GameID = '" + game + "' AND Innings = 2", "BattingTeamID").ToString());
+            Assert.Equal(away, Value("Innings", "BattingTeamID", "GameID = @p0 AND Innings = @p1", game, 2).ToString());
         }
     }
 }

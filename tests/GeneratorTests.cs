@@ -95,7 +95,7 @@ namespace BrineBex.Tests
             Assert.True(((GeneratedForm)events).ChangesPending());
             ((GeneratedForm)events).Save();
             Assert.False(((GeneratedForm)events).ChangesPending());
-            object[] row = Row("Event", new[] { "Name", "ClubID", "Location" }, "ID = '" + evnt + "'");
+            object[] row = Row("Event", "Name, ClubID, Location", " WHERE ID = @p0", evnt);
             Assert.Equal(new object[] { "Trivia night", club, "Clubrooms" }, row);
 
             // A new record under the club: ParentKey picks the club, Save inserts the row
@@ -103,7 +103,7 @@ namespace BrineBex.Tests
             ((GeneratedForm)added).ParentKey = club.ToString();
             Find<TextBox>(added, "tb_Name").Text = "Working bee";
             ((GeneratedForm)added).Save();
-            Assert.Equal(new object[] { club }, Row("Event", new[] { "ClubID" }, "Name = 'Working bee'"));
+            Assert.Equal(new object[] { club }, Row("Event", "ClubID", " WHERE Name = @p0", "Working bee"));
 
             // A record with NULL fields opens with them empty or at their defaults
             Guid bare = Insert("Event", new[] { "ClubID", "Name", "StartTime", "EndTime" }, club.ToString(), "Open day", DateTime.Today, DateTime.Today);
@@ -129,7 +129,7 @@ namespace BrineBex.Tests
             Assert.True(((GeneratedForm)events).ChangesPending());
             ((GeneratedForm)events).Save();
             Assert.False(((GeneratedForm)events).ChangesPending());
-            Assert.Equal(new object[] { evnt, 0, "Bring a plate and a chair" }, Row("EventDescription", new[] { "EventID", "CommentNumber", "Comment" }, "ID = '" + comment + "'"));
+            Assert.Equal(new object[] { evnt, 0, "Bring a plate and a chair" }, Row("EventDescription", "EventID, CommentNumber, Comment", " WHERE ID = @p0", comment));
         }
 
         [Fact]
@@ -159,7 +159,7 @@ namespace BrineBex.Tests
             attachments.GetType().GetMethod("b_AddAttachment_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(attachments, new object[] { null, null });
             Assert.True(((GeneratedForm)game).ChangesPending());
             ((GeneratedForm)game).Save();
-            Assert.Equal(new object[] { saved[0], "Scorebook", "Document", "/scans/scorebook.pdf" }, Row("GameAttachments", new[] { "GameID", "Name", "FileType", "FilePath" }, ""));
+            Assert.Equal(new object[] { saved[0], "Scorebook", "Document", "/scans/scorebook.pdf" }, Row("GameAttachments", "GameID, Name, FileType, FilePath", ""));
         }
 
         private static Guid Insert(string table, string[] columns, params object[] values)
@@ -167,11 +167,9 @@ namespace BrineBex.Tests
             return new Guid(GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns, values, "ID").ToString());
         }
 
-        private static object[] Row(string table, string[] columns, string where)
+        private static object[] Row(string table, string columns, string where, params object[] values)
         {
-            object[] rows = GlobalObjectsSQL.ExecuteSingleTableRead(columns, table, where);
-            Assert.Single(rows);
-            return (object[])rows[0];
+            return Assert.Single(ExampleModel.Query("SELECT " + columns + " FROM " + table + where, values));
         }
 
         private static T Find<T>(Control parent, string name) where T : Control

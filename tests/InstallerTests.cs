@@ -97,7 +97,7 @@ namespace BrineBex.Tests
                         GlobalObjectsSQL.ExecuteSingleRowInsert(table.Name, table.ColumnNames, row.Items, null);
                 Assert.Equal(8, GlobalObjectsSQL.ExecuteSingleTableRead(null, "Player", "").Length);
                 Assert.Equal(new object[] { "Brine Bay Cricket Club", true },
-                    (object[])GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "Name", "IsManaged" }, "Club", "Abbrev = 'BBCC'")[0]);
+                    ExampleModel.Query("SELECT Name, IsManaged FROM Club WHERE Abbrev = @p0", "BBCC")[0]);
             }
         }
 

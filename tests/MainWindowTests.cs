@@ -9,6 +9,7 @@ using BrineBex.ModelEngine.FolderTools;
 using BrineBex.ModelEngine.FormTools;
 using BrineBex.RenveTia.Objects;
 using Xunit;
+using static BrineBex.Tests.ExampleModel;
 
 namespace BrineBex.Tests
 {
@@ -37,11 +38,6 @@ namespace BrineBex.Tests
             Alpha = Insert("Club", "Name,Abbrev,IsManaged", "Alpha", "A", true);
             Insert("Team", "ClubID,GradeID,Name,IsManaged", Alpha, grade, "Alpha 1sts", true);
             Coach = Insert("StaffMembers", "ClubID,DisplayName", Alpha, "Coach");
-        }
-
-        public static string Insert(string table, string columns, params object[] values)
-        {
-            return GlobalObjectsSQL.ExecuteSingleRowInsert(table, columns.Split(','), values, "ID").ToString();
         }
 
         /// <summary>A copy of the model file beside it (same forms), with one text replaced.</summary>
@@ -77,7 +73,7 @@ namespace BrineBex.Tests
         static void Click(object owner, string handler) { Dialogs.Call(owner, handler, null, EventArgs.Empty); }
         static string[] Texts(TreeNodeCollection nodes) { return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray(); }
         static TreeNode Node(TreeNodeCollection nodes, string text) { return nodes.Cast<TreeNode>().Single(n => n.Text == text); }
-        static object[] Rows(string sql) { return GlobalObjectsSQL.ExecuteReaderQueryCommand(sql); }
+        static object[] Rows(string sql, params object[] values) { return Query(sql, values); }
         static T Get<T>(object owner, string name) { return (T)Dialogs.Get(owner, name); }
 
         static TreeNode Select(Form window, params string[] path)
@@ -222,7 +218,7 @@ namespace BrineBex.Tests
                 Get<CheckBox>(team, "chkb_IsManaged").Checked = true;
                 Click(window, "tsb_Control_Save_Click");
 
-                Assert.Single(Rows("SELECT ID FROM Team WHERE Name = 'Alpha 2nds' AND ClubID = '" + fx.Alpha + "'"));
+                Assert.Single(Rows("SELECT ID FROM Team WHERE Name = @p0 AND ClubID = @p1", "Alpha 2nds", fx.Alpha));
                 TreeNode selected = Tree(window).SelectedNode;
                 Assert.Equal(new[] { "Team", "Alpha" }, new[] { selected.Text, selected.Parent.Text });
                 Assert.Contains("Alpha 2nds", Texts(selected.Nodes));
@@ -237,8 +233,8 @@ namespace BrineBex.Tests
                 Get<TextBox>(Panel(window).Controls[0], "tb_Details").Text = "auto";
                 Select(window, "Club", "Alpha");
                 Assert.Single(dialogs.Messages);
-                Assert.Empty(Rows("SELECT ID FROM Club WHERE Details = 'not saved'"));
-                Assert.Single(Rows("SELECT ID FROM Club WHERE Details = 'auto' AND ID = '" + fx.Zeta + "'"));
+                Assert.Empty(Rows("SELECT ID FROM Club WHERE Details = @p0", "not saved"));
+                Assert.Single(Rows("SELECT ID FROM Club WHERE Details = @p0 AND ID = @p1", "auto", fx.Zeta));
             }
         }
 
@@ -248,18 +244,18 @@ namespace BrineBex.Tests
             using (Dialogs dialogs = new Dialogs())
             using (Form window = Open(fx.Model.ModelFile))
             {
-                string delta = MainWindowFixture.Insert("Club", "Name,Abbrev,IsManaged", "Delta", "D", true);
-                MainWindowFixture.Insert("Team", "ClubID,Name,IsManaged", delta, "Delta XI", true);
-                MainWindowFixture.Insert("Player", "ClubID,DisplayName", delta, "Delta Player");
-                MainWindowFixture.Insert("Facilities", "ClubID,Name", delta, "Nets");
+                string delta = Insert("Club", "Name,Abbrev,IsManaged", "Delta", "D", true);
+                Insert("Team", "ClubID,Name,IsManaged", delta, "Delta XI", true);
+                Insert("Player", "ClubID,DisplayName", delta, "Delta Player");
+                Insert("Facilities", "ClubID,Name", delta, "Nets");
                 Dialogs.Call(window, "RefreshTreeNodes");
 
                 Select(window, "Club", "Delta");
                 dialogs.Expect(DialogResult.Yes);
                 Click(window, "tsb_Item_Delete_Click");
                 foreach (string table in new[] { "Team", "Player", "Facilities" })
-                    Assert.Empty(Rows("SELECT ID FROM " + table + " WHERE ClubID = '" + delta + "'"));
-                Assert.Empty(Rows("SELECT ID FROM Club WHERE ID = '" + delta + "'"));
+                    Assert.Empty(Rows("SELECT ID FROM " + table + " WHERE ClubID = @p0", delta));
+                Assert.Empty(Rows("SELECT ID FROM Club WHERE ID = @p0", delta));
                 Assert.DoesNotContain("Delta", Texts(Node(Tree(window).Nodes, "Club").Nodes));
 
                 string[] before = Tree(window).Nodes.Cast<TreeNode>().SelectMany(n => Texts(n.Nodes)).ToArray();
@@ -331,11 +327,11 @@ namespace BrineBex.Tests
 
                 Assert.Contains(dialogs.Messages, m => m.Contains("'Summer' already exists but with a different ID"));
                 Assert.Contains(dialogs.Messages, m => m.StartsWith("Table {Ghost} could not be found in the model."));
-                Assert.Single(Rows("SELECT ID FROM Period WHERE Name = 'Summer'"));
-                Assert.Single(Rows("SELECT ID FROM Season WHERE Year = 2027 AND PeriodID = '" + fx.Summer + "'"));
-                Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE ID = '" + helper + "'"));
-                Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE DisplayName = 'Coach'"));
-                Assert.Single(Rows("SELECT ID FROM Club WHERE ID = '" + club + "' AND IsManaged = 1"));
+                Assert.Single(Rows("SELECT ID FROM Period WHERE Name = @p0", "Summer"));
+                Assert.Single(Rows("SELECT ID FROM Season WHERE Year = @p0 AND PeriodID = @p1", 2027, fx.Summer));
+                Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE ID = @p0", helper));
+                Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE DisplayName = @p0", "Coach"));
+                Assert.Single(Rows("SELECT ID FROM Club WHERE ID = @p0 AND IsManaged = @p1", club, 1));
                 string log = File.ReadAllText(Path.Combine(fx.Model.Folder, "CricketClub", "BrineBex.log"));
                 Assert.Contains("\tDataTransfer\tImport: Item already exists: [Staff Members] - ID = '" + fx.Coach + "'", log);
                 Assert.Contains("\tDataTransfer\tImport: Replace Guid: Old {" + period + "} - New {" + fx.Summer + "}", log);

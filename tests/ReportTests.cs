@@ -20,12 +20,11 @@ namespace BrineBex.Tests
             using (ExampleModel model = new ExampleModel())
             {
                 model.Connect(true);
-                GlobalObjectsSQL.ExecuteNonQueryCommand("INSERT INTO Club (Name, Abbrev, IsManaged) VALUES ('Avon', 'AV', 1)\nGO\n" +
-                    "INSERT INTO Club (Name, Abbrev, IsManaged) VALUES ('Brent', 'BR', 0)\nGO\n" +
-                    "INSERT INTO Player (ClubID, DisplayName) SELECT ID, 'A. Ames' FROM Club WHERE Name = 'Avon'\nGO\n" +
-                    "INSERT INTO Player (ClubID, DisplayName) SELECT ID, 'B. Best' FROM Club WHERE Name = 'Brent'\nGO\n" +
-                    "INSERT INTO Event (ClubID, Name, StartTime, EndTime) SELECT ID, 'Nets', '2024-05-01 18:00:00', '2024-05-01 20:00:00' FROM Club WHERE Name = 'Avon'\nGO\n" +
-                    "INSERT INTO Event (ClubID, Name, StartTime, EndTime) SELECT ID, 'Dinner', '2024-09-01 19:00:00', '2024-09-01 23:00:00' FROM Club WHERE Name = 'Avon'");
+                string avon = ExampleModel.Insert("Club", "Name,Abbrev,IsManaged", "Avon", "AV", true);
+                ExampleModel.Insert("Player", "ClubID,DisplayName", ExampleModel.Insert("Club", "Name,Abbrev,IsManaged", "Brent", "BR", false), "B. Best");
+                ExampleModel.Insert("Player", "ClubID,DisplayName", avon, "A. Ames");
+                ExampleModel.Insert("Event", "ClubID,Name,StartTime,EndTime", avon, "Nets", new DateTime(2024, 5, 1, 18, 0, 0), new DateTime(2024, 5, 1, 20, 0, 0));
+                ExampleModel.Insert("Event", "ClubID,Name,StartTime,EndTime", avon, "Dinner", new DateTime(2024, 9, 1, 19, 0, 0), new DateTime(2024, 9, 1, 23, 0, 0));
                 using (Form window = new global::BrineBex.BrineBex(model.ModelFile))
                 {
                     window.Show();
