@@ -415,6 +415,12 @@ namespace BrineBex.Tests
             Assert.Equal(30, Value("BowlingScoreSheet", "Runs", where, key));
             Assert.Equal(new[] { "1:" + fay, "2:" + gus }, Rows("FallOfWickets", "WicketNumber,PlayerID", where + " ORDER BY WicketNumber", key).Select(r => r[0] + ":" + r[1]));
             Assert.Equal(40, Value("Partnerships", "Runs", where, key));
+            // Reopened, with a batsman who has no dismissal, it saves again; a stored wicket whose
+            // overs are cleared is deleted.
+            UserControl reopened = Open("Innings", key);
+            Grid(reopened, "uc_Fall_Of_Wickets").Rows[0].Cells[6].Value = null;
+            Save(reopened);
+            Assert.Equal(new[] { "2:" + gus }, Rows("FallOfWickets", "WicketNumber,PlayerID", where, key).Select(r => r[0] + ":" + r[1]));
 
             UserControl added = New("Innings", game);
             Get<ComboBox>(added, "cb_BattingTeamID").SelectedValue = away;

@@ -72,9 +72,9 @@ namespace BrineBex.GeneratedForms
                 _dataGridView.Rows[index].Cells[0].Value = rowArray[0].ToString();
                 _dataGridView.Rows[index].Cells[1].Value = rowArray[1].ToString();
                 _dataGridView.Rows[index].Cells[3].Value = rowArray[2].ToString();
-                _dataGridView.Rows[index].Cells[4].Value = rowArray[12].ToString();
                 // DBNull becomes null so the combo cell shows blank instead of rejecting an
                 // unknown value.
+                _dataGridView.Rows[index].Cells[4].Value = rowArray[12].GetType() == typeof(System.DBNull) ? null : rowArray[12].ToString();
                 _dataGridView.Rows[index].Cells[5].Value = rowArray[13].GetType() == typeof(System.DBNull) ? null : rowArray[13].ToString();
                 _dataGridView.Rows[index].Cells[6].Value = rowArray[14].GetType() == typeof(System.DBNull) ? null : rowArray[14].ToString();
                 // Note the swap: the grid shows balls faced (col 7) before runs (col 8), while the
