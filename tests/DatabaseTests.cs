@@ -88,6 +88,14 @@ namespace BrineBex.Tests
                 GlobalObjectsSQL.ExecuteSingleRowInsert("Team", new[] { "ClubID", "Name", "IsManaged" }, new object[] { club, "Seconds", true }, null);
                 Assert.Equal("T", ExampleModel.Query("SELECT Abbrev FROM Team WHERE Name = @p0", "Seconds")[0][0]);
                 Assert.ThrowsAny<Exception>(() => GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM Club"));
+
+                // A column whose default stays changes: the default goes before the column is altered.
+                model.Edit("Length=\"20\" Null=\"false\" Default=\"T\"", "Length=\"30\" Null=\"false\" Default=\"T\"");
+                engine = new DBStructureEngine(model.ModelFile);
+                Assert.Equal(new[] { "Alter table [Team] DROP CONSTRAINT [DF_Team_Abbrev]", "Alter table [dbo].[Team] Alter Column Abbrev varchar(30) NOT NULL",
+                    "Alter table [Team] ADD  CONSTRAINT [DF_Team_Abbrev] DEFAULT ('T') for [Abbrev]" }, engine.GetUpdateScriptDatabaseAgainstModel());
+                engine.UpdateDatabaseAgainstModel();
+                Assert.Null(engine.ValidateDatabaseAgainstModel());
             }
         }
 
@@ -108,6 +116,7 @@ namespace BrineBex.Tests
                 Assert.True(engine.DeleteDatabase());
                 Assert.False(File.Exists(file));
                 Assert.False(engine.CheckDatabaseExists());
+                Assert.ThrowsAny<Exception>(() => engine.AttachDatabase(file));
             }
         }
 

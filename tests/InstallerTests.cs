@@ -83,6 +83,10 @@ namespace BrineBex.Tests
                 Assert.Empty(Next(wizard));
                 Assert.Equal("p_Install_3", Panel(wizard));
                 Assert.True(File.Exists(Path.Combine(folder, "CricketClub.mdf")));
+                // A file that is not data is reported and keeps the panel.
+                Get<TextBox>(wizard, "tb_Install_3_DataFile").Text = Path.Combine(folder, "CricketClub.mdf");
+                Assert.Contains("occured while reading the data file.", Assert.Single(Finish(wizard)));
+                Assert.Equal("p_Install_3", Panel(wizard));
                 Get<TextBox>(wizard, "tb_Install_3_DataFile").Text = Path.Combine(folder, "CricketClub.esd");
                 Assert.Empty(Finish(wizard));
 
@@ -142,6 +146,13 @@ namespace BrineBex.Tests
                 {
                     Assert.Equal(new[] { "The save folder cannot be empty." }, Next(wizard));
                     Assert.Equal("p_Install_1", Panel(wizard));
+                }
+                // A file that is not a zip is reported, and nothing is created.
+                using (ModelInstaller wizard = Install(model.ModelFile, Path.Combine(model.Folder, "Models")))
+                {
+                    Assert.StartsWith("Extraction has failed:", Assert.Single(Next(wizard)));
+                    Assert.Equal("p_Install_1", Panel(wizard));
+                    Assert.False(Directory.Exists(Path.Combine(model.Folder, "Models")));
                 }
             }
         }

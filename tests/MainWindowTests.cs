@@ -155,6 +155,7 @@ namespace BrineBex.Tests
 
                 Dialogs.Call(window, "LoadModelFile", fx.Copy("Fresh", "<Database Name=\"CricketClub\"", "<Database Name=\"Fresh\""));
                 Assert.Contains("Tools > Options", Panel(window).Controls[0].Text);
+                Click(window, "tsb_Control_Save_Click");
                 Assert.Empty(Tree(window).Nodes);
 
                 dialogs.Expect((Action<Form>)(f => { Click(f, "b_Update_Click"); Click(f, "b_OK_Click"); }), DialogResult.Yes);
@@ -235,14 +236,22 @@ namespace BrineBex.Tests
                 Assert.Single(dialogs.Messages);
                 Assert.Empty(Rows("SELECT ID FROM Club WHERE Details = @p0", "not saved"));
                 Assert.Single(Rows("SELECT ID FROM Club WHERE Details = @p0 AND ID = @p1", "auto", fx.Zeta));
+
+                // Open with a change pending, Cancel at the prompt: the model stays open.
+                Field<DBStructureEngine>(window, "databaseEngine").Option_Save_Auto = false;
+                Get<TextBox>(Panel(window).Controls[0], "tb_Details").Text = "pending";
+                dialogs.Expect(DialogResult.Cancel, fx.Copy("Other", "<Options>", "<Options>"));
+                Click(window, "openToolStripMenuItem_Click");
+                Assert.Equal(fx.Model.ModelFile, GlobalSystemSettings.ModelFilePath);
             }
         }
 
         [Fact]
         public void Delete_RemovesSubFolderRecords_RefusesRecordInUse()
         {
+            // Club's value expression in the EVAL form, as other folders' display expressions
             using (Dialogs dialogs = new Dialogs())
-            using (Form window = Open(fx.Model.ModelFile))
+            using (Form window = Open(fx.Copy("EvalKey", "Level=\"1\" Display=\"Name\" Value=\"ID\">\n      <SubFolder Name=\"Team\"", "Level=\"1\" Display=\"Name\" Value=\"EVAL('ID')\">\n      <SubFolder Name=\"Team\"")))
             {
                 string delta = Insert("Club", "Name,Abbrev,IsManaged", "Delta", "D", true);
                 Insert("Team", "ClubID,Name,IsManaged", delta, "Delta XI", true);
@@ -300,7 +309,7 @@ namespace BrineBex.Tests
         public void Import_SkipsExistingAndUnknownTables_MapsDuplicateIdOnYes()
         {
             using (Dialogs dialogs = new Dialogs())
-            using (Form window = Open(fx.Model.ModelFile))
+            using (Form window = Open(fx.Copy("Import", "<Folder Name=\"Staff Members\" Table=\"StaffMembers\" Level=\"4\" />", "<Folder Name=\"Staff\" Table=\"StaffMembers\" Level=\"3\" Display=\"DisplayName\" />\n    <Folder Name=\"Staff Members\" Table=\"StaffMembers\" Level=\"4\" />")))
             {
                 DBStructureEngine engine = Field<DBStructureEngine>(window, "databaseEngine");
                 Func<string, object[][], TableData> table = (name, rows) =>
@@ -311,6 +320,7 @@ namespace BrineBex.Tests
                     return data;
                 };
                 Guid period = Guid.NewGuid(), helper = Guid.NewGuid(), club = Guid.NewGuid();
+                // The copy's Staff folder, found first for StaffMembers, has a display and no value expression.
                 // A table the model lacks is skipped, and the others are imported.
                 TableData ghost = new TableData("Ghost", new[] { "ID" }, new[] { ColumnType.GUID });
                 ghost.AddRow(new object[] { Guid.NewGuid() });
@@ -322,6 +332,9 @@ namespace BrineBex.Tests
                     table("StaffMembers", new[] { new object[] { new Guid(fx.Coach), new Guid(fx.Alpha), "Coach", DBNull.Value },
                         new object[] { helper, new Guid(fx.Alpha), "Helper", DBNull.Value } }), ghost }, file);
 
+                // Each value is read back with its column's type.
+                TableData[] read = DataEngine.Import(file);
+                Assert.Equal(new object[] { 2027, true }, new[] { read[2].GetItem(0, "Year"), read[0].GetItem(0, "IsManaged") });
                 dialogs.Expect(file, DialogResult.Yes);
                 Click(window, "importToolStripMenuItem_Click");
 
@@ -333,7 +346,7 @@ namespace BrineBex.Tests
                 Assert.Single(Rows("SELECT ID FROM StaffMembers WHERE DisplayName = @p0", "Coach"));
                 Assert.Single(Rows("SELECT ID FROM Club WHERE ID = @p0 AND IsManaged = @p1", club, 1));
                 string log = File.ReadAllText(Path.Combine(fx.Model.Folder, "CricketClub", "BrineBex.log"));
-                Assert.Contains("\tDataTransfer\tImport: Item already exists: [Staff Members] - ID = '" + fx.Coach + "'", log);
+                Assert.Contains("\tDataTransfer\tImport: Item already exists: [Staff] - ID = '" + fx.Coach + "'", log);
                 Assert.Contains("\tDataTransfer\tImport: Replace Guid: Old {" + period + "} - New {" + fx.Summer + "}", log);
                 Assert.Contains("2027 - Summer", Texts(Node(Tree(window).Nodes, "Season").Nodes));
             }

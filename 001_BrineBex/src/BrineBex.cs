@@ -76,7 +76,9 @@ namespace BrineBex
                     {
                         if (GlobalSystemSettings.ModelFilePath != null)
                             this.closeToolStripMenuItem_Click(null, e);
-                        
+                        if (GlobalSystemSettings.ModelFilePath != null)
+                            return;
+
                         this.LoadModelFile(filepaths[filenames.IndexOf(sender.ToString())]);
                     };
                     recentToolStripMenuItem.DropDownItems.Add(toolStripItem);
@@ -96,6 +98,8 @@ namespace BrineBex
         {
             if (GlobalSystemSettings.ModelFilePath != null)
                 this.closeToolStripMenuItem_Click(null, e);
+            if (GlobalSystemSettings.ModelFilePath != null)
+                return;
 
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Title = "Open Model File";
@@ -192,10 +196,12 @@ namespace BrineBex
                     provider.Database = databaseEngine.DatabaseName;
 
                     databaseEngine.SetProviders(getProviders.Providers);
+                    getProviders.Dispose();
                     databaseEngine.SaveChanges();
                 }
                 else
                 {
+                    getProviders.Dispose();
                     return null;
                 }
             }
@@ -487,7 +493,7 @@ namespace BrineBex
         
         private void tsb_Control_Save_Click(object sender, EventArgs e)
         {
-            if (splitContainer1.Panel2.Controls.Count > 0)
+            if (splitContainer1.Panel2.Controls.Count > 0 && splitContainer1.Panel2.Controls[0] is GeneratedForm)
             {
                 GeneratedForm generatedForm = (GeneratedForm)splitContainer1.Panel2.Controls[0];
                
@@ -966,7 +972,7 @@ namespace BrineBex
 
                 for (int j = 0; j < data[i].Rows.Length; j++)
                 {
-                    if (value == null || toDisplay == null)
+                    if (folderDefinition.ValueExp == null || toDisplay == null)
                     {
                         // Do the primary key checking method
                         value = "";

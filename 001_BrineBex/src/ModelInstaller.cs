@@ -912,9 +912,10 @@ namespace BrineBex
             {
                 prog_Install_Zip.Value = 10;
 
-                ZipFile zip = ZipFile.Read(tb_Install_1_ZipFile.Text);
+                ZipFile zip = null;
                 try
                 {
+                    zip = ZipFile.Read(tb_Install_1_ZipFile.Text);
                     FileInfo zipFile = new FileInfo(zip.Name);
                     // The target folder is named after the archive without its extension. For
                     // example "Soccer.zip" has Name length 10 and Extension ".zip" of length 4,
@@ -972,6 +973,11 @@ namespace BrineBex
                     {
                         prog_Install_Zip.Value = 100;
                     }
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show("Extraction has failed:\n" + e.GetType().Name + ":\n" + e.Message, "Extraction Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
                 }
                 finally
                 {
@@ -1164,14 +1170,22 @@ namespace BrineBex
         }
 
         /// <summary>
-        /// An empty box means no import, and ImportTables is null. Any error from DataEngine.Import
-        /// is not caught here.
+        /// An empty box means no import, and ImportTables is null. A file DataEngine.Import cannot
+        /// read is reported and keeps the wizard on this panel.
         /// </summary>
         private bool Install_Complete_Stage_3()
         {
             if (!tb_Install_3_DataFile.Text.Trim().Equals(""))
             {
-                importTables = DataEngine.Import(tb_Install_3_DataFile.Text);
+                try
+                {
+                    importTables = DataEngine.Import(tb_Install_3_DataFile.Text);
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show("An " + e.GetType().Name + " occured while reading the data file.\n\n" + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
             }
             else
             {

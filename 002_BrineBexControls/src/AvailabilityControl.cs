@@ -206,8 +206,10 @@ namespace BrineBex.Controls
             {
                 // create table
                 this.table_body.RowCount = this.ContactCount + 2;
-                // Clear also removes table_header, so the header is re-added in row 0, column 1,
-                // right after.
+                // The old row labels and panels are disposed; Clear also removes table_header, so
+                // the header is re-added in row 0, column 1, right after.
+                for ( int i = this.table_body.Controls.Count - 1 ; i >= 0 ; i-- )
+                    if ( this.table_body.Controls [i] != this.table_header ) this.table_body.Controls [i].Dispose( );
                 this.table_body.Controls.Clear( );
                 this.table_body.RowStyles.Clear( );
                 this.table_body.RowStyles.Add( new RowStyle( SizeType.Absolute , 25 ) );
@@ -240,7 +242,7 @@ namespace BrineBex.Controls
                     {
                         this.lbls_row_names [i].BackColor = this.selection_background;
                         this.lbls_row_names [i].ForeColor = this.selection_foreground;
-                        this.lbls_row_names [i].Font = new Font( this.row_font, FontStyle.Bold | FontStyle.Italic);
+                        this.lbls_row_names [i].Font = new Font( this.row_font, FontStyle.Bold);
                     }
                     else if ( this.lbls_row_names [i].BackColor == this.selection_background)
                     {

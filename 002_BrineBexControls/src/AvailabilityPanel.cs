@@ -122,7 +122,8 @@ namespace BrineBex.Controls
                 Rectangle r = new Rectangle(pos, 0, width, 20);
 
                 //draw rectangle
-                e.Graphics.FillRectangle(new SolidBrush(list_colour[i]), r);
+                using (SolidBrush brush = new SolidBrush(list_colour[i]))
+                    e.Graphics.FillRectangle(brush, r);
 
             }
         }

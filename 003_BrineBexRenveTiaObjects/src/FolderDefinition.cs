@@ -188,7 +188,7 @@ namespace BrineBex.RenveTia.Objects {
 		/// </summary>
 		/// <param name="name">Name of the object ot remove</param>
 		public void RemoveSubFolderByName(string name) {
-			for(int i=0;i<SubFolders.Length; ++i) {
+			for(int i=SubFolders.Length-1;i>=0; --i) {
 				// Matching is case-insensitive, the same as in GetSubfolderByName.
 				if(SubFolders[i].Name.ToUpper().Equals(name.ToUpper())) {
 					subFolders.RemoveAt(i);

@@ -43,7 +43,7 @@ namespace BrineBex.RenveTia.Objects
                 case "system.dbnull":
                     value = System.DBNull.Value;
                     break;
-                case "system.int":
+                case "system.int32":
                     value = System.Convert.ToInt32(value);
                     break;
                 case "system.float":
@@ -55,10 +55,10 @@ namespace BrineBex.RenveTia.Objects
                 case "system.double":
                     value = System.Convert.ToDouble(value);
                     break;
-                case "system.bit":
-                    // Only a value equal to the string "1" becomes true; an int 1 or a bool true
-                    // yields false.
-                    value = value.Equals("1") ? true : false;
+                case "system.boolean":
+                    // The string "1" or "True" (any case, as an export writes it) becomes true;
+                    // any other value yields false.
+                    value = value.Equals("1") || value.ToString().ToLower().Equals("true") ? true : false;
                     break;
                 default:
                     // If we can't figure out its type, default to the value type.

@@ -157,14 +157,13 @@ namespace BrineBex.ModelEngine.DatabaseTools
             if (filepath != null && !filepath.Equals("") && !CheckDatabaseExists(name)) 
             {
                 // CREATE DATABASE ... FOR ATTACH has to run from master; the target database is
-                // set back afterwards even when the attach fails.
+                // set back afterwards even when the attach fails, and the failure is thrown on.
                 GlobalObjectsSQL.DatabaseName = "master";
                 try
                 {
                     GlobalObjectsSQL.ExecuteNonQueryCommand("CREATE DATABASE " + name + " ON PRIMARY (FILENAME = '" + filepath.Replace("'", "''") + "') FOR ATTACH");
                 }
-                catch (Exception) { }
-                GlobalObjectsSQL.DatabaseName = name;
+                finally { GlobalObjectsSQL.DatabaseName = name; }
             }
         }
 
@@ -521,9 +520,9 @@ namespace BrineBex.ModelEngine.DatabaseTools
                                 DBColNullable.Add(true);
                                 break;
                         }
-                        // Lengths from 1 to 255 are stored as they are; anything else becomes -1.
+                        // Positive lengths are stored as they are; anything else becomes -1.
                         // The length is compared only for Text columns.
-                        if ((Int16)valArr[3] > 0 && (Int16)valArr[3] < 256)
+                        if ((Int16)valArr[3] > 0)
                             DBColLength.Add(Convert.ToInt32((Int16)valArr[3]));
                         else
                             DBColLength.Add(-1);
@@ -547,11 +546,12 @@ namespace BrineBex.ModelEngine.DatabaseTools
                                 if (column.DefaultValue != null)
                                 {
                                     // The existing default constraint with the same name is
-                                    // dropped before it is added again, since adding it twice
-                                    // would collide.
+                                    // dropped before the column is altered, since the server
+                                    // refuses to alter a column its default depends on, and
+                                    // adding it twice would collide.
                                     if (GlobalObjectsSQL.CheckObjectExists("DF_" + tableName + "_" + column.Name, "DEFAULT_CONSTRAINT"))
                                     {
-                                        SqlArray.Add("Alter table [" + tableName + "] DROP CONSTRAINT [DF_" + tableName + "_" + column.Name + "]");
+                                        SqlArray.Insert(SqlArray.Count - 1, "Alter table [" + tableName + "] DROP CONSTRAINT [DF_" + tableName + "_" + column.Name + "]");
                                     }
 
                                     // Guid defaults are left unquoted; all other types are quoted.

@@ -530,6 +530,12 @@ namespace BrineBex.ModelEngine.DatabaseTools
             if (modelNode.Name.ToUpper() != "MODEL")
                 throw new Exception("Model file format incorrect.");
 
+            // Options the file lacks take the values a new instance starts with.
+            option_recursive = false;
+            option_logSql = false;
+            option_emailserver = null;
+            option_save_auto = false;
+            option_save_request = false;
             foreach (XmlNode optionsNode in modelNode.ChildNodes)
             {
                 if (optionsNode.Name.ToUpper() == "OPTIONS")

@@ -221,7 +221,7 @@ namespace BrineBex.ModelEngine.FolderTools
             FolderDefinition definition = GetFolderDefinitionByName(folder);
             if (definition != null)
             {
-                GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + definition.TableName + " WHERE " + definition.ValueExp + " = '" + EscapeSqlValue(key) + "'");
+                GlobalObjectsSQL.ExecuteNonQueryCommand("DELETE FROM " + definition.TableName + " WHERE " + DecryptDisplayCode(definition.ValueExp, definition.TableName)[0] + " = '" + EscapeSqlValue(key) + "'");
             }
             
         } 
@@ -444,7 +444,7 @@ namespace BrineBex.ModelEngine.FolderTools
 
                 if (subFolder.Condition != null)
                 {
-                    object[] isCond = GlobalObjectsSQL.ExecuteReaderQueryCommand("Select * From [" + def.TableName + "] Where " + def.ValueExp + " = '"+ EscapeSqlValue(key) + "' AND " + subFolder.Condition);
+                    object[] isCond = GlobalObjectsSQL.ExecuteReaderQueryCommand("Select * From [" + def.TableName + "] Where " + DecryptDisplayCode(def.ValueExp, def.TableName)[0] + " = '"+ EscapeSqlValue(key) + "' AND " + subFolder.Condition);
                     if (isCond.Length == 0)
                         continue;
                 }

@@ -40,8 +40,10 @@ namespace BrineBex.ModelEngine.FormTools
         public void SetXMLPath(String xmlPath)
         {
             this.xmlPath = xmlPath;
-            // Replaces the whole in-memory model from the new file, dropping any unsaved edits.
+            // Replaces the whole in-memory model from the new file, dropping any unsaved edits and
+            // the previous model's assembly.
             xmlFtObj = new FormToolsXml(xmlPath);
+            compiledAssembly = null;
         }
 
         public FormDefinition[] FormDefinitions

@@ -584,9 +584,9 @@ namespace BrineBex.ModelEngine.FormTools {
                         break;
                 }
 
-                // The column name is the text after the first underscore, up to the next
-                // underscore. For example, "tb_Name" saves to Name.
-                columns.Add(new CodePrimitiveExpression(component[1]));
+                // The column name is the text after the first underscore. For example, "tb_Name"
+                // saves to Name and "tb_Game_Date" to Game_Date.
+                columns.Add(new CodePrimitiveExpression(data[0].Substring(data[0].IndexOf('_') + 1)));
             }
 
             List<CodeStatement> update = new List<CodeStatement>();

@@ -301,6 +301,12 @@ namespace BrineBex.ModelEngine.FormTools
                                 c.InnerText = s;
                                 node2.AppendChild(c);
                             }
+                            foreach (String s in form.Resources)
+                            {
+                                XmlNode r = xmldoc.CreateNode(XmlNodeType.Element, "Resource", "");
+                                r.InnerText = s;
+                                node2.AppendChild(r);
+                            }
                         }
 
                         forms.AppendChild(node2);

@@ -260,7 +260,7 @@ namespace BrineBex.ModelEngine.FormTools
             cmm.Statements.Add(new CodeCommentStatement(""));
             cmm.Statements.Add(new CodeMethodInvokeExpression(new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), "Controls"),"Add",new CodeVariableReferenceExpression("_dataGridView")));
             cmm.Statements.Add(new CodeAssignStatement(new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), "Name"), new CodePrimitiveExpression(foldername)));
-            setup_component.Add(new CodeAssignStatement(new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), "Size"), new CodeObjectCreateExpression(typeof(System.Drawing.Size), new CodePrimitiveExpression(750), new CodePrimitiveExpression(600))));
+            cmm.Statements.Add(new CodeAssignStatement(new CodeFieldReferenceExpression(new CodeThisReferenceExpression(), "Size"), new CodeObjectCreateExpression(typeof(System.Drawing.Size), new CodePrimitiveExpression(750), new CodePrimitiveExpression(600))));
             cmm.Statements.Add(new CodeMethodInvokeExpression(new CodeThisReferenceExpression(), "ResumeLayout", new CodePrimitiveExpression(false)));
             cmm.Statements.Add(new CodeMethodInvokeExpression(new CodeThisReferenceExpression(), "PerformLayout"));
 
@@ -342,9 +342,7 @@ namespace BrineBex.ModelEngine.FormTools
             setup_component.Add(new CodeCommentStatement("idcol_" + name));
             setup_component.Add(new CodeCommentStatement(""));
             column_list.Add("idcol_" + name);
-            // Name is set with the "tbcol_" prefix while the field uses "idcol_", so a text column
-            // with the same name would share this Name.
-            setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("idcol_" + name), "Name"), new CodePrimitiveExpression("tbcol_" + name)));
+            setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("idcol_" + name), "Name"), new CodePrimitiveExpression("idcol_" + name)));
             setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("idcol_" + name), "HeaderText"), new CodePrimitiveExpression(name)));
             setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("idcol_" + name), "Visible"), new CodePrimitiveExpression(false)));
             setup_component.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("idcol_" + name), "ReadOnly"), new CodePrimitiveExpression(true)));
