@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BrineBex.Controls;
 using BrineBex.RenveTia.Objects;
@@ -81,6 +80,7 @@ namespace BrineBex.Tests
             Insert("PlayerAvailability", "PlayerID,StartDate,EndDate,Comments", bob, Monday.AddDays(7), Monday.AddDays(8).AddSeconds(-1), "Away");
 
             AvailabilityControl calendar = Open("Team", team);
+            Label[] first = (Label[])Dialogs.Get(calendar, "lbls_row_names");
             Assert.Equal(AvailabilityMode.Week, calendar.Mode);
             Assert.Equal(Monday, calendar.StartDate);
             Assert.Equal(new[] { "Ann", "Bob" }, calendar.Contacts.Select(c => c.Name));
@@ -89,6 +89,7 @@ namespace BrineBex.Tests
             ((Button)Dialogs.Get(calendar, "b_Date_Next")).PerformClick();
             Assert.Equal(Monday.AddDays(7), calendar.StartDate);
             Assert.Equal(new[] { "Ann", "Bob 0-1" }, Drawn(calendar));
+            Assert.All(first, label => Assert.True(label.IsDisposed));
             // A new mode with the same players is drawn over the new period: Bob's day fills the day view.
             calendar.Mode = AvailabilityMode.Day;
             Assert.Equal(new[] { "Ann", "Bob 0-7" }, Drawn(calendar));
@@ -115,10 +116,8 @@ namespace BrineBex.Tests
             // Delete the Coach booking from its row header's menu, add the Captain's, and Save.
             UserControl bookings = (UserControl)calendar.Parent.Parent.Parent;
             DataGridView grid = (DataGridView)Dialogs.Get(bookings, "_dataGridView");
-            Rectangle header = grid.GetCellDisplayRectangle(-1, 0, false);
-            bookings.GetType().GetField("lastHit", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bookings, new Point(header.X + 5, header.Y + 5));
-            using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
-                Dialogs.Call(bookings, "tsmi_Delete_Click", null, EventArgs.Empty);
+            Dialogs.DeleteRow(bookings, 0);
+            Assert.True(((GeneratedTab)bookings).ChangesPending());
             Dialogs.Call(bookings, "tsmi_AddNew_Click", null, EventArgs.Empty);
             grid.Rows[0].SetValues(null, null, "Captain", team, Monday.AddDays(2).AddHours(17), Monday.AddDays(2).AddHours(18), "Nets");
             ((GeneratedForm)calendar.FindForm().Controls[0]).Save();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -80,6 +81,27 @@ namespace BrineBex.Tests
                 if (method != null) { method.Invoke(owner, args); return; }
             }
             throw new MissingMethodException(owner.GetType().Name, name);
+        }
+
+        /// <summary>Brings the tab pages holding the control to the front, as a user's click does.</summary>
+        public static void Front(Control control)
+        {
+            for (Control page = control; page != null; page = page.Parent)
+                if (page is TabPage) ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+        }
+
+        /// <summary>
+        /// Deletes a row of a tab's grid through its context menu, as after a right-click on the
+        /// row's first shown cell, answering Yes to the confirmation.
+        /// </summary>
+        public static void DeleteRow(UserControl tab, int row)
+        {
+            Front(tab);
+            DataGridView grid = (DataGridView)Get(tab, "_dataGridView");
+            Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index, row, false);
+            tab.GetType().GetField("lastHit", Any).SetValue(tab, new Point(cell.X + 2, cell.Y + 2));
+            using (new Dialogs(DialogResult.Yes))
+                Call(tab, "tsmi_Delete_Click", null, EventArgs.Empty);
         }
 
         public void Dispose()

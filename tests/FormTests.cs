@@ -73,6 +73,16 @@ namespace BrineBex.Tests
 
         static string Player(string club, string name) { return Insert("Player", "ClubID,FirstName,LastName,DisplayName", club, name, "", name); }
 
+        /// <summary>Clears a cell as a user does, through its editing control.</summary>
+        static void Clear(DataGridView grid, int row, int column)
+        {
+            Dialogs.Front(grid);
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "";
+            grid.EndEdit();
+        }
+
         static void Save(UserControl form)
         {
             ((GeneratedForm)form).Save();
@@ -371,6 +381,9 @@ namespace BrineBex.Tests
             UserControl added = New("Formations", team);
             Get<TextBox>(added, "tb_Name").Text = "Defence";
             Grid(added, "uc_Formation_Items").Rows[0].SetValues(null, null, eve, fx.Position);
+            // The rows a tab's Save returns load back into it.
+            GeneratedTab tab = Get<GeneratedTab>(added, "uc_Formation_Items");
+            Assert.Equal(eve, Get<DataGridView>(Activator.CreateInstance(tab.GetType(), new object[] { tab.Save() }), "_dataGridView").Rows[0].Cells[2].Value);
             Save(added);
             string defence = Value("Formation", "ID", "Name = @p0 AND TeamID = @p1", "Defence", team).ToString();
             Assert.Equal(eve, Value("FormationElement", "PlayerID", "FormationID = @p0", defence).ToString());
@@ -416,11 +429,24 @@ namespace BrineBex.Tests
             Assert.Equal(new[] { "1:" + fay, "2:" + gus }, Rows("FallOfWickets", "WicketNumber,PlayerID", where + " ORDER BY WicketNumber", key).Select(r => r[0] + ":" + r[1]));
             Assert.Equal(40, Value("Partnerships", "Runs", where, key));
             // Reopened, with a batsman who has no dismissal, it saves again; a stored wicket whose
-            // overs are cleared is deleted.
+            // overs are cleared is deleted, a score cleared by the user saves as 0 (Mono refuses
+            // to clear a number the sheet loaded, so the bowling figure is typed first), and a row
+            // deleted from a tab's menu is a change and is deleted.
             UserControl reopened = Open("Innings", key);
+            foreach (string tab in new[] { "uc_Batting_Scoresheet", "uc_Fall_Of_Wickets", "uc_Partnerships" })
+            {
+                Dialogs.DeleteRow(Get<UserControl>(reopened, tab), tab == "uc_Partnerships" ? 0 : 1);
+                Assert.True(Get<GeneratedTab>(reopened, tab).ChangesPending(), tab);
+            }
             Grid(reopened, "uc_Fall_Of_Wickets").Rows[0].Cells[6].Value = null;
+            Clear(Grid(reopened, "uc_Batting_Scoresheet"), 0, 8);
+            Grid(reopened, "uc_Bowling_Scoresheet").Rows[0].Cells[6].Value = "31";
+            Clear(Grid(reopened, "uc_Bowling_Scoresheet"), 0, 6);
             Save(reopened);
-            Assert.Equal(new[] { "2:" + gus }, Rows("FallOfWickets", "WicketNumber,PlayerID", where, key).Select(r => r[0] + ":" + r[1]));
+            Assert.Empty(Rows("FallOfWickets", "ID", where, key));
+            Assert.Equal(0, Value("BowlingScoreSheet", "Runs", where, key));
+            Assert.Equal(new[] { fay + ":0" }, Rows("BattingScoreSheet", "PlayerID,RunsScored", where, key).Select(r => r[0] + ":" + r[1]));
+            Assert.Empty(Rows("Partnerships", "ID", where, key));
 
             UserControl added = New("Innings", game);
             Get<ComboBox>(added, "cb_BattingTeamID").SelectedValue = away;

@@ -24,6 +24,7 @@ namespace BrineBex.Tests
             // A model name of its own gives the compiled forms an assembly name no earlier test
             // has loaded into this process, so its types are the ones generated here.
             model.Edit("<Model Name=\"CricketClub\"", "<Model Name=\"Gen" + Guid.NewGuid().ToString("N") + "\"");
+            model.Edit("<Column Name=\"EndTime\" Type=\"DATETIME\" Null=\"false\" />", "<Column Name=\"EndTime\" Type=\"DATETIME\" Null=\"false\" />\n      <Column Name=\"Dress_Code\" Type=\"VARCHAR\" Length=\"50\" />");
             model.Connect(true);
             // The generators write into the model folder; tabs find their table's columns
             // through the model file, and Game_Attachments its images in the model folder.
@@ -72,11 +73,15 @@ namespace BrineBex.Tests
             tab.AddColumn_TextBox("CommentNumber");
             tab.AddColumn_TextBox("Comment");
 
+            // A form's Resource entries are kept when the model is saved.
+            string image = Path.Combine(Path.GetDirectoryName(model.ModelFile), "Images", "OK.bmp");
+            model.Edit("File=\"Forms/Game.cs\">", "File=\"Forms/Game.cs\">\n      <Resource>" + image + "</Resource>");
             FormEngine engine = new FormEngine(model.ModelFile);
             engine.AddFormDefinition(form.WriteSourceCode());
             engine.AddFormDefinition(tab.WriteSourceCode());
             engine.SaveModelFile();
             Assert.Contains("Event_Description_Form.cs", File.ReadAllText(model.ModelFile));
+            Assert.Contains("<Resource>" + image + "</Resource>", File.ReadAllText(model.ModelFile));
             engine = new FormEngine(model.ModelFile);
             engine.CompileNewAssembly();
             return engine;
@@ -93,10 +98,11 @@ namespace BrineBex.Tests
             Assert.False(((GeneratedForm)events).ChangesPending());
             Find<TextBox>(events, "tb_Name").Text = "Trivia night";
             Assert.True(((GeneratedForm)events).ChangesPending());
+            Find<TextBox>(events, "tb_Dress_Code").Text = "Smart";
             ((GeneratedForm)events).Save();
             Assert.False(((GeneratedForm)events).ChangesPending());
-            object[] row = Row("Event", "Name, ClubID, Location", " WHERE ID = @p0", evnt);
-            Assert.Equal(new object[] { "Trivia night", club, "Clubrooms" }, row);
+            object[] row = Row("Event", "Name, ClubID, Location, Dress_Code", " WHERE ID = @p0", evnt);
+            Assert.Equal(new object[] { "Trivia night", club, "Clubrooms", "Smart" }, row);
 
             // A new record under the club: ParentKey picks the club, Save inserts the row
             UserControl added = engine.LoadControl("Events");
@@ -119,6 +125,7 @@ namespace BrineBex.Tests
             UserControl events = engine.LoadControl("Events", new object[] { evnt.ToString() });
             UserControl tab = Find<UserControl>(events, "Event Description");
             Assert.IsAssignableFrom<GeneratedTab>(tab);
+            Assert.Equal(new System.Drawing.Size(750, 600), ((Control)Activator.CreateInstance(tab.GetType(), new object[] { new object[0] })).Size);
             DataGridView grid = Find<DataGridView>(tab, "_dataGridView");
             Assert.Equal(1, grid.Rows.Count);
             Assert.Equal("Bring a plate", grid.Rows[0].Cells[3].Value);
@@ -160,6 +167,17 @@ namespace BrineBex.Tests
             Assert.True(((GeneratedForm)game).ChangesPending());
             ((GeneratedForm)game).Save();
             Assert.Equal(new object[] { saved[0], "Scorebook", "Document", "/scans/scorebook.pdf" }, Row("GameAttachments", "GameID, Name, FileType, FilePath", ""));
+
+            // Deleted from the menu of the reopened game, the attachment is a change and goes
+            game = engine.LoadControl("Game", new object[] { saved[0].ToString() });
+            using (Form host = new Form { Controls = { game } })
+            {
+                host.Show();
+                Dialogs.DeleteRow(Find<UserControl>(game, "Game_Attachments"), 0);
+                Assert.True(((GeneratedForm)game).ChangesPending());
+                ((GeneratedForm)game).Save();
+            }
+            Assert.Empty(ExampleModel.Query("SELECT ID FROM GameAttachments"));
         }
 
         private static Guid Insert(string table, string[] columns, params object[] values)

@@ -243,6 +243,7 @@ namespace BrineBex.GeneratedForms
                     array[2] = hit.RowIndex + 1;
                     _dataGridView.Rows[hit.RowIndex].SetValues(array);
                     _dataGridView.EndEdit();
+                    _dataGridView_CellEndEdit(null, null);
                 }
             }
         }
@@ -254,6 +255,9 @@ namespace BrineBex.GeneratedForms
 
         private void _dataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // A cleared cell holds null, the blank that Save reads.
+            if (e != null && Convert.ToString(_dataGridView[e.ColumnIndex, e.RowIndex].Value) == "")
+                _dataGridView[e.ColumnIndex, e.RowIndex].Value = null;
             if (!changedMade)
                 changedMade = true;
         }
@@ -266,10 +270,10 @@ namespace BrineBex.GeneratedForms
         /// </summary>
         public object[] Save()
         {
+            _dataGridView.EndEdit();
             if (!ParseGrid())
                 throw new Exception("Grid Not Parsed");
 
-            _dataGridView.EndEdit();
             DataGridViewRowCollection rows = _dataGridView.Rows;
             
             object[] resultArray = new object[11];

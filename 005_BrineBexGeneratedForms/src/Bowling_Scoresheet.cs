@@ -336,19 +336,23 @@ namespace BrineBex.GeneratedForms
 
         private void _dataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            // A cleared cell holds null, the blank that Save reads as 0.
+            if (e != null && Convert.ToString(_dataGridView[e.ColumnIndex, e.RowIndex].Value) == "")
+                _dataGridView[e.ColumnIndex, e.RowIndex].Value = null;
             if(!this.changesMade)
                 this.changesMade = true;
         }
 
         public object[] Save()
         {
+            // The cell still being edited is committed first, so ParseGrid checks it too.
             // ParseGrid can show a dialog, and this exception is thrown when the user declines to
             // continue. It is thrown before anything is built or the flag is cleared, so pending
             // changes stay marked.
+            _dataGridView.EndEdit();
             if (!ParseGrid())
                 throw new Exception("Grid Not Parsed");
 
-            _dataGridView.EndEdit();
             // Save always returns exactly 11 entries, one per fixed row, in row order, so the
             // caller can match entries to rows by position.
             object[] retVal = new object[11];

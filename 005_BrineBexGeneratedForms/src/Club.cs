@@ -178,7 +178,8 @@ namespace BrineBex.GeneratedForms
             groupTitles.Add("Players"); groupMembers.Add(members.ToArray()); toEmails.Add(emails.ToArray());
 
             // Open the send email dialog
-            ((Form)new SendEmail(groupTitles, groupMembers, toEmails)).ShowDialog();
+            using (Form sendEmail = new SendEmail(groupTitles, groupMembers, toEmails))
+                sendEmail.ShowDialog();
         }
 
         private void b_Browse_Click(object sender, EventArgs e)
@@ -194,6 +195,7 @@ namespace BrineBex.GeneratedForms
                 // the change and refreshes the preview.
                 tb_LogoURL.Text = fileBrowser.FileName;
             }
+            fileBrowser.Dispose();
 
         }
 

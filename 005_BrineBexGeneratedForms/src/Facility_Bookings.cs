@@ -286,6 +286,7 @@ namespace BrineBex.GeneratedForms
 						keysToDelete.Add(_dataGridView.Rows[hit.RowIndex].Cells[0].Value.ToString());
 
 					_dataGridView.Rows.RemoveAt(hit.RowIndex);
+					_dataGridView_CellEndEdit(null, null);
 				}
 			}
 		}

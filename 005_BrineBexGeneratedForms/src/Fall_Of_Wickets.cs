@@ -292,12 +292,16 @@ namespace BrineBex.GeneratedForms
 					delVals[2] = hit.RowIndex + 1;
 					_dataGridView.Rows[hit.RowIndex].SetValues( delVals );
 					_dataGridView.EndEdit();
+					_dataGridView_CellEndEdit( null, null );
 				}
 			}
 		}
 
 		private void _dataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
+			// A cleared cell holds null, the blank that Save reads.
+			if( e != null && Convert.ToString( _dataGridView[e.ColumnIndex, e.RowIndex].Value ) == "" )
+				_dataGridView[e.ColumnIndex, e.RowIndex].Value = null;
 			if( !changesMade )
 				changesMade = true;
 		}

@@ -51,10 +51,10 @@ namespace BrineBex.GeneratedForms
                     // Each item must be an array of at least four values in grid column order: ID,
                     // formation, player, position.
                     object[] temp = (object[])array[i];
-                    _dataGridView.Rows[i].Cells[0].Value = temp[0].ToString();
-                    _dataGridView.Rows[i].Cells[1].Value = temp[1].ToString();
-                    _dataGridView.Rows[i].Cells[2].Value = temp[2].ToString();
-                    _dataGridView.Rows[i].Cells[3].Value = temp[3].ToString();
+                    _dataGridView.Rows[i].Cells[0].Value = temp[0]?.ToString();
+                    _dataGridView.Rows[i].Cells[1].Value = temp[1]?.ToString();
+                    _dataGridView.Rows[i].Cells[2].Value = temp[2]?.ToString();
+                    _dataGridView.Rows[i].Cells[3].Value = temp[3]?.ToString();
                 }
             }
 

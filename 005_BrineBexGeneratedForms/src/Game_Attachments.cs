@@ -453,6 +453,9 @@ namespace BrineBex.GeneratedForms
                         case ".jpg":
                         case ".jpeg":
                         case ".jpe":
+                        case ".bmp":
+                        case ".png":
+                        case ".gif":
                             // Indexes follow the order of the cb_Type items: Document 0, Picture
                             // 1, Video 2, Other 3.
                             cb_Type.SelectedIndex = 1;
@@ -529,9 +532,8 @@ namespace BrineBex.GeneratedForms
             if (hit.Type == DataGridViewHitTestType.Cell)
             {
                 string path = _dataGridView.Rows[hit.RowIndex].Cells[4].Value.ToString();
-                // Cuts the path at the last backslash. A path with no backslash makes LastIndexOf
-                // return -1, and Substring then throws.
-                path = path.Substring(0, path.LastIndexOf("\\"));
+                // The folder holding the file; a bare file name has none and gives "".
+                path = System.IO.Path.GetDirectoryName(path);
                 string winDirPath = System.Environment.GetEnvironmentVariable("WINDIR");
                 System.Diagnostics.Process prc = new System.Diagnostics.Process();
                 prc.StartInfo.FileName = winDirPath + @"\explorer.exe";
@@ -554,6 +556,7 @@ namespace BrineBex.GeneratedForms
                     if (_dataGridView.Rows[hit.RowIndex].Cells[0].Value != null)
                         keysToDelete.Add(_dataGridView.Rows[hit.RowIndex].Cells[0].Value.ToString());
                     _dataGridView.Rows.RemoveAt(hit.RowIndex);
+                    GenericItem_Changed(null, null);
                 }
             }
         }

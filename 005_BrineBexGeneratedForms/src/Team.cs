@@ -441,7 +441,8 @@ namespace BrineBex.GeneratedForms
 				recipients[i] = ((Object[])players[i]).GetValue(0).ToString();
 			}
 			
-			new SendEmail(recipients).ShowDialog();
+			using (SendEmail sendEmail = new SendEmail(recipients))
+				sendEmail.ShowDialog();
 		}
 		
 		private void b_BrowseLogoURL_Click(object sender, EventArgs e)
@@ -459,6 +460,7 @@ namespace BrineBex.GeneratedForms
 			{
 				tb_LogoURL.Text = ofd.FileName;
 			}
+			ofd.Dispose();
 		}
 		
 		public void Save()
