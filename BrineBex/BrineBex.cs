@@ -789,8 +789,8 @@ namespace BrineBex
                         added = true;
                         foreach (RowData rd in value[i].Rows)
                         {
-                            if (!returnValues[j].RowExists((object[])rd.Items))
-                                returnValues[j].AddRow((object[])rd.Items);
+                            if (!returnValues[j].RowExists(rd.Items))
+                                returnValues[j].AddRow(rd.Items);
                         }
                     }
                 }
@@ -928,7 +928,7 @@ namespace BrineBex
                 {
                     foreach (RowData rd in data.Rows)
                     {
-                        GlobalObjectsSQL.ExecuteSingleRowInsert(data.Name, data.ColumnNames, (object[])rd.Items, null);
+                        GlobalObjectsSQL.ExecuteSingleRowInsert(data.Name, data.ColumnNames, rd.Items, null);
                     }
                 }
             }
@@ -988,7 +988,7 @@ namespace BrineBex
                             }
                         }
 
-                        if (((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, data[i].Name, value)).Length > 0)
+                        if (GlobalObjectsSQL.ExecuteSingleTableRead(null, data[i].Name, value).Length > 0)
                         {
                             // Item already exists
                             // Skip import of this item
@@ -1010,7 +1010,7 @@ namespace BrineBex
 
                             LogWriter.WriteToLog("Import: Item already exists: [" + folderDefinition.Name +
                                 "] - " + value + " = {" +
-                                ((object[])data[i].Rows[j].Items)[id].ToString() + "}", LogType.DataTransfer);
+                                data[i].Rows[j].Items[id].ToString() + "}", LogType.DataTransfer);
 
                             data[i].SetNullRow(j);
                         }
@@ -1049,14 +1049,14 @@ namespace BrineBex
                                     {
                                         if (i != k)
                                         {
-                                            data[k].ReplaceGuid(new Guid(((object[])
-                                                data[i].Rows[j].Items)[id].ToString()), new Guid(displayExist[0].ToString())
+                                            data[k].ReplaceGuid(new Guid(
+                                                data[i].Rows[j].Items[id].ToString()), new Guid(displayExist[0].ToString())
                                             );
                                         }
                                     }
 
-                                    LogWriter.WriteToLog("Import: Replace Guid: Old {" + ((object[])
-                                        data[i].Rows[j].Items)[id].ToString() + "} - New {" + displayExist[0].ToString() + "}", LogType.DataTransfer);
+                                    LogWriter.WriteToLog("Import: Replace Guid: Old {" +
+                                        data[i].Rows[j].Items[id].ToString() + "} - New {" + displayExist[0].ToString() + "}", LogType.DataTransfer);
 
                                     // Remove the import item
                                     data[i].SetNullRow(j);
@@ -1065,14 +1065,14 @@ namespace BrineBex
                                 {
                                     //Do nothing, import should occur as planned
                                     LogWriter.WriteToLog("Import: Item Added: folder [" + folderDefinition.Name + "] - Key {" + 
-                                        ((object[])data[i].Rows[j].Items)[id].ToString() + "}", 
+                                        data[i].Rows[j].Items[id].ToString() + "}", 
                                         LogType.DataTransfer);
                                 }
                             }
                             else
                             {
                                 LogWriter.WriteToLog("Import: Item Added: folder [" + folderDefinition.Name + "] - Key {" +
-                                       ((object[])data[i].Rows[j].Items)[id].ToString() + "}",
+                                       data[i].Rows[j].Items[id].ToString() + "}",
                                        LogType.DataTransfer);
                             }
                         }
@@ -1214,7 +1214,7 @@ namespace BrineBex
                     {
                         foreach (RowData rd in data.Rows)
                         {
-                            GlobalObjectsSQL.ExecuteSingleRowInsert(data.Name, data.ColumnNames, (object[])rd.Items, null);
+                            GlobalObjectsSQL.ExecuteSingleRowInsert(data.Name, data.ColumnNames, rd.Items, null);
                         }
                     }
 
