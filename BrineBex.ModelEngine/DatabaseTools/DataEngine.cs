@@ -70,7 +70,7 @@ namespace BrineBex.ModelEngine.DatabaseTools
                                 expr += "(cast([" + source + i + "].[" + value + "] as varchar))";
                             }
                             else
-                                expr += "'" + ((object[])row.Items)[data.ColumnIndex(strArr[i])].ToString().Replace("'", "''") + "'";
+                                expr += "'" + row.Items[data.ColumnIndex(strArr[i])].ToString().Replace("'", "''") + "'";
                             break;
                     }
                 }
@@ -80,7 +80,7 @@ namespace BrineBex.ModelEngine.DatabaseTools
             {
                 // Without EVAL, the whole expression is treated as one column name and its value
                 // is formatted for data entry.
-                expr = GlobalObjectsSQL.ReturnForDataEntry(((object[])row.Items)[data.ColumnIndex(expression)]);
+                expr = GlobalObjectsSQL.ReturnForDataEntry(row.Items[data.ColumnIndex(expression)]);
             }
             return expr;
         }
