@@ -69,7 +69,7 @@ namespace BrineBex.GeneratedForms
 			tb_Details.Text = x[4].ToString();
 			#endregion
 			#region Child Tables Row Population in constructor
-			uc_Facility_Bookings = new Facility_Bookings((object[])GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "ID", "FacilitiesID", "BookingOwner", "BookingTeam", "StartTime", "EndTime", "Details" }, "FacilityBookings", "FacilitiesID = '" + x[0].ToString() + "'"), x[2].ToString());
+			uc_Facility_Bookings = new Facility_Bookings(GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "ID", "FacilitiesID", "BookingOwner", "BookingTeam", "StartTime", "EndTime", "Details" }, "FacilityBookings", "FacilitiesID = '" + x[0].ToString() + "'"), x[2].ToString());
 			uc_Facility_Bookings.Dock = DockStyle.Fill;
 			tp_Facility_Bookings.Controls.Add(uc_Facility_Bookings);
 			#endregion

@@ -41,15 +41,15 @@ namespace BrineBex.GeneratedForms
 			facility_Name = name;
 			for (int i = 0; i < array.Length; i++)
 			{
-				object[] array2 = (object[])array[i];
+				object[] row = (object[])array[i];
 				_dataGridView.Rows.Add();
-				_dataGridView.Rows[i].Cells[0].Value = array2[(0)].ToString();
-				_dataGridView.Rows[i].Cells[1].Value = array2[(1)].ToString();
-				_dataGridView.Rows[i].Cells[2].Value = array2[(2)].ToString();
-				_dataGridView.Rows[i].Cells[3].Value = array2[(3)].ToString();
-				_dataGridView.Rows[i].Cells[4].Value = array2[(4)].ToString();
-				_dataGridView.Rows[i].Cells[5].Value = array2[(5)].ToString();
-				_dataGridView.Rows[i].Cells[6].Value = array2[(6)].ToString();
+				_dataGridView.Rows[i].Cells[0].Value = row[0].ToString();
+				_dataGridView.Rows[i].Cells[1].Value = row[1].ToString();
+				_dataGridView.Rows[i].Cells[2].Value = row[2].ToString();
+				_dataGridView.Rows[i].Cells[3].Value = row[3].ToString();
+				_dataGridView.Rows[i].Cells[4].Value = row[4].ToString();
+				_dataGridView.Rows[i].Cells[5].Value = row[5].ToString();
+				_dataGridView.Rows[i].Cells[6].Value = row[6].ToString();
 			}
 			RefreshScheduler();
 			// Loading the rows can fire grid events, so the pending-changes flag is cleared last.
@@ -74,8 +74,8 @@ namespace BrineBex.GeneratedForms
 				cbcol_BookingTeam.Items.Clear();
 				for (int i = 0; i < allRows.Length; i++)
 				{
-                    object[] array = (object[])allRows[i];
-					cbcol_BookingTeam.Items.Add(new DisplayValueObject(array[(0)].ToString(), ((Guid)array[1]).ToString()));
+                    object[] team = (object[])allRows[i];
+					cbcol_BookingTeam.Items.Add(new DisplayValueObject(team[0].ToString(), ((Guid)team[1]).ToString()));
 				}
 				cbcol_BookingTeam.DisplayMember = "Display";
 				cbcol_BookingTeam.ValueMember = "Value";
@@ -318,7 +318,7 @@ namespace BrineBex.GeneratedForms
 			}
 
 			List<object> returnValues = new List<object>();
-		    foreach (DataGridViewRow dataGridViewRow in (IEnumerable) _dataGridView.Rows)
+		    foreach (DataGridViewRow dataGridViewRow in _dataGridView.Rows)
 		    {
 		        // The second element is always null, so the facility ID stored in column 1 is
 		        // never handed back. Start and end times that are empty or don't parse come back
@@ -373,16 +373,16 @@ namespace BrineBex.GeneratedForms
 			_scheduler.Contacts.Clear();
 			BrineBex.Controls.AvailabilityContactCollection temp = new BrineBex.Controls.AvailabilityContactCollection();
 			temp.Add(new BrineBex.Controls.AvailabilityContact(facility_Name));
-		    foreach (DataGridViewRow dataGridViewRow in (IEnumerable) _dataGridView.Rows)
+		    foreach (DataGridViewRow dataGridViewRow in _dataGridView.Rows)
 		    {
 		        // Rows whose start time doesn't parse are left off the calendar. A row with no
 		        // usable end time is still shown, as a booking with a start only.
-		        if (DateTime.TryParse(dataGridViewRow.Cells[4].Value?.ToString(), out var result1))
+		        if (DateTime.TryParse(dataGridViewRow.Cells[4].Value?.ToString(), out var start))
 		        {
-		            if (dataGridViewRow.Cells[5].Value != null && DateTime.TryParse(dataGridViewRow.Cells[5].Value.ToString(), out var result3))
-		                temp[0].Tasks.Add(new BrineBex.Controls.AvailabilityTask(result1, result3, dataGridViewRow.Cells[2].Value == null ? "" : dataGridViewRow.Cells[2].Value.ToString(), dataGridViewRow.Cells[6].Value == null ? "" : dataGridViewRow.Cells[6].Value.ToString()));
+		            if (dataGridViewRow.Cells[5].Value != null && DateTime.TryParse(dataGridViewRow.Cells[5].Value.ToString(), out var end))
+		                temp[0].Tasks.Add(new BrineBex.Controls.AvailabilityTask(start, end, dataGridViewRow.Cells[2].Value == null ? "" : dataGridViewRow.Cells[2].Value.ToString(), dataGridViewRow.Cells[6].Value == null ? "" : dataGridViewRow.Cells[6].Value.ToString()));
 		            else
-		                temp[0].Tasks.Add(new BrineBex.Controls.AvailabilityTask(result1, dataGridViewRow.Cells[2].Value == null ? "" : dataGridViewRow.Cells[2].Value.ToString(), dataGridViewRow.Cells[6].Value == null ? "" : dataGridViewRow.Cells[6].Value.ToString()));
+		                temp[0].Tasks.Add(new BrineBex.Controls.AvailabilityTask(start, dataGridViewRow.Cells[2].Value == null ? "" : dataGridViewRow.Cells[2].Value.ToString(), dataGridViewRow.Cells[6].Value == null ? "" : dataGridViewRow.Cells[6].Value.ToString()));
 		        }
 		    }
 
@@ -397,7 +397,7 @@ namespace BrineBex.GeneratedForms
 				{
 					// These are the club's other grounds, found by the club ID and leaving out
 					// this ground's own ID, and sorted by name.
-					object[] array = GlobalObjectsSQL.ExecuteSingleTableRead(new string[]
+					object[] otherFacilities = GlobalObjectsSQL.ExecuteSingleTableRead(new string[]
 					{
 						"ID",
 						"Name"
@@ -409,11 +409,10 @@ namespace BrineBex.GeneratedForms
 						SqlEscape(((Object[])allFacilities[0])[0].ToString()),
 						"')"
 					}), "[Name] asc");
-					object[] array2 = array;
-					for (int j = 0; j < array2.Length; j++)
+					for (int j = 0; j < otherFacilities.Length; j++)
 					{
-						object[] array3 = (object[])array2[j];
-						object[] array4 = GlobalObjectsSQL.ExecuteSingleTableRead(new string[]
+						object[] facility = (object[])otherFacilities[j];
+						object[] bookings = GlobalObjectsSQL.ExecuteSingleTableRead(new string[]
 						{
 							"ID",
 							"FacilitiesID",
@@ -422,24 +421,23 @@ namespace BrineBex.GeneratedForms
 							"StartTime",
 							"EndTime",
 							"Details"
-						}, "FacilityBookings", "FacilitiesID = '" + SqlEscape(array3[(0)].ToString()) + "'");
-						BrineBex.Controls.AvailabilityContact availabilityContact = new BrineBex.Controls.AvailabilityContact(array3[(1)].ToString());
-						object[] array5 = array4;
-						for (int k = 0; k < array5.Length; k++)
+						}, "FacilityBookings", "FacilitiesID = '" + SqlEscape(facility[0].ToString()) + "'");
+						BrineBex.Controls.AvailabilityContact availabilityContact = new BrineBex.Controls.AvailabilityContact(facility[1].ToString());
+						for (int k = 0; k < bookings.Length; k++)
 						{
-                            object[] array6 = (object[])array5[k];
+                            object[] booking = (object[])bookings[k];
 							// Bookings stored in the database for the other grounds go through the
 							// same rule: no parseable start, no calendar entry.
-							if (DateTime.TryParse(array6[4].ToString(), out var result))
+							if (DateTime.TryParse(booking[4].ToString(), out var start))
 							{
-								DateTime t2;
-								if (DateTime.TryParse(array6[5].ToString(), out t2))
+								DateTime end;
+								if (DateTime.TryParse(booking[5].ToString(), out end))
 								{
-									availabilityContact.Tasks.Add(new BrineBex.Controls.AvailabilityTask(result, t2, array6[2].ToString(), array6[6].ToString()));
+									availabilityContact.Tasks.Add(new BrineBex.Controls.AvailabilityTask(start, end, booking[2].ToString(), booking[6].ToString()));
 								}
 								else
 								{
-									availabilityContact.Tasks.Add(new BrineBex.Controls.AvailabilityTask(result, array6[2].ToString(), array6[6].ToString()));
+									availabilityContact.Tasks.Add(new BrineBex.Controls.AvailabilityTask(start, booking[2].ToString(), booking[6].ToString()));
 								}
 							}
 						}

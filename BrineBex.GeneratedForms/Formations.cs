@@ -63,7 +63,7 @@ public class Formations : UserControl, GeneratedForm
 		 cb_BowlerTypeID.SelectedValue = obj[6].ToString();
 
 		 //Child Records.
- uc_Formation_Items = new Formation_Items((object[])GlobalObjectsSQL.ExecuteSingleTableRead(new string[]{"ID","FormationID","PlayerID","PositionID"},"FormationElement","FormationID = '" + obj[0].ToString()  + "'"));
+ uc_Formation_Items = new Formation_Items(GlobalObjectsSQL.ExecuteSingleTableRead(new string[]{"ID","FormationID","PlayerID","PositionID"},"FormationElement","FormationID = '" + obj[0].ToString()  + "'"));
     uc_Formation_Items.Dock = DockStyle.Fill;
 	tp_Formation_Items.Controls.Clear();
 	tp_Formation_Items.Controls.Add(uc_Formation_Items);
@@ -1095,7 +1095,7 @@ public class Formations : UserControl, GeneratedForm
 
     // The child list is reloaded so inserted rows carry their database IDs. Without this, the next
     // Save would insert them again.
-    uc_Formation_Items = new Formation_Items((object[])GlobalObjectsSQL.ExecuteSingleTableRead(new string[]{"ID","FormationID","PlayerID","PositionID"},"FormationElement","FormationID = '" + keyVal.ToString()  + "'"));
+    uc_Formation_Items = new Formation_Items(GlobalObjectsSQL.ExecuteSingleTableRead(new string[]{"ID","FormationID","PlayerID","PositionID"},"FormationElement","FormationID = '" + keyVal.ToString()  + "'"));
     uc_Formation_Items.Dock = DockStyle.Fill;
 	tp_Formation_Items.Controls.Clear();
 	tp_Formation_Items.Controls.Add(uc_Formation_Items);
