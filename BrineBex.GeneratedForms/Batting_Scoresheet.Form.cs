@@ -67,12 +67,12 @@ namespace BrineBex.GeneratedForms
             
             // The bowler and fielder lists read the same player table as the player column, so
             // each combo can show any player.
-            var array1 = GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "DisplayName", "ID" }, "Player", "");
+            var players = GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "DisplayName", "ID" }, "Player", "");
             cbcol_BowlerID.Items.Clear();
-            for (var i = 0; i < array1.Length; i++)
+            for (var i = 0; i < players.Length; i++)
             {
-                var array = (object[])array1[i];
-                cbcol_BowlerID.Items.Add(new DisplayValueObject(array[0].ToString(), ((Guid)array[1]).ToString()));
+                var player = (object[])players[i];
+                cbcol_BowlerID.Items.Add(new DisplayValueObject(player[0].ToString(), ((Guid)player[1]).ToString()));
             }
             cbcol_BowlerID.DisplayMember = "Display";
             cbcol_BowlerID.ValueMember = "Value";
@@ -82,12 +82,12 @@ namespace BrineBex.GeneratedForms
         private void AddDefaultValues_FielderID()
         {
             
-            var array1 = GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "DisplayName", "ID" }, "Player", "");
+            var players = GlobalObjectsSQL.ExecuteSingleTableRead(new[] { "DisplayName", "ID" }, "Player", "");
             cbcol_FielderID.Items.Clear();
-            for (var i = 0; i < array1.Length; i++)
+            for (var i = 0; i < players.Length; i++)
             {
-                var array = (object[])array1[i];
-                cbcol_FielderID.Items.Add(new DisplayValueObject(array[0].ToString(), ((Guid)array[1]).ToString()));
+                var player = (object[])players[i];
+                cbcol_FielderID.Items.Add(new DisplayValueObject(player[0].ToString(), ((Guid)player[1]).ToString()));
             }
             cbcol_FielderID.DisplayMember = "Display";
             cbcol_FielderID.ValueMember = "Value";

@@ -33,12 +33,12 @@ namespace BrineBex.GeneratedForms
             // Single quotes in the grade ID are doubled so the ID stays inside the quoted filter
             // literal.
             uc_GradeDraw = new GradeDraw(
-                (object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "GradeDraw", "GradeID = '" + data[0].ToString().Replace("'", "''") + "'"));
+                GlobalObjectsSQL.ExecuteSingleTableRead(null, "GradeDraw", "GradeID = '" + data[0].ToString().Replace("'", "''") + "'"));
             uc_GradeDraw.Dock = DockStyle.Fill;
             tp_GradeDraw.Controls.Add(uc_GradeDraw);
 
             uc_GradeTable = new GradeTable(
-                (object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "GradeTable", "GradeID = '" + data[0].ToString().Replace("'", "''") + "'"));
+                GlobalObjectsSQL.ExecuteSingleTableRead(null, "GradeTable", "GradeID = '" + data[0].ToString().Replace("'", "''") + "'"));
             uc_GradeTable.Dock = DockStyle.Fill;
             tp_GradeTable.Controls.Add(uc_GradeTable);
 

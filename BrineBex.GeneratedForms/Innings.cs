@@ -54,11 +54,11 @@ namespace BrineBex.GeneratedForms
             uc_Batting_Scoresheet.Dock = DockStyle.Fill;
             tp_Batting_Scoresheet.Controls.Add(uc_Batting_Scoresheet);
 
-            uc_Bowling_Scoresheet = new Bowling_Scoresheet((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "BowlingScoreSheet", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
+            uc_Bowling_Scoresheet = new Bowling_Scoresheet(GlobalObjectsSQL.ExecuteSingleTableRead(null, "BowlingScoreSheet", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
             uc_Bowling_Scoresheet.Dock = DockStyle.Fill;
             tp_Bowling_Scoresheet.Controls.Add(uc_Bowling_Scoresheet);
 
-            uc_Fall_Of_Wickets = new Fall_Of_Wickets((object[])GlobalObjectsSQL.ExecuteSingleTableRead(null, "FallOfWickets", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
+            uc_Fall_Of_Wickets = new Fall_Of_Wickets(GlobalObjectsSQL.ExecuteSingleTableRead(null, "FallOfWickets", "InningsID = '" + EscapeSql(getKey.GetValue(0).ToString()) + "'"), getKey.GetValue(0).ToString());
             uc_Fall_Of_Wickets.Dock = DockStyle.Fill;
             tp_Fall_Of_Wickets.Controls.Add(uc_Fall_Of_Wickets);
 
