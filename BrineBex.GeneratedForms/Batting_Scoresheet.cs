@@ -90,7 +90,7 @@ namespace BrineBex.GeneratedForms
             }
 
             // Filling the grid must not count as an edit, so the flag is cleared after loading.
-            changedMade = false;
+            changesMade = false;
         }
 
         private List<string> AddDefaultValues_PlayerID()
@@ -250,7 +250,7 @@ namespace BrineBex.GeneratedForms
 
         #region implementing GeneratedTab Interface
 
-        private bool changedMade;
+        private bool changesMade;
         private string inningsID;
 
         private void _dataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -258,8 +258,8 @@ namespace BrineBex.GeneratedForms
             // A cleared cell holds null, the blank that Save reads.
             if (e != null && Convert.ToString(_dataGridView[e.ColumnIndex, e.RowIndex].Value) == "")
                 _dataGridView[e.ColumnIndex, e.RowIndex].Value = null;
-            if (!changedMade)
-                changedMade = true;
+            if (!changesMade)
+                changesMade = true;
         }
 
         /// <summary>
@@ -313,7 +313,7 @@ namespace BrineBex.GeneratedForms
                     resultArray[q] = null;
             }
 
-            changedMade = false;
+            changesMade = false;
 
             return resultArray;
         }
@@ -335,16 +335,16 @@ namespace BrineBex.GeneratedForms
                 {
                     continue;
                 }
-                object pi = _dataGridView.Rows[q].Cells[3].Value;
+                object playerID = _dataGridView.Rows[q].Cells[3].Value;
 
-                if (pi == null)
+                if (playerID == null)
                     continue;
 
                 // Each later row holding the same player adds one message. A player appearing
                 // three times gets reported twice from the first row and once from the second.
                 for (int i = q + 1; i < _dataGridView.Rows.Count; i++)
                 {
-                    if (_dataGridView.Rows[i].Cells[3].Value != null && _dataGridView.Rows[i].Cells[3].Value.Equals(pi))
+                    if (_dataGridView.Rows[i].Cells[3].Value != null && _dataGridView.Rows[i].Cells[3].Value.Equals(playerID))
                     {
                         errors += "Player '" + _dataGridView.Rows[i].Cells[3].FormattedValue.ToString() + "' contains dupluicate entries.\n\n";
                     }
@@ -368,7 +368,7 @@ namespace BrineBex.GeneratedForms
 
         public bool ChangesPending()
         {
-            return changedMade;
+            return changesMade;
         }
 
         #endregion

@@ -57,13 +57,13 @@ namespace BrineBex.GeneratedForms
         {
             for (int i = 0; i < array.Length; i++)
             {
-                object[] vs = (object[])array[i];
+                object[] row = (object[])array[i];
                 _dataGridView.Rows.Add();
-                _dataGridView.Rows[i].Cells[0].Value = vs[0].ToString();
-                _dataGridView.Rows[i].Cells[1].Value = vs[1].ToString();
-                _dataGridView.Rows[i].Cells[2].Value = vs[2].ToString();
-                _dataGridView.Rows[i].Cells[3].Value = vs[3].ToString();
-                _dataGridView.Rows[i].Cells[4].Value = vs[4].ToString();
+                _dataGridView.Rows[i].Cells[0].Value = row[0].ToString();
+                _dataGridView.Rows[i].Cells[1].Value = row[1].ToString();
+                _dataGridView.Rows[i].Cells[2].Value = row[2].ToString();
+                _dataGridView.Rows[i].Cells[3].Value = row[3].ToString();
+                _dataGridView.Rows[i].Cells[4].Value = row[4].ToString();
                 // Runs again on every loop pass and rechecks all rows added so far. With n rows
                 // this means n(n+1)/2 file checks.
                 CheckIfFilesExist();
@@ -88,13 +88,13 @@ namespace BrineBex.GeneratedForms
         {
             // Games are listed newest first. The date text is displayed and the Guid string is
             // stored as the value.
-            object[] obs = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "GameDate1", "ID" }, "Game", "", "GameDate1 desc");
+            object[] games = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { "GameDate1", "ID" }, "Game", "", "GameDate1 desc");
             cbcol_GameID.Items.Clear();
-            for (int i = 0; i < obs.Length; i++)
+            for (int i = 0; i < games.Length; i++)
             {
-                object[] vs = (object[])obs[i];
+                object[] game = (object[])games[i];
 
-                cbcol_GameID.Items.Add(new DisplayValueObject(vs[0].ToString(), ((Guid)vs[1]).ToString()));
+                cbcol_GameID.Items.Add(new DisplayValueObject(game[0].ToString(), ((Guid)game[1]).ToString()));
 
             }
             cbcol_GameID.DisplayMember = "Display";

@@ -76,10 +76,10 @@ namespace BrineBex.GeneratedForms
         }
         private void AddDefaultValues_LeagueID()
         {
-            object[] Vals2 = FolderEngine.DecryptDisplayCode("Name", "League");
+            object[] code = FolderEngine.DecryptDisplayCode("Name", "League");
             // Values are Guids rendered as strings, which is why ParentKey and the loader assign
             // SelectedValue as strings.
-            object[] Vals = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { Vals2[0].ToString(), "League.ID" }, "League " + Vals2[1].ToString(), "", Vals2[0].ToString() + " asc");
+            object[] Vals = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { code[0].ToString(), "League.ID" }, "League " + code[1].ToString(), "", code[0].ToString() + " asc");
             cb_LeagueID.Items.Clear();
             DisplayValueObject[] DispVals = new DisplayValueObject[Vals.Length];
             for (int valsCtr = 0; valsCtr < Vals.Length; valsCtr++)
@@ -93,8 +93,8 @@ namespace BrineBex.GeneratedForms
         }
         private void AddDefaultValues_MatchTypeID()
         {
-            object[] Vals2 = FolderEngine.DecryptDisplayCode("MatchType", "MatchType");
-            object[] Vals = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { Vals2[0].ToString(), "MatchType.ID" }, "MatchType " + Vals2[1].ToString(), "", Vals2[0].ToString() + " asc");
+            object[] code = FolderEngine.DecryptDisplayCode("MatchType", "MatchType");
+            object[] Vals = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { code[0].ToString(), "MatchType.ID" }, "MatchType " + code[1].ToString(), "", code[0].ToString() + " asc");
             cb_MatchTypeID.Items.Clear();
             DisplayValueObject[] DispVals = new DisplayValueObject[Vals.Length];
             for (int valsCtr = 0; valsCtr < Vals.Length; valsCtr++)

@@ -566,14 +566,14 @@ namespace BrineBex.GeneratedForms
 			{
 				// An unmanaged team is linked to its club's "Generic Player". Existing TeamPlayer
 				// rows are left in place.
-				Object[] pass = GlobalObjectsSQL.ExecuteSingleTableRead(new String[]{"ID"}, "Player", "ClubID = '" + this.cb_ClubID.SelectedValue + "' AND DisplayName = 'Generic Player'");
-				if(pass.Length > 0)
+				Object[] genericPlayer = GlobalObjectsSQL.ExecuteSingleTableRead(new String[]{"ID"}, "Player", "ClubID = '" + this.cb_ClubID.SelectedValue + "' AND DisplayName = 'Generic Player'");
+				if(genericPlayer.Length > 0)
 				{
-					Object[] badit = GlobalObjectsSQL.ExecuteSingleTableRead(null, "TeamPlayer", "TeamID = '" + this.keyVal.ToString() + "' AND PlayerID = '" + ((object[])pass[0]).GetValue(0).ToString() + "'");
+					Object[] existingLink = GlobalObjectsSQL.ExecuteSingleTableRead(null, "TeamPlayer", "TeamID = '" + this.keyVal.ToString() + "' AND PlayerID = '" + ((object[])genericPlayer[0]).GetValue(0).ToString() + "'");
 					// The placeholder is added only once, with PlayerNumber 0.
-					if(badit.Length == 0)
+					if(existingLink.Length == 0)
 					{
-						GlobalObjectsSQL.ExecuteSingleRowInsert( "TeamPlayer", new String[]{"TeamID", "PlayerID", "PlayerNumber"}, new Object[]{this.keyVal.ToString(), ((object[])pass[0]).GetValue(0).ToString(), 0 }, null);
+						GlobalObjectsSQL.ExecuteSingleRowInsert( "TeamPlayer", new String[]{"TeamID", "PlayerID", "PlayerNumber"}, new Object[]{this.keyVal.ToString(), ((object[])genericPlayer[0]).GetValue(0).ToString(), 0 }, null);
 					}
 				}
 				else
