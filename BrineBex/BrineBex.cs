@@ -703,15 +703,15 @@ namespace BrineBex
 
             TableData td = new TableData(tableDefinition.Name, tableDefinition.GetColumnNames(), tableDefinition.GetColumnTypes());
           
-            foreach (object T in tableData)
+            foreach (object row in tableData)
             {
-                td.AddRow((object[])T);
+                td.AddRow((object[])row);
 
                 //Get all values that are related to this data via form definition lookup fields
                 for (int i = 0; i < tableDefinition.ColumnCount; i++)
                 {
                     if (tableDefinition.ColumnArray[i].ForeignKey != null &&
-                        ((object[])T).GetValue(i).GetType() != typeof(System.DBNull))
+                        ((object[])row).GetValue(i).GetType() != typeof(System.DBNull))
                     {
                         //Get the table from the column definition
                         TableDefinition tableDef = databaseEngine.GetTableByName(
@@ -725,15 +725,15 @@ namespace BrineBex
                             folderDef = folderEngine.GetEnumDefinitionByTable(tableDef.Name);
 
                         //Get the fetch keys from the folder 
-                        object[] dd = FolderEngine.DecryptDisplayCode(folderDef.ValueExp, tableDef.Name);
+                        object[] fetchKeys = FolderEngine.DecryptDisplayCode(folderDef.ValueExp, tableDef.Name);
 
                         //Get the table data
-                        object[] fT = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { (string)dd[0] }, "[" + tableDef.Name + "]" + (string)dd[1],
+                        object[] foreignRows = GlobalObjectsSQL.ExecuteSingleTableRead(new string[] { (string)fetchKeys[0] }, "[" + tableDef.Name + "]" + (string)fetchKeys[1],
                             "[" + tableDef.Name + "].[" + tableDefinition.ColumnArray[i].ForeignKey.Column + "] = '" +
-                            EscapeSql(((object[])T).GetValue(i).ToString()) + "'");
+                            EscapeSql(((object[])row).GetValue(i).ToString()) + "'");
 
-                        foreach (object Y in fT)
-                            allData.AddRange(GetExportData(folderDef.Name, ((object[])Y).GetValue(0).ToString(), false));
+                        foreach (object foreignRow in foreignRows)
+                            allData.AddRange(GetExportData(folderDef.Name, ((object[])foreignRow).GetValue(0).ToString(), false));
                     }
                 }
             }
