@@ -186,15 +186,15 @@ namespace BrineBex.ModelEngine.FormTools
 
             System.CodeDom.Compiler.CompilerResults cr = prov.CompileAssemblyFromFile(cp, files.ToArray());
 
-            String x;
+            String errors;
             // On failure the errors are only shown to the user. compiledAssembly and AssemblyName
             // keep their previous values.
             if (cr.Errors.HasErrors)
             {
-                x = "";
+                errors = "";
                 foreach (System.CodeDom.Compiler.CompilerError s in cr.Errors)
-                    x += "File: " + s.FileName + "; Line (" + s.Line + ") - " + s.ErrorText + "\n";
-                MessageBox.Show(x);
+                    errors += "File: " + s.FileName + "; Line (" + s.Line + ") - " + s.ErrorText + "\n";
+                MessageBox.Show(errors);
             }
             else
             {
