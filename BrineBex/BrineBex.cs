@@ -286,10 +286,7 @@ namespace BrineBex
                 string folderName = node.Parent.Name;
                 string key = node.Name;
 
-                object[] args = new object[1];
-
-                FolderDefinition folderDefinition = folderEngine.GetFolderDefinitionByName(folderName);
-                args = new object[] { key };
+                object[] args = new object[] { key };
 
                 UserControl uc = formEngine.LoadControl(formEngine.GetDefinitionByFolderName(folderName).Name, args);
                 uc.Dock = DockStyle.Fill;
