@@ -521,10 +521,8 @@ namespace BrineBex.Controls
             {
                 if ( fromLabel )
                 {
-                    Boolean b = true;
-
                     // Other selections are cleared unless MutilSelect is on.
-                    if ( !b || !this.mutil_select )
+                    if ( !this.mutil_select )
                     {
                         for ( Int32 i = 0 ; i < this.ContactCount ; i ++ )
                         {
